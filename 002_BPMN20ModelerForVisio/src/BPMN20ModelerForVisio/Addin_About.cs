@@ -1,0 +1,133 @@
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace Converter {
+
+    public class MessageDialog : Form {
+
+        private IContainer components;
+
+        private Button closeButton;
+
+        private LinkLabel detailsLink;
+
+        public Label messageLabel;
+
+        private string details;
+
+        private static Font largeFont = new Font("Tahoma", 14.25f);
+
+        private static Font smallFont = new Font("Tahoma", 10.0f);
+
+        public MessageDialog(string message, string detailsText) {
+            this.InitializeComponent();
+            messageLabel.Text = message;
+            details = detailsText;
+            detailsLink.Visible = (detailsText != null);
+        }
+
+        protected override void Dispose(bool disposing) {
+            if (disposing && (components != null)) {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        private void InitializeComponent() {
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(MessageDialog));
+            messageLabel = new System.Windows.Forms.Label();
+            closeButton = new System.Windows.Forms.Button();
+            detailsLink = new System.Windows.Forms.LinkLabel();
+            SuspendLayout();
+            messageLabel.BackColor = System.Drawing.Color.Transparent;
+            messageLabel.Font = new System.Drawing.Font(Texts.c(), 14.25f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            messageLabel.Location = new System.Drawing.Point(11, 4);
+            messageLabel.Name = Texts.Cy();
+            messageLabel.Size = new System.Drawing.Size(457, 148);
+            messageLabel.TabIndex = 0;
+            messageLabel.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            closeButton.BackColor = System.Drawing.SystemColors.ButtonFace;
+            closeButton.Font = new System.Drawing.Font(Texts.c(), 8.25f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            closeButton.Location = new System.Drawing.Point(393, 155);
+            closeButton.Name = Texts.CZ();
+            closeButton.Size = new System.Drawing.Size(75, 23);
+            closeButton.TabIndex = 1;
+            closeButton.Text = Texts.Cz();
+            closeButton.UseVisualStyleBackColor = false;
+            closeButton.Click += new System.EventHandler(OnCloseClicked);
+            detailsLink.AutoSize = true;
+            detailsLink.Font = new System.Drawing.Font(Texts.c(), 8.25f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            detailsLink.Location = new System.Drawing.Point(12, 170);
+            detailsLink.Name = Texts.cA();
+            detailsLink.Size = new System.Drawing.Size(39, 13);
+            detailsLink.TabIndex = 2;
+            detailsLink.TabStop = true;
+            detailsLink.Text = Texts.CO();
+            detailsLink.Visible = false;
+            detailsLink.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.OnDetailsLinkClicked);
+            AutoScaleDimensions = new System.Drawing.SizeF(6.0f, 13.0f);
+            AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            BackColor = System.Drawing.Color.White;
+            BackgroundImage = ((System.Drawing.Image)(ImageResources.Image04));
+            ClientSize = new System.Drawing.Size(480, 190);
+            Controls.Add(detailsLink);
+            Controls.Add(closeButton);
+            Controls.Add(messageLabel);
+            DoubleBuffered = true;
+            Font = new System.Drawing.Font(Texts.c(), 8.25f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            Icon = ((System.Drawing.Icon)(resources.GetObject(Texts.ca())));
+            MaximizeBox = false;
+            MinimizeBox = false;
+            Name = Texts.cB();
+            ShowInTaskbar = false;
+            SizeGripStyle = System.Windows.Forms.SizeGripStyle.Hide;
+            StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+            Text = Texts.J();
+            ResumeLayout(false);
+            PerformLayout();
+        }
+
+        private void OnCloseClicked(object sender, System.EventArgs e) {
+            Close();
+        }
+
+        public static void ShowMessage(string message) {
+            ShowMessage(message, null, null, false);
+        }
+
+        public static void ShowMessage(string message, IWin32Window owner, bool useSmallFont) {
+            ShowMessage(message, null, owner, useSmallFont);
+        }
+
+        public static void ShowMessage(string message, string detailsText) {
+            ShowMessage(message, detailsText, null, false);
+        }
+
+        internal static void ShowMessage(string message, string detailsText, IWin32Window owner, bool useSmallFont) {
+            string q = detailsText;
+            if (Texts.ak().Equals(detailsText)) {
+                q = null;
+            }
+            MessageDialog r = new MessageDialog(message, q);
+            if (useSmallFont) {
+                r.messageLabel.Font = smallFont;
+            }
+            else {
+                r.messageLabel.Font = largeFont;
+            }
+            if (owner != null) {
+                r.ShowDialog(owner);
+            }
+            else {
+                r.ShowDialog();
+            }
+            r.Dispose();
+        }
+
+        private void OnDetailsLinkClicked(object sender, System.Windows.Forms.LinkLabelLinkClickedEventArgs e) {
+            ConfigurationDialog q = new ConfigurationDialog(details, false);
+            q.ShowDialog();
+        }
+    }
+}

@@ -1,0 +1,34 @@
+using System;
+using System.Runtime.InteropServices;
+using System.Windows.Forms;
+using Microsoft.Office.Interop.Visio;
+
+namespace Converter {
+    public class WindowActivator {
+
+        private Microsoft.Office.Interop.Visio.Application visioApplication;
+
+        [DllImport("user32", EntryPoint = "SetFocus", ExactSpelling = true, CharSet = CharSet.Ansi, SetLastError = true)]
+        internal static extern IntPtr SetFocus(IntPtr hWnd);
+
+        public WindowActivator(Microsoft.Office.Interop.Visio.Application application){
+            visioApplication = application;
+        }
+
+        public void OnCommandClicked(Microsoft.Office.Core.CommandBarButton button, ref bool cancelDefault) {
+            this.ActivateWindow();
+        }
+
+        public void ActivateWindow() {
+            Cursor.Current = Cursors.WaitCursor;
+            Window q = visioApplication.ActiveWindow.Windows.get_ItemFromID(1658);
+            if (!q.Visible) {
+                q.Visible = true;
+                q.WindowState = 268435753;
+            }
+            q.Activate();
+            SetFocus(new IntPtr(q.WindowHandle32));
+            Cursor.Current = Cursors.Default;
+        }
+    }
+}

@@ -1,0 +1,138 @@
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+using System.Xml;
+
+namespace Converter {
+
+    public class WorkflowTile : UserControl {
+
+        private IContainer components;
+
+        private Label tileLabel;
+
+        private bool selected;
+
+        private XmlNode node;
+
+        public event EventHandler Clicked;
+
+        public event EventHandler MouseEntered;
+
+        public event EventHandler MouseLeft;
+
+        public WorkflowTile(XmlNode workflowNode) {
+            this.InitializeComponent();
+            tileLabel.Text = workflowNode.Attributes.GetNamedItem("name").Value;
+            string q = tileLabel.Text.ToLower();
+            if ((q == "convert")) {
+                tileLabel.Image = ImageResources.ThumbnailImage;
+            }
+            if ((q == "transform")) {
+                tileLabel.Image = ImageResources.Image32;
+            }
+            if ((q == "verify")) {
+                tileLabel.Image = ImageResources.Image34;
+            }
+            if ((q == "validate")) {
+                tileLabel.Image = ImageResources.Image33;
+            }
+            if ((q == "simulate")) {
+                tileLabel.Image = ImageResources.Image30;
+            }
+            if ((q == "visualize")) {
+                tileLabel.Image = ImageResources.Image35;
+            }
+            node = workflowNode;
+        }
+
+        protected override void Dispose(bool disposing) {
+            if (disposing && (components != null)) {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        private void InitializeComponent() {
+            tileLabel = new System.Windows.Forms.Label();
+            SuspendLayout();
+            tileLabel.BackColor = System.Drawing.Color.White;
+            tileLabel.Cursor = System.Windows.Forms.Cursors.Hand;
+            tileLabel.Font = new System.Drawing.Font(Texts.c(), 9.75f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            tileLabel.ForeColor = System.Drawing.Color.FromArgb(((int)(64)), ((int)(64)), ((int)(64)));
+            tileLabel.Image = ImageResources.ThumbnailImage;
+            tileLabel.Location = new System.Drawing.Point(0, 0);
+            tileLabel.Name = Texts.Cm();
+            tileLabel.Size = new System.Drawing.Size(134, 70);
+            tileLabel.TabIndex = 0;
+            tileLabel.TextAlign = System.Drawing.ContentAlignment.BottomCenter;
+            tileLabel.MouseLeave += new System.EventHandler(OnLabelMouseLeave);
+            tileLabel.Click += new System.EventHandler(OnLabelClick);
+            tileLabel.MouseEnter += new System.EventHandler(OnLabelMouseEnter);
+            AutoScaleDimensions = new System.Drawing.SizeF(6.0f, 13.0f);
+            AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            BackColor = System.Drawing.Color.White;
+            Controls.Add(tileLabel);
+            Name = Texts.DB();
+            Size = new System.Drawing.Size(134, 71);
+            ResumeLayout(false);
+        }
+
+        public XmlNode Node {
+            get {
+                return node;
+            }
+        }
+
+        public bool IsSelected {
+            get {
+                return selected;
+            }
+            set {
+                selected = value;
+                if (selected) {
+                    tileLabel.BackColor = System.Drawing.Color.LightGray;
+                }
+                else {
+                    tileLabel.BackColor = System.Drawing.Color.White;
+                }
+            }
+        }
+
+        private void OnLabelClick(object sender, System.EventArgs e) {
+            Clicked.Invoke(this, e);
+        }
+
+        private void OnLabelMouseEnter(object sender, System.EventArgs e) {
+            MouseEntered.Invoke(this, e);
+        }
+
+        private void OnLabelMouseLeave(object sender, System.EventArgs e) {
+            MouseLeft.Invoke(this, e);
+        }
+    }
+
+    public class PlaceholderForm : Form {
+
+        private IContainer components;
+
+        public PlaceholderForm() {
+            this.InitializeComponent();
+        }
+
+        protected override void Dispose(bool disposing) {
+            if (disposing && (components != null)) {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        private void InitializeComponent() {
+            components = new System.ComponentModel.Container();
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.Text = Texts.Da();
+        }
+
+    }
+}

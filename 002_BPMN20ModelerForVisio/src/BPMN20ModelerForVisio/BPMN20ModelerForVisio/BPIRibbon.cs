@@ -1,0 +1,262 @@
+using Microsoft.Office.Core;
+using Microsoft.Office.Interop.Visio;
+
+using System;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+using stdole;
+
+using System.Windows.Forms;
+
+using System.Collections.Generic;
+
+using System.Diagnostics;
+using Converter;
+using Shape = Microsoft.Office.Interop.Visio.Shape;
+
+namespace BPMN20ModelerForVisio
+{
+    [ComVisible(true)]
+    public class BPIRibbon : IRibbonExtensibility 
+    {
+        private WebServiceClient businessProcessIncubatorClient;
+        private Microsoft.Office.Interop.Visio.Application visioApplication;
+        private IRibbonUI ribbon;
+
+        public string GetCustomUI(string RibbonID)
+        {
+            String ribbonXml = ResourceStrings.BusinessProcessIncubatorRibbon();
+                 return string.Format(ribbonXml, new Object[] { businessProcessIncubatorClient.Endpoints().Translate(ResourceStrings.BusinessProcesses()), businessProcessIncubatorClient.Endpoints().Translate(ResourceStrings.PlugInHeader())});
+        }
+
+        public void ShowAboutDialog(IRibbonControl control)
+        {
+            new VisioWindowOwner(visioApplication, businessProcessIncubatorClient).Launch();
+        }
+
+        public void ShowSettingDialog(IRibbonControl control)
+        {
+            new AboutCommand().ShowAbout();
+        }
+
+        public void OpenServiceSelector(IRibbonControl control)
+        {
+            new ServiceSelectorDialog(visioApplication, businessProcessIncubatorClient, false).Init();
+        }
+
+        public void ShowDocumentation(IRibbonControl control)
+        {
+            try
+            {
+                System.Diagnostics.Process.Start(businessProcessIncubatorClient.Endpoints().Translate(ResourceStrings.DocumentationUrlPrefix()) + ResourceStrings.LabelDocumentationUrl());
+            }
+            catch (System.Exception)
+            {
+                    MessageDialog.ShowMessage(ResourceStrings.ErrorCouldntLoadDocumentation());
+            }
+        }
+
+        public void GotoMyAccount(Microsoft.Office.Core.IRibbonControl control)
+        {
+            try
+            {
+                new MyAccountLauncher(businessProcessIncubatorClient).Init();
+            }
+            catch (System.Exception)
+            {
+                MessageDialog.ShowMessage(ResourceStrings.ErrorCouldntLoadMyAccountPage());
+            }
+        }
+        public void CreateNewSubProcess(Microsoft.Office.Core.IRibbonControl control)
+        {
+            if (VisioShapeHelper.HasLinkMaster(visioApplication.ActiveWindow.Selection[1]))
+            {
+                List<Shape> shapesInPool = null;
+                Shape sh = visioApplication.ActiveWindow.Selection[1];
+                shapesInPool = VisioShapeHelper.FindOverlappingShapes(sh);
+                shapesInPool.Add(sh);
+                VisioShapeHelper.MoveSelectionToNewPage(visioApplication, sh, shapesInPool);
+                sh.Delete();
+            }
+            else
+            {
+              VisioShapeHelper.NavigateToShapePage(visioApplication.ActiveWindow.Selection[1]);
+            }
+
+        }
+
+        public void CreateSubProcessFromSelection(Microsoft.Office.Core.IRibbonControl control)
+        {
+            VisioShapeHelper.MoveSelectionToNewPage(visioApplication, null, VisioShapeHelper.ToShapeList(visioApplication.ActiveWindow.Selection));
+        }
+
+        public void UnlinkSubProcess(Microsoft.Office.Core.IRibbonControl control)
+        {
+            VisioShapeHelper.ClearPageLink(visioApplication.ActiveWindow.Selection[1]);
+        }
+        public void LinkToExistingSubProcess(Microsoft.Office.Core.IRibbonControl control)
+        {
+            VisioShapeHelper.LinkShapeToPage(visioApplication.ActiveWindow.Selection[1], control.Tag);
+        }
+
+        public void Ribbon_Load(IRibbonUI ribbon)
+        {
+            this.ribbon = ribbon;
+
+            // Activate the Business Process Tools Ribbon-Tab if it is command line parameteter.
+            // This is used for the clean system deployment verification tests
+            if (visioApplication.CommandLine.Contains(ResourceStrings.QIKitTestStencilPath()))
+            {
+                ribbon.ActivateTabQ(businessProcessIncubatorClient.Endpoints().Translate(ResourceStrings.BusinessProcesses()), ResourceStrings.TabRibbonBusinessProcessesLabel());
+            }
+        }
+
+        public bool GetEnabled(Microsoft.Office.Core.IRibbonControl control)
+        {
+            bool doCreateNewSubProcessEnabled = false;
+            if (visioApplication.ActiveDocument != null && visioApplication.ActiveWindow.Selection.Count == 1)
+            {
+                Shape shape = visioApplication.ActiveWindow.Selection[1];
+                string pameth = VisioShapeHelper.GetShapeCellValue(shape, ResourceStrings.StencilIDAttributeKey());
+                doCreateNewSubProcessEnabled = (ResourceStrings.ProcessStencilId().Equals(VisioShapeHelper.GetShapeCellValue(shape, ResourceStrings.SHAPETYPE_ATTR())) || (ResourceStrings.ActivityStencilId().Equals(VisioShapeHelper.GetShapeCellValue(shape, ResourceStrings.ActivityAttributeKey())) && !shape.Master.NameU.Contains(ResourceStrings.CollaborationType())))
+                            && (ResourceStrings.SubProcessStencilId().Equals(pameth));
+            }
+
+            bool doCreateSubProcessFromSelectionEnabled = visioApplication.ActiveDocument != null && VisioShapeHelper.IsValidDocument(visioApplication.ActiveDocument) && visioApplication.ActiveWindow.Selection.Count > 1;
+
+            bool doSubprocessOfSelection = false;
+            if (visioApplication.ActiveDocument != null && visioApplication.ActiveWindow.Selection.Count == 1)
+            {
+                Shape shape = visioApplication.ActiveWindow.Selection[1];
+                String value = VisioShapeHelper.GetShapeCellValue(shape, ResourceStrings.StencilIDAttributeKey());
+                doSubprocessOfSelection = ResourceStrings.ProcessStencilId().Equals(VisioShapeHelper.GetShapeCellValue(shape, ResourceStrings.SHAPETYPE_ATTR())) || (ResourceStrings.ActivityStencilId().Equals(VisioShapeHelper.GetShapeCellValue(shape, ResourceStrings.ActivityAttributeKey())) && !shape.Master.NameU.Contains(ResourceStrings.CollaborationType()));
+            }
+            bool doRelink = false;
+            if (visioApplication.ActiveDocument != null && visioApplication.ActiveWindow.Selection.Count == 1)
+            {
+                Shape shape = visioApplication.ActiveWindow.Selection[1];
+                String value = VisioShapeHelper.GetShapeCellValue(shape, ResourceStrings.StencilIDAttributeKey());
+                doRelink = ResourceStrings.ProcessStencilId().Equals(VisioShapeHelper.GetShapeCellValue(shape, ResourceStrings.SHAPETYPE_ATTR())) || (ResourceStrings.ActivityStencilId().Equals(VisioShapeHelper.GetShapeCellValue(shape, ResourceStrings.ActivityAttributeKey())) && !shape.Master.NameU.Contains(ResourceStrings.CollaborationType()));
+            }
+
+            string controlId = control.Id;
+            if (controlId == ResourceStrings.ButtonId_CreateNewSubProcessLabel())
+            {
+                return doCreateNewSubProcessEnabled || doCreateSubProcessFromSelectionEnabled || doSubprocessOfSelection || doRelink;
+            }
+            if (controlId == ResourceStrings.ButtonId_CreateSubProcessFromSelection())
+            {
+                return doCreateNewSubProcessEnabled;
+            }
+            if (controlId == ResourceStrings.ButtonId_CreateSubProcessFromMultipleSelection())
+            {
+                return doCreateSubProcessFromSelectionEnabled;
+            }
+            if (controlId == ResourceStrings.ButtonId_CreateSubProcessFromSingleSelection())
+            {
+                return doSubprocessOfSelection;
+            }
+            if (controlId == ResourceStrings.ButtonId_ReLinkSubProcessLabel())
+            {
+                return doRelink;
+            }
+            return visioApplication.ActiveDocument != null;
+        }
+
+        public WebServiceClient BusinessProcessIncubatorClient
+        {
+            get
+            {
+                return businessProcessIncubatorClient;
+            }
+            set
+            {
+                businessProcessIncubatorClient = value;
+            }
+        }
+
+        public Microsoft.Office.Interop.Visio.Application VisioApplication
+        {
+            get
+            {
+                return visioApplication;
+            }
+            set
+            {
+                visioApplication = value;
+            }
+        }
+
+        public void Invalidate()
+        {
+            ribbon.Invalidate();
+        }
+
+        
+        public String GetContent(Microsoft.Office.Core.IRibbonControl control)
+        {
+            string content = ResourceStrings.SubGroupHeader1();
+            content += ResourceStrings.ButtonSubsection1();
+            content += ResourceStrings.ButtonSubsection2();
+            content += ResourceStrings.Separator();
+            content += ResourceStrings.ButtonSimilarItems();
+            content += ResourceStrings.ButtonCreateNewSubprocessLayout();
+            content += ResourceStrings.SubGroupFooter();
+            return content;
+        }
+
+        public String GetPageContent(Microsoft.Office.Core.IRibbonControl control)
+        {
+            string content = ResourceStrings.SubGroupHeader1();
+            content += ResourceStrings.ButtonSubsection1();
+            int i = 0;
+            foreach (Microsoft.Office.Interop.Visio.Page p in visioApplication.ActiveDocument.Pages)
+            {
+                if (p.Background == 0)
+                {
+                    content += string.Format(ResourceStrings.ButtonChangeSubProcessView(), (i++) + "", p.Name);
+                }
+            }
+            content += ResourceStrings.SubGroupFooter();
+            return content;
+        }
+
+
+        public stdole.IPictureDisp GetImage(Microsoft.Office.Core.IRibbonControl control)
+        {
+            stdole.IPictureDisp returnValue = null;
+
+            switch (control.Id)
+            {
+                case "ButtonMyAccount":
+                    returnValue = PictureConverter.ToPictureDisp(ImageResources.Image12());
+                    break;
+                case "ButtonAbout":
+                    returnValue = PictureConverter.ToPictureDisp(ImageResources.Image07());
+                    break;
+                case "ButtonSettings":
+                    returnValue = PictureConverter.ToPictureDisp(ImageResources.Image03());
+                    break;
+                case "ButtonReLinkSubprocess":
+                    returnValue = PictureConverter.ToPictureDisp(ImageResources.AppIcon().ToBitmap());
+                    break;
+                case "ButtonCreateNewSubprocess":
+                    returnValue = PictureConverter.ToPictureDisp(ImageResources.Image16());
+                    break;
+                case "ButtonCreateSubprocessFromMultipleSelection":
+                    returnValue = PictureConverter.ToPictureDisp(ImageResources.Image20());
+                    break;
+                case "ButtonCreateSubprocessFromSingleSelection":
+                    returnValue = PictureConverter.ToPictureDisp(ImageResources.Image18());
+                    break;
+                case "ButtonDocumentation":
+                    returnValue = PictureConverter.ToPictureDisp(ImageResources.Image26());
+                    break;
+                default:
+                    returnValue = null;
+                    break;
+            };
+            return returnValue;
+        }
+    }
+} 

@@ -1,0 +1,237 @@
+using Microsoft.Office.Core;
+using Microsoft.Office.Interop.Visio;
+using System.Windows.Forms;
+using Microsoft.Win32;
+
+using Extensibility;
+using System;
+using System.Runtime.InteropServices;
+
+using System.Collections.Generic;
+using System.Reflection;
+
+using Converter;
+using Shape = Microsoft.Office.Interop.Visio.Shape;
+
+using System.Security.Principal;
+
+namespace BPMN20ModelerForVisio
+{
+    [GuidAttribute("97C2239F-C204-4E90-A9D0-ECA527346254"), ProgId("BPMN20ModelerForVisio.Connect")]
+    public class Connect : Object, Extensibility.IDTExtensibility2
+    {
+        Microsoft.Office.Core.CommandBar myDrawingCommandBar;
+        object ribbon;
+        double visioVersionAsNumber;
+        WebServiceClient businessProcessIncubatorClient;
+        private bool firstOpen = true;
+        private Microsoft.Office.Interop.Visio.Application visioApplication;
+        private List<Object> visioFakeUiEventListener = new List<Object>();
+        private Object onDeactivateProxy;
+        private Object onDocOpenedProxy;
+
+        public Connect()
+        {
+            //The Add-In Constructor
+        }
+
+        private void OnWindowActivatedHandler(Microsoft.Office.Interop.Visio.Window Window)
+        {
+            RefreshRibbonState();
+        }
+
+        void appEventEntryPoint(Microsoft.Office.Interop.Visio.Application app, int SequenceNum, string ContextString)
+        {
+            if (ResourceStrings.CREATE_NEW_DRAWING().Equals(ContextString))
+            {
+                new WindowActivator(visioApplication).ActivateWindow();
+            }
+            if (ContextString.StartsWith(ResourceStrings.LINK_TO_NEW_SUBPROCESS()))
+            {
+                int shapeId = VisioShapeHelper.ParseTrailingId(ContextString);
+                Shape shape = app.ActivePage.Shapes.ItemFromID[shapeId];
+                VisioShapeHelper.ApplyDefaultFormulas(shape);
+            }
+            if (ContextString.StartsWith(ResourceStrings.LINK_TO_EXISTING_SUBPROCESS()))
+            {
+                int shapeId = VisioShapeHelper.ParseTrailingId(ContextString);
+                Shape shape = app.ActivePage.Shapes.ItemFromID[shapeId];
+                VisioShapeHelper.SyncConnectorFormulas(shape);
+            }
+            if (ContextString.StartsWith(ResourceStrings.LINK_TO_EXISTING_SUBPROCESS_HERE()))
+            {
+                int shapeId = VisioShapeHelper.ParseTrailingId(ContextString);
+                string pageName = VisioShapeHelper.ExtractBetweenDelimiters(ContextString);
+                Shape shape = app.ActiveDocument.Pages.Item[pageName].Shapes.ItemFromID[shapeId];
+                VisioShapeHelper.SetSourceFormula(shape);
+            }
+            if (ContextString.StartsWith(ResourceStrings.OPEN_SUBPROCESS()))
+            {
+                int shapeId = VisioShapeHelper.ParseTrailingId(ContextString);
+                Shape shape = app.ActivePage.Shapes.ItemFromID[shapeId];
+                VisioShapeHelper.PickShapeColor(shape);
+            }
+            if (ContextString.StartsWith(ResourceStrings.UPDATE_TITLE_FROM_USER()))
+            {
+                int shapeId = VisioShapeHelper.ParseTrailingId(ContextString);
+                Shape shape = app.ActivePage.Shapes.ItemFromID[shapeId];
+                string proposedTitle = shape.Text;
+                if (shape.Parent is Shape)
+                {
+                    proposedTitle = ((Shape) shape.Parent).Text;
+                }
+                VisioShapeHelper.OpenLinkedPage(shape, proposedTitle);
+            }
+            if (ContextString.StartsWith(ResourceStrings.LINK_GROUPED_SHAPES()))
+            {
+                int shapeId = VisioShapeHelper.ParseTrailingId(ContextString);
+                Shape shape = app.ActivePage.Shapes.ItemFromID[shapeId];
+                VisioShapeHelper.LinkGroupedShapes(shape);
+            }
+
+            if (ContextString.StartsWith(ResourceStrings.REFRESH_RIBBON()))
+            {
+                RefreshRibbonState();
+            }
+        }
+
+        void docOpenedEventEntryPoint(Microsoft.Office.Interop.Visio.Document doc)
+        {
+            if (VisioShapeHelper.IsValidDocument(doc))
+            {
+                new WindowActivator(visioApplication).ActivateWindow();
+                VisioShapeHelper.HideHelperWindows();
+                VisioShapeHelper.OpenRequiredWindows(visioApplication, businessProcessIncubatorClient.Endpoints());
+                string fileVersion = VisioShapeHelper.ExtractDocumentTag(doc);
+                string libVersion = VisioShapeHelper.GetLocalizedTitle();
+                if ((libVersion.CompareTo(fileVersion) == 1) && (!doc.MacrosEnabled))
+                    if (MessageBox.Show(ResourceStrings.MessageTextUpdateDeployment() + fileVersion + ResourceStrings.MessageTextUpdateDeployment2() + libVersion + ResourceStrings.MessageTextUpdateDeployment3(), VisioShapeHelper.Resources.Translate(ResourceStrings.PlugInHeader()), System.Windows.Forms.MessageBoxButtons.YesNo) == DialogResult.Yes)
+                    {
+                        VisioShapeHelper.ExportDocumentWithTool(doc);
+                    }
+            }
+        }
+
+        private void onDocOpenedEventEntryPoint(Microsoft.Office.Interop.Visio.Document doc)
+        {
+            if (VisioShapeHelper.IsValidDocument(doc))
+            {
+                new WindowActivator(visioApplication).ActivateWindow();
+                VisioShapeHelper.HideHelperWindows();
+            }
+            if (firstOpen)
+            {
+                firstOpen = false;
+                bool isTestRun = visioApplication.CommandLine.Contains(ResourceStrings.QIKitTestStencilPath());
+                if (isTestRun && businessProcessIncubatorClient.Endpoints().Translate(ResourceStrings.AutoOpenDialogKey()).Equals(ResourceStrings.TrueValue()))
+                {
+                    new DialogLauncher(businessProcessIncubatorClient.Endpoints()).Show();
+                }
+            }
+        }
+
+        private void OnPageChangedHandler(Microsoft.Office.Interop.Visio.Page Page)
+        {
+            if (Page.BackPage == null)
+            {
+                Page.BackPage = ResourceStrings.NoPageBackground();
+            }
+            else if (Page.BackPage.Equals(ResourceStrings.DefaultBackgroundPageName()))
+            {
+                Page.BackPage = ResourceStrings.NoPageBackground();
+            }
+            VisioShapeHelper.InitializePageShapes(visioApplication);
+            VisioShapeHelper.FixLegacyFormula(visioApplication);
+        }
+
+        void OnPageChangedHandler1(Microsoft.Office.Interop.Visio.Page Page)
+        {
+            Page.BackPage = ResourceStrings.NoPageBackground();
+            VisioShapeHelper.InitializePageShapes(visioApplication);
+            VisioShapeHelper.FixLegacyFormula(visioApplication);
+        }
+
+        void OnDocumentSaveHandler(Microsoft.Office.Interop.Visio.Document doc)
+        {
+            RefreshRibbonState();
+        }
+
+        private void OnWindowChangedHandler(Microsoft.Office.Interop.Visio.Window Window)
+        {
+            RefreshRibbonState();
+        }
+
+        /// <summary>
+        /// Implements the OnDisconnection method of the IDTExtensibility2 interface. Receives notification that the Add-in is being unloaded.
+        /// </summary>
+        /// <param name='disconnectMode'>Describes how the Add-in is being unloaded</param>
+        /// <param name='custom'>Array of parameters that are host application specific</param>
+        /// <returns></returns>
+        /// <remarks></remarks>
+        public void OnDisconnection(Extensibility.ext_DisconnectMode disconnectMode, ref System.Array custom)
+        {
+        }
+
+        /// <summary>
+        /// Implements the OnAddInsUpdate method of the IDTExtensibility2 interface. Receives notification that the collection of Add-ins has changed.
+        /// </summary>
+        /// <param name='custom'>Array of parameters that are host application specific</param>
+        /// <returns></returns>
+        /// <remarks></remarks>
+        public void OnAddInsUpdate(ref System.Array custom)
+        {
+        }
+
+        /// <summary>
+        /// Implements the OnStartupComplete method of the IDTExtensibility2 interface. Receives notification that the host application has completed loading.
+        /// </summary>
+        /// <param name='custom'>Array of parameters that are host application specific</param>
+        /// <returns></returns>
+        /// <remarks></remarks>
+        public void OnStartupComplete(ref System.Array custom)
+        {
+        }
+
+        /// <summary>
+        /// Implements the OnBeginShutdown method of the IDTExtensibility2 interface. Receives notification that the host application is being unloaded.
+        /// </summary>
+        /// <param name='custom'>Array of parameters that are host application specific</param>
+        /// <returns></returns>
+        /// <remarks></remarks>
+        public void OnBeginShutdown(ref System.Array custom)
+        {
+        }
+
+        void OnDeactivate()
+        {
+            businessProcessIncubatorClient.Reload();
+        }
+
+        private void RunUpdateCheck()
+        {
+            UpdateChecker updateChecker = new UpdateChecker();
+            updateChecker.CurrentVersion(businessProcessIncubatorClient.Endpoints().ProductVersion);
+            updateChecker.ProductId(businessProcessIncubatorClient.Endpoints().Translate(ResourceStrings.UpdateProductIdKey()));
+            updateChecker.FeedUrl(businessProcessIncubatorClient.Endpoints().Translate(ResourceStrings.UpdateFeedUrlKey()));
+            updateChecker.CheckForUpdates();
+            if (updateChecker.DownloadUrl() != null)
+            {
+                ConfigurationDialog configurationDialog = new ConfigurationDialog(updateChecker.NotesUrl(), false);
+                configurationDialog.ShowDialog();
+            }
+        }
+
+        void RefreshRibbonState()
+        {
+            if (visioVersionAsNumber < 14)
+            {
+                ToolbarBuilder.Refresh(myDrawingCommandBar, visioApplication);
+                VisioShapeHelper.RegisterUiListeners(visioApplication, visioFakeUiEventListener);
+            }
+            else
+            {
+                ribbon.GetType().InvokeMember(ResourceStrings.InvalidateMethodName(), BindingFlags.InvokeMethod, null, ribbon, null);
+            }
+        }
+    }
+} 

@@ -1,0 +1,170 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using System.Net;
+
+namespace Converter
+{
+    class FileCache
+    {
+        /// <summary>
+        /// Download file from URI to cache (if possible) and than retrieve the filestream from the cache
+        /// </summary>
+        /// <param name="path"></param>
+        /// <param name="uri"></param>
+        /// <returns></returns>
+        public static Stream DownloadToCache(string path, string uri)
+        {
+            WebClient myWebClient = new WebClient();
+
+            string targetDir = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + Texts.BackSlashBPMN;
+            Directory.CreateDirectory(targetDir);
+            targetDir += path;
+
+            try
+            {
+                myWebClient.DownloadFile(uri, targetDir + Texts.BpmnCachedFileName);
+
+                FileInfo cachedFile = new FileInfo(targetDir + Texts.BpmnCachedFileName);
+                FileInfo originalFile = new FileInfo(targetDir);
+
+                if (originalFile.Exists)
+                {
+                    originalFile.Delete();
+                }
+                cachedFile.MoveTo(targetDir);
+            }
+
+            catch (WebException)
+            {
+                // Do not throw exception, because cached file may already exist
+            }
+
+            return OpenFromCommonCache(path);
+        }
+
+        /// <summary>
+        /// Save a given stream in the local file system as given path
+        /// </summary>
+        /// <param name="path"></param>
+        /// <param name="input"></param>
+        public static void SaveToCommonCache(string path, Stream input)
+        {
+            string file = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + Texts.BackSlashBPMN;
+            Directory.CreateDirectory(file);
+            file += path;
+
+            FileStream output = new FileStream(file, FileMode.Create);
+            Copy(input, output);
+            output.Close();
+        }
+
+
+        /// <summary>
+        /// Save a given stream in the temp folder, so that no admin rights are necessary
+        /// </summary>
+        /// <param name="path"></param>
+        /// <param name="input"></param>
+        public static void SaveToTempCache(string path, Stream input)
+        {
+            string tempFile = System.IO.Path.GetTempPath() + Texts.BackSlashBPMN;
+            Directory.CreateDirectory(tempFile);
+            tempFile += path;
+
+            FileStream output = new FileStream(tempFile, FileMode.Create);
+            Copy(input, output);
+            output.Close();
+        }
+
+
+        /// <summary>
+        /// Copies a stream into another stream
+        /// </summary>
+        /// <param name="input"></param>
+        /// <param name="output"></param>
+        private static void Copy(Stream input, Stream output)
+        {
+            byte[] buffer = new byte[8 * 1024];
+            int len;
+            while ((len = input.Read(buffer, 0, buffer.Length)) > 0)
+            {
+                output.Write(buffer, 0, len);
+            }
+        }
+
+        /// <summary>
+        /// Retrieve given path from Cache
+        /// </summary>
+        /// <param name="path"></param>
+        /// <returns></returns>
+        public static Stream OpenFromCommonCache(string path)
+        {
+            string file = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + Texts.BackSlashBPMN;
+            file += path;
+
+            Stream fileStream = null;
+            try
+            {
+                fileStream = new FileStream(file, FileMode.Open);
+            }
+            catch (FileNotFoundException)
+            {
+            }
+
+            // if no cached file has been found, try to find file in folder of executable
+            if (fileStream == null)
+            {
+                string tempFile = Path.GetDirectoryName(Assembly.GetExecutingAssembly().CodeBase);
+                tempFile = tempFile.Replace(Texts.BackSlashFile, string.Empty);
+
+                try
+                {
+                    fileStream = new FileStream(tempFile + Texts.BackSlash + path, FileMode.Open);
+                }
+                catch (Exception)
+                {
+                }
+            }
+
+            return fileStream;
+        }
+
+        /// <summary>
+        /// Return Cached File from Temp Folder
+        /// </summary>
+        /// <param name="path"></param>
+        /// <returns></returns>
+        public static Stream OpenFromTempCache(string path)
+        {
+            string tempFile = System.IO.Path.GetTempPath() + Texts.BackSlashBPMN;
+            tempFile += path;
+
+            Stream fileStream = null;
+            try
+            {
+                fileStream = new FileStream(tempFile, FileMode.Open);
+            }
+            catch (FileNotFoundException)
+            {
+            }
+
+            // if no cached file has been found, try to find file in folder of executable
+            if (fileStream == null)
+            {
+                string file = Path.GetDirectoryName(Assembly.GetExecutingAssembly().CodeBase);
+                file = file.Replace(Texts.BackSlashFile, string.Empty);
+
+                try
+                {
+                    fileStream = new FileStream(file + Texts.BackSlash + path, FileMode.Open);
+                }
+                catch (Exception)
+                {
+                }
+            }
+
+            return fileStream;
+        }
+    }
+}

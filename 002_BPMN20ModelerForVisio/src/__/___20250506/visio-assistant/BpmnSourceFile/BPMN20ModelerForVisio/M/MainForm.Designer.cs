@@ -1,0 +1,256 @@
+namespace Converter
+{
+    partial class MainForm
+    {
+        /// <summary>
+        /// Required designer variable.
+        /// </summary>
+        private global::System.ComponentModel.IContainer components = null;
+
+        /// <summary>
+        /// Clean up any resources being used.
+        /// </summary>
+        /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (this.components != null))
+            {
+                this.components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region Windows Form Designer generated code
+
+        /// <summary>
+        /// Required method for Designer support - do not modify
+        /// the contents of this method with the code editor.
+        /// </summary>
+        private void InitializeComponent()
+        {
+            this.components = new global::System.ComponentModel.Container();
+            global::System.ComponentModel.ComponentResourceManager resources = new global::System.ComponentModel.ComponentResourceManager(typeof(MainForm));
+            this.imageList = new global::System.Windows.Forms.ImageList(this.components);
+            this.commandsHeaderLabel = new global::System.Windows.Forms.Label();
+            this.categoriesPanel = new global::System.Windows.Forms.FlowLayoutPanel();
+            this.categoriesHeaderLabel = new global::System.Windows.Forms.Label();
+            this.commandsPanel = new global::System.Windows.Forms.FlowLayoutPanel();
+            this.logoPictureBox = new global::System.Windows.Forms.PictureBox();
+            this.closeLabel = new global::System.Windows.Forms.Label();
+            this.captionLabel = new global::System.Windows.Forms.Label();
+            this.titleLabel = new global::System.Windows.Forms.Label();
+            this.messagePanel = new global::System.Windows.Forms.Panel();
+            this.MessageLabel = new global::System.Windows.Forms.Label();
+            this.messageTitleLabel = new global::System.Windows.Forms.Label();
+            this.helpLink = new System.Windows.Forms.LinkLabel();
+            this.infoLink = new System.Windows.Forms.LinkLabel();
+            this.resultPanel = new ResultPanel();
+            ((global::System.ComponentModel.ISupportInitialize)(this.logoPictureBox)).BeginInit();
+            this.messagePanel.SuspendLayout();
+            this.SuspendLayout();
+            //
+            // imageList1
+            //
+            this.imageList.ImageStream = ((global::System.Windows.Forms.ImageListStreamer)(resources.GetObject(Texts.bz())));
+            this.imageList.TransparentColor = global::System.Drawing.Color.Transparent;
+            this.imageList.Images.SetKeyName(0, Texts.CA());
+            //
+            // label3
+            //
+            this.commandsHeaderLabel.BackColor = global::System.Drawing.Color.FromArgb(((int)(((byte)(248)))), ((int)(((byte)(248)))), ((int)(((byte)(248)))));
+            this.commandsHeaderLabel.Font = new global::System.Drawing.Font(Texts.c(), 9.75F, global::System.Drawing.FontStyle.Regular, global::System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.commandsHeaderLabel.ForeColor = global::System.Drawing.Color.Gray;
+            this.commandsHeaderLabel.Image = global::Converter.ImageResources.PlaceholderImage();
+            this.commandsHeaderLabel.ImageAlign = global::System.Drawing.ContentAlignment.MiddleLeft;
+            this.commandsHeaderLabel.Location = new global::System.Drawing.Point(205, 124);
+            this.commandsHeaderLabel.Name = Texts.Ca();
+            this.commandsHeaderLabel.Size = new global::System.Drawing.Size(600, 28);
+            this.commandsHeaderLabel.TabIndex = 9;
+            this.commandsHeaderLabel.Text = Texts.CB();
+            this.commandsHeaderLabel.TextAlign = global::System.Drawing.ContentAlignment.MiddleLeft;
+            //
+            // categories
+            //
+            this.categoriesPanel.AutoScroll = true;
+            this.categoriesPanel.Location = new global::System.Drawing.Point(2, 155);
+            this.categoriesPanel.Name = Texts.Cb();
+            this.categoriesPanel.Size = new global::System.Drawing.Size(200, 348);
+            this.categoriesPanel.TabIndex = 5;
+            //
+            // label1
+            //
+            this.categoriesHeaderLabel.BackColor = global::System.Drawing.Color.FromArgb(((int)(((byte)(248)))), ((int)(((byte)(248)))), ((int)(((byte)(248)))));
+            this.categoriesHeaderLabel.Font = new global::System.Drawing.Font(Texts.c(), 9.75F, global::System.Drawing.FontStyle.Regular, global::System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.categoriesHeaderLabel.ForeColor = global::System.Drawing.Color.Gray;
+            this.categoriesHeaderLabel.Image = global::Converter.ImageResources.PlaceholderImage();
+            this.categoriesHeaderLabel.ImageAlign = global::System.Drawing.ContentAlignment.MiddleLeft;
+            this.categoriesHeaderLabel.Location = new global::System.Drawing.Point(-1, 124);
+            this.categoriesHeaderLabel.Name = Texts.CC();
+            this.categoriesHeaderLabel.Size = new global::System.Drawing.Size(212, 28);
+            this.categoriesHeaderLabel.TabIndex = 8;
+            this.categoriesHeaderLabel.Text = Texts.Cc();
+            this.categoriesHeaderLabel.TextAlign = global::System.Drawing.ContentAlignment.MiddleLeft;
+            //
+            // commands
+            //
+            this.commandsPanel.AutoScroll = true;
+            this.commandsPanel.Location = new global::System.Drawing.Point(201, 155);
+            this.commandsPanel.Name = Texts.CD();
+            this.commandsPanel.Size = new global::System.Drawing.Size(601, 348);
+            this.commandsPanel.TabIndex = 6;
+            //
+            // logo
+            //
+            this.logoPictureBox.Image = global::Converter.ImageResources.LogoImage();
+            this.logoPictureBox.Location = new global::System.Drawing.Point(-2, -4);
+            this.logoPictureBox.Name = Texts.Cd();
+            this.logoPictureBox.Size = new global::System.Drawing.Size(301, 112);
+            this.logoPictureBox.TabIndex = 10;
+            this.logoPictureBox.TabStop = false;
+            //
+            // close
+            //
+            this.closeLabel.Image = global::Converter.ImageResources.HelpImage();
+            this.closeLabel.Location = new global::System.Drawing.Point(755, 1);
+            this.closeLabel.Name = Texts.CE();
+            this.closeLabel.Size = new global::System.Drawing.Size(44, 44);
+            this.closeLabel.TabIndex = 11;
+            this.closeLabel.TextAlign = global::System.Drawing.ContentAlignment.MiddleCenter;
+            //
+            // label4
+            //
+            this.captionLabel.AutoSize = true;
+            this.captionLabel.Font = new global::System.Drawing.Font(Texts.c(), 15.75F, global::System.Drawing.FontStyle.Regular, global::System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.captionLabel.ForeColor = global::System.Drawing.Color.Gray;
+            this.captionLabel.Location = new global::System.Drawing.Point(319, 9);
+            this.captionLabel.Name = Texts.Ce();
+            this.captionLabel.Size = new global::System.Drawing.Size(97, 25);
+            this.captionLabel.TabIndex = 12;
+            this.captionLabel.Text = Texts.CF();
+            //
+            // title
+            //
+            this.titleLabel.Font = new global::System.Drawing.Font(Texts.Cf(), 15.75F, global::System.Drawing.FontStyle.Regular, global::System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.titleLabel.ForeColor = global::System.Drawing.Color.Gray;
+            this.titleLabel.Location = new global::System.Drawing.Point(422, 11);
+            this.titleLabel.Name = Texts.CG();
+            this.titleLabel.Size = new global::System.Drawing.Size(317, 25);
+            this.titleLabel.TabIndex = 13;
+            //
+            // emptyMessage
+            //
+            this.messagePanel.Controls.Add(this.MessageLabel);
+            this.messagePanel.Controls.Add(this.messageTitleLabel);
+            this.messagePanel.Location = new global::System.Drawing.Point(201, 155);
+            this.messagePanel.Name = Texts.Cg();
+            this.messagePanel.Size = new global::System.Drawing.Size(601, 348);
+            this.messagePanel.TabIndex = 0;
+            //
+            // emptyMessageDescription
+            //
+            this.MessageLabel.Font = new global::System.Drawing.Font(Texts.c(), 12F, global::System.Drawing.FontStyle.Regular, global::System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.MessageLabel.ForeColor = global::System.Drawing.Color.Gray;
+            this.MessageLabel.Location = new global::System.Drawing.Point(3, 85);
+            this.MessageLabel.Name = Texts.CH();
+            this.MessageLabel.Size = new global::System.Drawing.Size(595, 69);
+            this.MessageLabel.TabIndex = 1;
+            this.MessageLabel.TextAlign = global::System.Drawing.ContentAlignment.TopCenter;
+            //
+            // emptyMessageTitle
+            //
+            this.messageTitleLabel.AutoSize = true;
+            this.messageTitleLabel.Font = new global::System.Drawing.Font(Texts.c(), 15.75F, global::System.Drawing.FontStyle.Regular, global::System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.messageTitleLabel.ForeColor = global::System.Drawing.Color.Gray;
+            this.messageTitleLabel.Location = new global::System.Drawing.Point(232, 38);
+            this.messageTitleLabel.Name = Texts.Ch();
+            this.messageTitleLabel.Size = new global::System.Drawing.Size(163, 25);
+            this.messageTitleLabel.TabIndex = 0;
+            this.messageTitleLabel.Text = Texts.CI();
+            //
+            // linkLabel1
+            //
+            this.helpLink.AutoSize = true;
+            this.helpLink.LinkColor = global::System.Drawing.Color.Gray;
+            this.helpLink.Location = new global::System.Drawing.Point(321, 41);
+            this.helpLink.Name = Texts.Ci();
+            this.helpLink.Size = new global::System.Drawing.Size(101, 13);
+            this.helpLink.TabIndex = 17;
+            this.helpLink.TabStop = true;
+            this.helpLink.Text = Texts.CJ();
+            this.helpLink.LinkClicked += new global::System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.OnHelpLinkClicked);
+            //
+            // linkLabel2
+            //
+            this.infoLink.AutoSize = true;
+            this.infoLink.LinkColor = global::System.Drawing.Color.Gray;
+            this.infoLink.Location = new global::System.Drawing.Point(222, 79);
+            this.infoLink.Name = Texts.Cj();
+            this.infoLink.Size = new global::System.Drawing.Size(68, 13);
+            this.infoLink.TabIndex = 19;
+            this.infoLink.TabStop = true;
+            this.infoLink.Text = Texts.CK();
+            this.infoLink.LinkClicked += new global::System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.OnInfoLinkClicked);
+            //
+            // explanation
+            //
+            this.resultPanel.BackColor = global::System.Drawing.Color.White;
+            this.resultPanel.Font = new global::System.Drawing.Font(Texts.c(), 8.25F, global::System.Drawing.FontStyle.Regular, global::System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.resultPanel.Location = new global::System.Drawing.Point(316, 1);
+            this.resultPanel.Name = Texts.Ck();
+            this.resultPanel.Size = new global::System.Drawing.Size(483, 116);
+            this.resultPanel.TabIndex = 18;
+            //
+            // dialog1
+            //
+            this.AutoScaleDimensions = new global::System.Drawing.SizeF(6F, 13F);
+            this.AutoScaleMode = global::System.Windows.Forms.AutoScaleMode.Font;
+            this.AutoSizeMode = global::System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+            this.BackColor = global::System.Drawing.Color.White;
+            this.ClientSize = new global::System.Drawing.Size(805, 505);
+            this.Controls.Add(this.infoLink);
+            this.Controls.Add(this.resultPanel);
+            this.Controls.Add(this.messagePanel);
+            this.Controls.Add(this.titleLabel);
+            this.Controls.Add(this.captionLabel);
+            this.Controls.Add(this.closeLabel);
+            this.Controls.Add(this.logoPictureBox);
+            this.Controls.Add(this.categoriesPanel);
+            this.Controls.Add(this.categoriesHeaderLabel);
+            this.Controls.Add(this.commandsHeaderLabel);
+            this.Controls.Add(this.commandsPanel);
+            this.Controls.Add(this.helpLink);
+            this.DoubleBuffered = true;
+            this.Font = new global::System.Drawing.Font(Texts.c(), 8.25F, global::System.Drawing.FontStyle.Regular, global::System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.MaximizeBox = false;
+            this.MinimizeBox = false;
+            this.Name = Texts.CL();
+            this.ShowIcon = false;
+            this.SizeGripStyle = global::System.Windows.Forms.SizeGripStyle.Hide;
+            this.StartPosition = global::System.Windows.Forms.FormStartPosition.CenterScreen;
+            this.Text = Texts.Y();
+            ((global::System.ComponentModel.ISupportInitialize)(this.logoPictureBox)).EndInit();
+            this.messagePanel.ResumeLayout(false);
+            this.messagePanel.PerformLayout();
+            this.ResumeLayout(false);
+            this.PerformLayout();
+        }
+
+        #endregion
+
+        private global::System.Windows.Forms.ImageList imageList;
+        private global::System.Windows.Forms.Label commandsHeaderLabel;
+        private global::System.Windows.Forms.FlowLayoutPanel categoriesPanel;
+        private global::System.Windows.Forms.Label categoriesHeaderLabel;
+        private global::System.Windows.Forms.FlowLayoutPanel commandsPanel;
+        private global::System.Windows.Forms.PictureBox logoPictureBox;
+        private global::System.Windows.Forms.Label closeLabel;
+        private global::System.Windows.Forms.Label captionLabel;
+        private global::System.Windows.Forms.Label titleLabel;
+        private global::System.Windows.Forms.Label messageTitleLabel;
+        public global::System.Windows.Forms.Panel messagePanel;
+        public global::System.Windows.Forms.Label MessageLabel;
+        private global::System.Windows.Forms.LinkLabel helpLink;
+        public ResultPanel resultPanel;
+        private global::System.Windows.Forms.LinkLabel infoLink;
+    }
+}
