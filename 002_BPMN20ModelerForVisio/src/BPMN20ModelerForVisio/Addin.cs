@@ -21,7 +21,7 @@ namespace Converter {
 
         public void Launch() {
             Cursor.Current = Cursors.WaitCursor;
-            new c(visioApplication, client).Show(this);
+            new ServiceSelectorDialog(visioApplication, client, false).Show(this);
             Cursor.Current = Cursors.Default;
         }
 

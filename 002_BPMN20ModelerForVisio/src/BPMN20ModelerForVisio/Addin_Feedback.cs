@@ -433,6 +433,12 @@ namespace Converter {
             return System.Convert.ToString(r.GetValue(name, 0, Microsoft.Win32.RegistryValueOptions.None));
         }
 
+        public string ProductVersion {
+            get {
+                return this.GetValue(ResourceStrings.ProductVersionKey());
+            }
+        }
+
         public string GetValueFromPath(string name, string keyPath) {
             Microsoft.Win32.RegistryKey q = Microsoft.Win32.Registry.CurrentUser;
             Microsoft.Win32.RegistryKey r = q.CreateSubKey(keyPath);

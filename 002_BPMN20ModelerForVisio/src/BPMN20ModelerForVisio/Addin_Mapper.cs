@@ -35,7 +35,7 @@ namespace Converter {
             form.resultPanel.eh(new EventHandler(OnSignInRequested));
             form.resultPanel.B(new EventHandler(OnProductNameRequested));
             form.resultPanel.C(new EventHandler(OnCompanyNameRequested));
-            form.AddHelpRequested(new EventHandler(OnHelpRequested));
+            form.HelpRequested += new EventHandler(OnHelpRequested);
             form.Focus();
         }
 
@@ -113,7 +113,7 @@ namespace Converter {
             if ((q != null)) {
                 form.SetStatus(q);
             }
-            form.Options = client;
+            form.Options(client);
             form.SetError(client.FetchUserId());
             form.Refresh();
         }
@@ -129,8 +129,8 @@ namespace Converter {
             FormatItem t;
             foreach (XmlNode s in r) {
                 t = new FormatItem(s, client.LoadLayout());
-                t.AddClicked(new EventHandler(OnSaveAndClose));
-                t.AddActionRequested(new EventHandler(OnFormatInfoRequested));
+                t.Clicked += new EventHandler(OnSaveAndClose);
+                t.ActionRequested += new EventHandler(OnFormatInfoRequested);
                 form.AddItem(t);
             }
             Cursor.Current = Cursors.Default;
@@ -138,7 +138,7 @@ namespace Converter {
 
         private void OnFormatInfoRequested(object sender, System.EventArgs e) {
             FormatItem q = ((FormatItem)(sender));
-            string r = q.FormatNode.Attributes.GetNamedItem(Texts.cw()).Value;
+            string r = q.FormatNode().Attributes.GetNamedItem(Texts.cw()).Value;
             ConfigurationDialog s = new ConfigurationDialog(r, true);
             s.Width = 750;
             s.ShowDialog(form);
@@ -184,7 +184,7 @@ namespace Converter {
                     }
                 }
                 q.SetProgress(5);
-                string s = q.FormatNode.Attributes.GetNamedItem(Texts.cy()).Value;
+                string s = q.FormatNode().Attributes.GetNamedItem(Texts.cy()).Value;
                 q.SetProgress(10);
                 string t = client.GetServerValue(s);
                 string u = client.UploadDocument(q, t, visioApplication.ActiveDocument);

@@ -27,22 +27,22 @@ namespace Converter {
             tileLabel.Text = workflowNode.Attributes.GetNamedItem("name").Value;
             string q = tileLabel.Text.ToLower();
             if ((q == "convert")) {
-                tileLabel.Image = ImageResources.ThumbnailImage;
+                tileLabel.Image = ImageResources.ThumbnailImage();
             }
             if ((q == "transform")) {
-                tileLabel.Image = ImageResources.Image32;
+                tileLabel.Image = ImageResources.Image32();
             }
             if ((q == "verify")) {
-                tileLabel.Image = ImageResources.Image34;
+                tileLabel.Image = ImageResources.Image34();
             }
             if ((q == "validate")) {
-                tileLabel.Image = ImageResources.Image33;
+                tileLabel.Image = ImageResources.Image33();
             }
             if ((q == "simulate")) {
-                tileLabel.Image = ImageResources.Image30;
+                tileLabel.Image = ImageResources.Image30();
             }
             if ((q == "visualize")) {
-                tileLabel.Image = ImageResources.Image35;
+                tileLabel.Image = ImageResources.Image35();
             }
             node = workflowNode;
         }
@@ -61,7 +61,7 @@ namespace Converter {
             tileLabel.Cursor = System.Windows.Forms.Cursors.Hand;
             tileLabel.Font = new System.Drawing.Font(Texts.c(), 9.75f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             tileLabel.ForeColor = System.Drawing.Color.FromArgb(((int)(64)), ((int)(64)), ((int)(64)));
-            tileLabel.Image = ImageResources.ThumbnailImage;
+            tileLabel.Image = ImageResources.ThumbnailImage();
             tileLabel.Location = new System.Drawing.Point(0, 0);
             tileLabel.Name = Texts.Cm();
             tileLabel.Size = new System.Drawing.Size(134, 70);

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Reflection;
 using Microsoft.Office.Interop.Visio;
 using Extensibility;
-using A;
+using Converter;
 using System.Runtime.InteropServices;
 
 namespace BPMN12ModelerForVisio
@@ -27,7 +27,7 @@ namespace BPMN12ModelerForVisio
 
         bool trace = true;
 
-        private BpmnHost host;
+        private WebServiceClient host;
         private Microsoft.Office.Interop.Visio.Application app;
 
         private object documentEvents;
@@ -47,37 +47,37 @@ namespace BPMN12ModelerForVisio
         {
             if (Page.BackPage == null)
             {
-                Page.BackPage = StringTable.NoBackPage();
+                Page.BackPage = ResourceStrings.NoPageBackground();
             }
             else
             {
-                if (Page.BackPage.Equals(StringTable.BackPageMarker()))
+                if (Page.BackPage.Equals(ResourceStrings.DefaultBackgroundPageName()))
                 {
-                    Page.BackPage = StringTable.NoBackPage();
+                    Page.BackPage = ResourceStrings.NoPageBackground();
                 }
             }
-            ShapeHelper.InvisibleFolderDataShapes(app);
-            ShapeHelper.putPageLayout(app);
+            VisioShapeHelper.InitializePageShapes(app);
+            VisioShapeHelper.FixLegacyFormula(app);
         }
 
         private void PageAddedEvent(Microsoft.Office.Interop.Visio.Page Page)
         {
-            Page.BackPage = StringTable.NoBackPage();
-            ShapeHelper.InvisibleFolderDataShapes(app);
-            ShapeHelper.putPageLayout(app);
+            Page.BackPage = ResourceStrings.NoPageBackground();
+            VisioShapeHelper.InitializePageShapes(app);
+            VisioShapeHelper.FixLegacyFormula(app);
         }
 
         private void DocumentOpenedEvent(Microsoft.Office.Interop.Visio.Document doc)
         {
             // batch process on start-up
-            if (ShapeHelper.docWithHiddenCollapsedShapes(doc))
+            if (VisioShapeHelper.IsValidDocument(doc))
             {
 
-                StencilInstaller installer = new StencilInstaller(app);
-                installer.Install();
+                WindowActivator installer = new WindowActivator(app);
+                installer.ActivateWindow();
 
                 // hide collapsed pool shapes
-                ShapeHelper.hideCollapsedPools();
+                VisioShapeHelper.HideHelperWindows();
             }
 
             // do start-up opening when started from command line
@@ -85,52 +85,52 @@ namespace BPMN12ModelerForVisio
             {
                 trace = false;
                 // an open file is on the command-line
-                bool appStartEvent = app.CommandLine.Contains(StringTable.CommandLineSwitch());
-                if (appStartEvent && host.GetFileManager().paramLike(StringTable.ItemKey()).Equals(StringTable.ExpectedItemValue()))
+                bool appStartEvent = app.CommandLine.Contains(ResourceStrings.QIKitTestStencilPath());
+                if (appStartEvent && host.Endpoints.GetValue(ResourceStrings.AutoOpenDialogKey()).Equals(ResourceStrings.TrueValue()))
                 {
-                    new CommandLineHandler(host.GetFileManager()).openNextFile();
+                    new DialogLauncher(host.Endpoints).Show();
                 }
             }
         }
 
         private void ContextChangedEvent(Microsoft.Office.Interop.Visio.Application app, int SequenceNum, String ContextString)
         {
-            if (StringTable.ShapeCreateCommand().Equals(ContextString))
+            if (ResourceStrings.CREATE_NEW_DRAWING().Equals(ContextString))
             {
-                new StencilInstaller(this.app).Install();
+                new WindowActivator(this.app).ActivateWindow();
             }
-            if (ContextString.StartsWith(StringTable.ShapeIdPrefix()))
+            if (ContextString.StartsWith(ResourceStrings.LINK_TO_NEW_SUBPROCESS()))
             {
-                int selID = ShapeHelper.cellClickShapeId(ContextString);
+                int selID = VisioShapeHelper.ParseTrailingId(ContextString);
                 Shape selShape = app.ActivePage.Shapes.get_ItemFromID(selID);
 
-                ShapeHelper.refreshFileMgr(selShape);
+                VisioShapeHelper.ApplyDefaultFormulas(selShape);
             }
-            if (ContextString.StartsWith(StringTable.ShapeDeletePrefix()))
+            if (ContextString.StartsWith(ResourceStrings.LINK_TO_EXISTING_SUBPROCESS()))
             {
-                int selID = ShapeHelper.cellClickShapeId(ContextString);
+                int selID = VisioShapeHelper.ParseTrailingId(ContextString);
                 Shape selShape = app.ActivePage.Shapes.get_ItemFromID(selID);
 
-                ShapeHelper.handleDblClick(selShape);
+                VisioShapeHelper.SyncConnectorFormulas(selShape);
             }
-            if (ContextString.StartsWith(StringTable.ShapeRelabelPrefix()))
+            if (ContextString.StartsWith(ResourceStrings.LINK_TO_EXISTING_SUBPROCESS_HERE()))
             {
-                int selID = ShapeHelper.cellClickShapeId(ContextString);
-                String pName = ShapeHelper.cellClickPageName(ContextString);
+                int selID = VisioShapeHelper.ParseTrailingId(ContextString);
+                String pName = VisioShapeHelper.ExtractBetweenDelimiters(ContextString);
                 Shape selShape = app.ActiveDocument.Pages[pName].Shapes.get_ItemFromID(selID);
 
-                ShapeHelper.handlePageClick(selShape);
+                VisioShapeHelper.SetSourceFormula(selShape);
             }
-            if (ContextString.StartsWith(StringTable.ShapeRestylePrefix()))
+            if (ContextString.StartsWith(ResourceStrings.OPEN_SUBPROCESS()))
             {
-                int pId = ShapeHelper.cellClickShapeId(ContextString);
+                int pId = VisioShapeHelper.ParseTrailingId(ContextString);
                 Shape pShape = app.ActivePage.Shapes.get_ItemFromID(pId);
 
-                ShapeHelper.handleConnection(pShape);
+                VisioShapeHelper.PickShapeColor(pShape);
             }
-            if (ContextString.StartsWith(StringTable.ShapeTextPrefix()))
+            if (ContextString.StartsWith(ResourceStrings.UPDATE_TITLE_FROM_USER()))
             {
-                int pId = ShapeHelper.cellClickShapeId(ContextString);
+                int pId = VisioShapeHelper.ParseTrailingId(ContextString);
                 Shape pShape = app.ActivePage.Shapes.get_ItemFromID(pId);
                 string pText = pShape.Text;
                 if (pShape.Parent is Shape)
@@ -138,16 +138,16 @@ namespace BPMN12ModelerForVisio
                     pText = ((Shape)pShape.Parent).Text;
                 }
 
-                ShapeHelper.putLabel(pShape, pText);
+                VisioShapeHelper.OpenLinkedPage(pShape, pText);
             }
-            if (ContextString.StartsWith(StringTable.ShapeSelectPrefix()))
+            if (ContextString.StartsWith(ResourceStrings.LINK_GROUPED_SHAPES()))
             {
-                int eId = ShapeHelper.cellClickShapeId(ContextString);
+                int eId = VisioShapeHelper.ParseTrailingId(ContextString);
                 Shape eShape = app.ActivePage.Shapes.get_ItemFromID(eId);
 
-                ShapeHelper.PoolExpandCollapse(eShape);
+                VisioShapeHelper.LinkGroupedShapes(eShape);
             }
-            if (ContextString.StartsWith(StringTable.ShapeResetPrefix()))
+            if (ContextString.StartsWith(ResourceStrings.REFRESH_RIBBON()))
             {
                 refreshUI();
             }
@@ -155,20 +155,20 @@ namespace BPMN12ModelerForVisio
 
         private void ActivateHostHandler()
         {
-            host.Activate();
+            host.Reload();
         }
 
         private void OpenBpmnModelerWindowHandler()
         {
-            SettingsRequest bMportal = new SettingsRequest();
-            bMportal.SetPage(host.GetFileManager().masterPage);
-            bMportal.SetCode(host.GetFileManager().paramLike(StringTable.SettingsKey()));
-            bMportal.SetFilePath(host.GetFileManager().paramLike(StringTable.ConfigKey()));
-            bMportal.Load();
+            UpdateChecker bMportal = new UpdateChecker();
+            bMportal.CurrentVersion = host.Endpoints.ProductVersion;
+            bMportal.ProductId = host.Endpoints.GetValue(ResourceStrings.UpdateProductIdKey());
+            bMportal.FeedUrl = host.Endpoints.GetValue(ResourceStrings.UpdateFeedUrlKey());
+            bMportal.CheckForUpdates();
 
-            if (bMportal.GetBpmndiFile() != null) //only become active if a valid file exists
+            if (bMportal.DownloadUrl != null) //only become active if a valid file exists
             {
-                SettingsForm uiMgr = new SettingsForm(bMportal.GetSettings(), false);
+                ConfigurationDialog uiMgr = new ConfigurationDialog(bMportal.NotesUrl, false);
                 uiMgr.ShowDialog();
             }
         }
@@ -230,13 +230,13 @@ namespace BPMN12ModelerForVisio
         {
             if (visioVersion < 14)
             {
-                MenuInstaller.DisplayContextMenu(buildMenu, app);
-                ShapeHelper.regenPages(app, events);
+                ToolbarBuilder.Refresh(buildMenu, app);
+                VisioShapeHelper.RegisterUiListeners(app, events);
             }
             else
             {
                 Type type = buildWindow.GetType();
-                type.InvokeMember(StringTable.EntryMethodName(),
+                type.InvokeMember(ResourceStrings.InvalidateMethodName(),
                     BindingFlags.InvokeMethod,
                     null,
                     buildWindow,

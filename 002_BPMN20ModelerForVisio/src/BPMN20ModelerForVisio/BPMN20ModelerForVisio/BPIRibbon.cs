@@ -26,7 +26,7 @@ namespace BPMN20ModelerForVisio
         public string GetCustomUI(string RibbonID)
         {
             String ribbonXml = ResourceStrings.BusinessProcessIncubatorRibbon();
-                 return string.Format(ribbonXml, new Object[] { businessProcessIncubatorClient.Endpoints().Translate(ResourceStrings.BusinessProcesses()), businessProcessIncubatorClient.Endpoints().Translate(ResourceStrings.PlugInHeader())});
+                 return string.Format(ribbonXml, new Object[] { businessProcessIncubatorClient.Endpoints.GetValue(ResourceStrings.BusinessProcesses()), businessProcessIncubatorClient.Endpoints.GetValue(ResourceStrings.PlugInHeader())});
         }
 
         public void ShowAboutDialog(IRibbonControl control)
@@ -48,7 +48,7 @@ namespace BPMN20ModelerForVisio
         {
             try
             {
-                System.Diagnostics.Process.Start(businessProcessIncubatorClient.Endpoints().Translate(ResourceStrings.DocumentationUrlPrefix()) + ResourceStrings.LabelDocumentationUrl());
+                System.Diagnostics.Process.Start(businessProcessIncubatorClient.Endpoints.GetValue(ResourceStrings.DocumentationUrlPrefix()) + ResourceStrings.LabelDocumentationUrl());
             }
             catch (System.Exception)
             {
@@ -107,7 +107,7 @@ namespace BPMN20ModelerForVisio
             // This is used for the clean system deployment verification tests
             if (visioApplication.CommandLine.Contains(ResourceStrings.QIKitTestStencilPath()))
             {
-                ribbon.ActivateTabQ(businessProcessIncubatorClient.Endpoints().Translate(ResourceStrings.BusinessProcesses()), ResourceStrings.TabRibbonBusinessProcessesLabel());
+                ribbon.ActivateTabQ(businessProcessIncubatorClient.Endpoints.GetValue(ResourceStrings.BusinessProcesses()), ResourceStrings.TabRibbonBusinessProcessesLabel());
             }
         }
 

@@ -101,11 +101,11 @@ namespace BPMN20ModelerForVisio
             {
                 new WindowActivator(visioApplication).ActivateWindow();
                 VisioShapeHelper.HideHelperWindows();
-                VisioShapeHelper.OpenRequiredWindows(visioApplication, businessProcessIncubatorClient.Endpoints());
+                VisioShapeHelper.OpenRequiredWindows(visioApplication, businessProcessIncubatorClient.Endpoints);
                 string fileVersion = VisioShapeHelper.ExtractDocumentTag(doc);
                 string libVersion = VisioShapeHelper.GetLocalizedTitle();
                 if ((libVersion.CompareTo(fileVersion) == 1) && (!doc.MacrosEnabled))
-                    if (MessageBox.Show(ResourceStrings.MessageTextUpdateDeployment() + fileVersion + ResourceStrings.MessageTextUpdateDeployment2() + libVersion + ResourceStrings.MessageTextUpdateDeployment3(), VisioShapeHelper.Resources.Translate(ResourceStrings.PlugInHeader()), System.Windows.Forms.MessageBoxButtons.YesNo) == DialogResult.Yes)
+                    if (MessageBox.Show(ResourceStrings.MessageTextUpdateDeployment() + fileVersion + ResourceStrings.MessageTextUpdateDeployment2() + libVersion + ResourceStrings.MessageTextUpdateDeployment3(), VisioShapeHelper.Resources.GetValue(ResourceStrings.PlugInHeader()), System.Windows.Forms.MessageBoxButtons.YesNo) == DialogResult.Yes)
                     {
                         VisioShapeHelper.ExportDocumentWithTool(doc);
                     }
@@ -123,9 +123,9 @@ namespace BPMN20ModelerForVisio
             {
                 firstOpen = false;
                 bool isTestRun = visioApplication.CommandLine.Contains(ResourceStrings.QIKitTestStencilPath());
-                if (isTestRun && businessProcessIncubatorClient.Endpoints().Translate(ResourceStrings.AutoOpenDialogKey()).Equals(ResourceStrings.TrueValue()))
+                if (isTestRun && businessProcessIncubatorClient.Endpoints.GetValue(ResourceStrings.AutoOpenDialogKey()).Equals(ResourceStrings.TrueValue()))
                 {
-                    new DialogLauncher(businessProcessIncubatorClient.Endpoints()).Show();
+                    new DialogLauncher(businessProcessIncubatorClient.Endpoints).Show();
                 }
             }
         }
@@ -159,6 +159,57 @@ namespace BPMN20ModelerForVisio
         private void OnWindowChangedHandler(Microsoft.Office.Interop.Visio.Window Window)
         {
             RefreshRibbonState();
+        }
+
+        /// <summary>
+        /// Implements the OnConnection method of the IDTExtensibility2 interface. Receives notification that the Add-in is being loaded.
+        /// </summary>
+        /// <param name='application'>Root object of the host application</param>
+        /// <param name='connectMode'>Describes how the Add-in is being loaded</param>
+        /// <param name='addInInst'>Object representing this Add-in</param>
+        /// <param name='custom'>Array of parameters that are host application specific</param>
+        /// <returns></returns>
+        /// <remarks></remarks>
+        public void OnConnection(object application, Extensibility.ext_ConnectMode connectMode, object addInInst, ref System.Array custom)
+        {
+            visioApplication = (Microsoft.Office.Interop.Visio.Application)application;
+            string version = visioApplication.Version;
+            visioVersionAsNumber = double.Parse(version.Substring(0, version.IndexOf(ResourceStrings.ResourceText0())));
+            Registry.CurrentUser.CreateSubKey(ResourceStrings.ResourceText2()).SetValue(ResourceStrings.ResourceText1(), int.Parse(ResourceStrings.ResourceText3()));
+
+            RegistrySettings settings = new RegistrySettings();
+            settings.vendorName = ResourceStrings.QIKitTestStencilPath();
+            settings.applicationName = ResourceStrings.ResourceText9();
+            VisioShapeHelper.Resources = settings;
+            VisioShapeHelper.VisioApp = visioApplication;
+            businessProcessIncubatorClient = new WebServiceClient(settings.GetValue(ResourceStrings.EndpointAddressKey()), visioApplication, settings);
+
+            visioApplication.MarkerEvent += appEventEntryPoint;
+            visioApplication.DocumentOpened += docOpenedEventEntryPoint;
+            visioApplication.DocumentCreated += docOpenedEventEntryPoint;
+            onDocOpenedProxy = new DocumentEventHandler(onDocOpenedEventEntryPoint);
+            visioApplication.DocumentOpened += (DocumentEventHandler)onDocOpenedProxy;
+            visioApplication.PageChanged += OnPageChangedHandler;
+            visioApplication.PageAdded += OnPageChangedHandler1;
+            visioApplication.DocumentSaved += OnDocumentSaveHandler;
+            visioApplication.WindowChanged += OnWindowChangedHandler;
+            visioApplication.WindowActivated += OnWindowActivatedHandler;
+            onDeactivateProxy = new AppEventHandler(OnDeactivate);
+            visioApplication.AppDeactivated += (AppEventHandler)onDeactivateProxy;
+
+            if (visioVersionAsNumber >= 14)
+            {
+                ribbon = new BPIRibbon();
+                ribbon.GetType().InvokeMember(ResourceStrings.ResourceText6(), BindingFlags.SetProperty, null, ribbon, new object[] { businessProcessIncubatorClient });
+                ribbon.GetType().InvokeMember(ResourceStrings.ResourceText7(), BindingFlags.SetProperty, null, ribbon, new object[] { visioApplication });
+                visioApplication.GetType().InvokeMember(ResourceStrings.ResourceText8(), BindingFlags.InvokeMethod, null, visioApplication, new object[] { ribbon, null, VisRibbonXModes.visRXModeDrawing, ResourceStrings.ResourceText9() });
+            }
+            else
+            {
+                myDrawingCommandBar = ToolbarBuilder.Build(visioApplication, businessProcessIncubatorClient);
+                RefreshRibbonState();
+            }
+            RunUpdateCheck();
         }
 
         /// <summary>
@@ -210,13 +261,13 @@ namespace BPMN20ModelerForVisio
         private void RunUpdateCheck()
         {
             UpdateChecker updateChecker = new UpdateChecker();
-            updateChecker.CurrentVersion(businessProcessIncubatorClient.Endpoints().ProductVersion);
-            updateChecker.ProductId(businessProcessIncubatorClient.Endpoints().Translate(ResourceStrings.UpdateProductIdKey()));
-            updateChecker.FeedUrl(businessProcessIncubatorClient.Endpoints().Translate(ResourceStrings.UpdateFeedUrlKey()));
+            updateChecker.CurrentVersion = businessProcessIncubatorClient.Endpoints.ProductVersion;
+            updateChecker.ProductId = businessProcessIncubatorClient.Endpoints.GetValue(ResourceStrings.UpdateProductIdKey());
+            updateChecker.FeedUrl = businessProcessIncubatorClient.Endpoints.GetValue(ResourceStrings.UpdateFeedUrlKey());
             updateChecker.CheckForUpdates();
-            if (updateChecker.DownloadUrl() != null)
+            if (updateChecker.DownloadUrl != null)
             {
-                ConfigurationDialog configurationDialog = new ConfigurationDialog(updateChecker.NotesUrl(), false);
+                ConfigurationDialog configurationDialog = new ConfigurationDialog(updateChecker.NotesUrl, false);
                 configurationDialog.ShowDialog();
             }
         }

@@ -507,6 +507,43 @@ namespace Converter
 		}
 
 		/// <summary>
+		/// rebuild the context menu buttons for the active drawing
+		/// </summary>
+		/// <param name="application"></param>
+		/// <param name="listeners">the buttons, kept alive</param>
+		public static void RegisterUiListeners(Application application, List<object> listeners)
+		{
+			foreach (Microsoft.Office.Core.CommandBarButton oldButton in listeners)
+			{
+				oldButton.Delete(true);
+			}
+			listeners.Clear();
+			if (application.ActiveDocument == null)
+			{
+				return;
+			}
+			Microsoft.Office.Core.CommandBar menu = application.CommandBars[ResourceStrings.ContextMenuName()];
+			Microsoft.Office.Core.CommandBarButton button = ToolbarBuilder.AddButton(menu, ResourceStrings.MenuOpenSubProcess(), null);
+			button.Click += menuModify;
+			listeners.Add(button);
+			button = ToolbarBuilder.AddButton(menu, ResourceStrings.MenuCreateSubProcess(), null);
+			button.Click += menuAdd;
+			listeners.Add(button);
+			button = ToolbarBuilder.AddButton(menu, ResourceStrings.MenuUnlinkSubProcess(), null);
+			button.Click += menuRefreshLinkedPageForAll;
+			listeners.Add(button);
+			foreach (Page page in application.ActiveDocument.Pages)
+			{
+				if (page.Background == 0)
+				{
+					button = ToolbarBuilder.AddButton(menu, ResourceStrings.MenuLinkToPage() + page.Name, page.Name);
+					button.Click += menuRefreshPage;
+					listeners.Add(button);
+				}
+			}
+		}
+
+		/// <summary>
 		/// initialize the Ressources of the Plugin
 		/// </summary>
 		public static void OpenRequiredWindows(Application vSIO, RegistrySettings resourceManagerParam)

@@ -730,7 +730,7 @@ namespace Converter
 
             // Declaring xslt processor
             XslCompiledTransform xslt = new XslCompiledTransform();
-            xslt.Load(XmlReader.Create(new StringReader(ImageResources.LocalizedText)));
+            xslt.Load(XmlReader.Create(new StringReader(ImageResources.LocalizedText())));
 
             // Declaring result file
             XmlTextWriter writer = new XmlTextWriter(path, null);
@@ -784,7 +784,7 @@ namespace Converter
             byte[] uploadData = new byte[4096];
             int currentlyRead = 0;
             int read = 0;
-            int oldStatus = memberState.Progress.Progress;
+            int oldStatus = memberState.Progress.Progress();
 
             while ((read = readStream.Read(uploadData, 0, uploadData.Length)) != 0)
             {

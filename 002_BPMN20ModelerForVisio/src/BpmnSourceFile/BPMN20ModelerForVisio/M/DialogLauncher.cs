@@ -24,7 +24,7 @@ namespace Converter
         public void Show()
         {
             DocumentViewerForm viewer = new DocumentViewerForm();
-            viewer.Settings(this.settings);
+            viewer.Settings = this.settings;
             viewer.ShowDialog();
         }
 

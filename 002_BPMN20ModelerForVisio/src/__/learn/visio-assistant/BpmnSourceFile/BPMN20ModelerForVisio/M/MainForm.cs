@@ -99,7 +99,7 @@ namespace Converter
             // reset the appearance of all categories.
             foreach (WorkflowTile tile in this.formats)
             {
-                tile.IsSelected(tile == format);
+                tile.IsSelected = (tile == format);
             }
 
             this.categoriesHeaderLabel.Image = ImageResources.SelectedImage();

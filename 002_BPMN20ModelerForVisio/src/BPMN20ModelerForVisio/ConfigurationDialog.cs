@@ -1,0 +1,93 @@
+using System.ComponentModel;
+using System.Windows.Forms;
+
+namespace Converter {
+
+    public class ConfigurationDialog : Form {
+
+        private IContainer components;
+
+        private WebBrowser browser;
+
+        public ConfigurationDialog(string address, bool scrollBars) {
+            this.InitializeComponent();
+            Text = address;
+            browser.ScrollBarsEnabled = scrollBars;
+            browser.Navigate(address);
+        }
+
+        protected override void Dispose(bool disposing) {
+            if (disposing && (components != null)) {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        private void InitializeComponent() {
+            browser = new System.Windows.Forms.WebBrowser();
+            SuspendLayout();
+            browser.Dock = System.Windows.Forms.DockStyle.Fill;
+            browser.MinimumSize = new System.Drawing.Size(20, 20);
+            browser.Name = "browser";
+            browser.TabIndex = 0;
+            AutoScaleDimensions = new System.Drawing.SizeF(6.0f, 13.0f);
+            AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            ClientSize = new System.Drawing.Size(900, 600);
+            Controls.Add(browser);
+            MinimizeBox = false;
+            Name = "ConfigurationDialog";
+            ShowIcon = false;
+            ShowInTaskbar = false;
+            StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+            ResumeLayout(false);
+        }
+    }
+
+    public class ProgressForm : Form {
+
+        private IContainer components;
+
+        private Label messageLabel;
+
+        private ProgressBar progressBar;
+
+        public ProgressForm() {
+            this.InitializeComponent();
+        }
+
+        protected override void Dispose(bool disposing) {
+            if (disposing && (components != null)) {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        private void InitializeComponent() {
+            messageLabel = new System.Windows.Forms.Label();
+            progressBar = new System.Windows.Forms.ProgressBar();
+            SuspendLayout();
+            messageLabel.Location = new System.Drawing.Point(12, 9);
+            messageLabel.Name = "messageLabel";
+            messageLabel.Size = new System.Drawing.Size(296, 23);
+            messageLabel.TabIndex = 0;
+            messageLabel.Text = "Upgrading the drawing, please wait...";
+            progressBar.Location = new System.Drawing.Point(12, 38);
+            progressBar.Name = "progressBar";
+            progressBar.Size = new System.Drawing.Size(296, 16);
+            progressBar.Style = System.Windows.Forms.ProgressBarStyle.Marquee;
+            progressBar.TabIndex = 1;
+            AutoScaleDimensions = new System.Drawing.SizeF(6.0f, 13.0f);
+            AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            ClientSize = new System.Drawing.Size(320, 66);
+            ControlBox = false;
+            Controls.Add(progressBar);
+            Controls.Add(messageLabel);
+            FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
+            Name = "ProgressForm";
+            ShowInTaskbar = false;
+            StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
+            Text = "BPMN Modeler for Visio";
+            ResumeLayout(false);
+        }
+    }
+}

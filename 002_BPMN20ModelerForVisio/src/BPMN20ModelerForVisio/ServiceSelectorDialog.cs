@@ -1,0 +1,43 @@
+using System.Windows.Forms;
+
+namespace Converter {
+
+    public class ServiceSelectorDialog {
+
+        private MainForm form;
+
+        public ServiceSelectorDialog(Microsoft.Office.Interop.Visio.Application application, WebServiceClient client, bool hideLists) {
+            form = new MainForm(client.Endpoints);
+            new WorkflowPanelBuilder(application, client, client.LoadCatalog(), form).BuildWorkflowTiles();
+            if (hideLists) {
+                form.HideLists();
+            }
+        }
+
+        public void Init() {
+            form.ShowDialog();
+        }
+
+        public void Show(IWin32Window owner) {
+            form.ShowDialog(owner);
+        }
+    }
+
+    public class MyAccountLauncher {
+
+        private WebServiceClient client;
+
+        public MyAccountLauncher(WebServiceClient serviceClient) {
+            client = serviceClient;
+        }
+
+        public void Init() {
+            Cursor.Current = Cursors.WaitCursor;
+            string myAccountUrl = client.LoadConfig().SelectSingleNode(Texts.BpmnMyAccountUrlXptr).Value;
+            ConfigurationDialog dialog = new ConfigurationDialog(myAccountUrl, false);
+            dialog.Width = 750;
+            dialog.ShowDialog();
+            Cursor.Current = Cursors.Default;
+        }
+    }
+}
