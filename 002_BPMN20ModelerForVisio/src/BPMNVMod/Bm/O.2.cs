@@ -442,6 +442,7 @@ namespace Converter
             
             HttpWebRequest request = (HttpWebRequest)WebRequest.Create(this.BuildSignedUrl(m_configData.GetValue(Texts.LoginActionUrlKey), data, Texts.BpmnPostMethod, false));
             request.Method = Texts.BpmnPostMethod;
+            request.ContentLength = 0;
             request.CookieContainer = this.GetUriCookieContainer(new Uri(m_endpointAddress));
 
             try
