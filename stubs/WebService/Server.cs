@@ -43,7 +43,7 @@ namespace WebServiceStandIn
             HttpListener l = listener;
             new Thread(() =>
             {
-                while (l.IsListening)
+                while (listener == l)
                 {
                     try
                     {
@@ -57,8 +57,9 @@ namespace WebServiceStandIn
 
         public void Stop()
         {
-            if (listener != null) listener.Close();
+            HttpListener l = listener;
             listener = null;
+            if (l != null) l.Close();
         }
 
         public static void Main(string[] args)
