@@ -102,10 +102,18 @@ public static class Dialogs
     {
         List<string> titles = new List<string>();
         HashSet<Form> seen = new HashSet<Form>();
+        Exception failure = null;
+        DateTime deadline = DateTime.Now.AddSeconds(30);
         Timer timer = new Timer { Interval = 50 };
         timer.Tick += delegate
         {
-            Form form = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.Modal && !seen.Contains(f));
+            List<Form> open = Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal).ToList();
+            if (DateTime.Now > deadline)
+            {
+                failure = failure ?? new TimeoutException("dialogs left open: " + string.Join(" | ", open.Select(f => f.Text)));
+                open.ForEach(f => f.Close());
+            }
+            Form form = open.LastOrDefault(f => !seen.Contains(f));
             if (form == null)
             {
                 return;
@@ -113,7 +121,18 @@ public static class Dialogs
             seen.Add(form);
             titles.Add(form.Text);
             Action<Form> answer = titles.Count <= answers.Length ? answers[titles.Count - 1] : f => f.Close();
-            form.BeginInvoke(new Action(() => answer(form)));
+            form.BeginInvoke(new Action(() =>
+            {
+                try
+                {
+                    answer(form);
+                }
+                catch (Exception e)
+                {
+                    failure = failure ?? e;
+                    form.Close();
+                }
+            }));
         };
         timer.Start();
         try
@@ -123,6 +142,10 @@ public static class Dialogs
         finally
         {
             timer.Dispose();
+        }
+        if (failure != null)
+        {
+            throw failure;
         }
         Assert.True(titles.Count >= answers.Length, "dialogs seen: " + string.Join(" | ", titles));
         return titles;
