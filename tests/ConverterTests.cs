@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
@@ -48,6 +49,8 @@ public class ConverterTests
             Assert.Equal("The user name or password is incorrect.", reason);
             Assert.Equal("u1", user);
             Assert.False(panelShown);
+            // a client started later for the same service is signed in by the stored session cookie
+            Assert.Equal("u1", new WebServiceClient(Host.Setting("EndpointAddress"), host.App, VisioShapeHelper.Resources).FetchUserId());
         }
     }
 
@@ -128,6 +131,32 @@ public class ConverterTests
             int workflows = 0;
             Dialogs.Answer(() => host.App.Ribbon.Click("ButtonConvert"), f => { workflows = ((MainForm)f).Formats().Count; f.Close(); });
             Assert.Equal(6, workflows);
+        }
+    }
+
+    [Fact]
+    public void TheCacheFallsBackToTheAddinFolderWhenItsFolderIsMissingAndLetsTwoReadersOpenAFile()
+    {
+        Type cache = typeof(WebServiceClient).Assembly.GetType("Converter.FileCache");
+        Func<string, string, Stream> open = (method, path) => (Stream)cache.GetMethod(method).Invoke(null, new object[] { path });
+        foreach (string folder in new[] { Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), Path.GetTempPath() })
+        {
+            if (Directory.Exists(Path.Combine(folder, "BPMN")))
+            {
+                Directory.Delete(Path.Combine(folder, "BPMN"), true);
+            }
+        }
+        string addin = Path.GetFileName(typeof(WebServiceClient).Assembly.Location);
+        using (Stream common = open("OpenFromCommonCache", addin))
+        using (Stream temp = open("OpenFromTempCache", addin))
+        {
+            Assert.True(common != null && temp != null);
+        }
+        cache.GetMethod("SaveToCommonCache").Invoke(null, new object[] { "catalog.xml", new MemoryStream(Encoding.UTF8.GetBytes("<Catalog/>")) });
+        using (Stream first = open("OpenFromCommonCache", "catalog.xml"))
+        using (Stream second = open("OpenFromCommonCache", "catalog.xml"))
+        {
+            Assert.Equal('<', second.ReadByte());
         }
     }
 

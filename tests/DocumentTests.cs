@@ -13,6 +13,7 @@ public class DocumentTests
         {
             host.Open();
             Assert.Equal("BPMN_Modeler", host.App.ActiveWindow.Windows.get_ItemEx("BPMN_Modeler").Caption);
+            Assert.Equal("BPMN_Modeler_Background", host.App.ActiveWindow.Windows.get_ItemEx("BPMN_Modeler_Background").Caption);
             Assert.False(host.App.ActiveWindow.Windows.get_ItemFromID(1658).Visible);
         }
     }

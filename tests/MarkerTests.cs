@@ -84,6 +84,9 @@ public class MarkerTests
             string message = null;
             Dialogs.Answer(() => host.App.QueueMarkerEvent("CreateOrShowTargetContent 2"), f => { message = Dialogs.Text(f); f.Close(); });
             Assert.Equal("The page this shape links to no longer exists.", message);
+            host.Shape(12).Text = "Notes";
+            host.App.QueueMarkerEvent("CreateOrShowTargetContent 12");
+            Assert.Equal(host.App.ActiveDocument.Pages["Notes"].ID.ToString(), host.Formula(12, "Prop.DescriptionDocumentID"));
         }
     }
 

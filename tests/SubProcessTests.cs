@@ -62,6 +62,22 @@ public class SubProcessTests
     }
 
     [Fact]
+    public void CreateSubProcessFromAnEmptyBackgroundBoxGivesALinkedProcessAndAnEmptyPage()
+    {
+        using (Host host = new Host())
+        {
+            host.Open();
+            host.Shape(5).get_Cells("PinY").Formula = "1";
+            host.Select(5);
+            host.App.Ribbon.Click("ButtonCreateNewSubprocess");
+            Visio.Shape process = host.App.ActiveWindow.Selection[1];
+            Assert.Equal("Shipping", process.Text);
+            Assert.Equal(host.App.ActiveDocument.Pages["Shipping"].ID.ToString(), process.get_Cells("Prop.DescriptionDocumentID").Formula);
+            Assert.DoesNotContain(host.App.ActivePage.Shapes.Cast<Visio.Shape>(), s => s.Text == "Shipping" && s != process);
+        }
+    }
+
+    [Fact]
     public void CreateSubProcessFromSelectionMovesTheSelectedShapes()
     {
         using (Host host = new Host())

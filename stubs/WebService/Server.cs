@@ -212,13 +212,13 @@ namespace WebServiceStandIn
         string SessionUser(string cookieHeader)
         {
             if (cookieHeader == null) return null;
-            foreach (string c in Uri.UnescapeDataString(cookieHeader).Split(';'))
+            foreach (string c in cookieHeader.Split(';'))
             {
                 int eq = c.IndexOf('=');
                 if (eq < 0 || c.Substring(0, eq).Trim() != "session") continue;
                 string user;
                 lock (gate)
-                    if (sessions.TryGetValue(c.Substring(eq + 1).Trim().TrimEnd('='), out user)) return user;
+                    if (sessions.TryGetValue(c.Substring(eq + 1).Trim(), out user)) return user;
             }
             return null;
         }
@@ -263,9 +263,7 @@ namespace WebServiceStandIn
         {
             res.StatusCode = status;
             res.ContentType = type;
-            // the client never closes its responses: Mono frees the connection once a chunked body is read, or at once for 204
-            if (body.Length == 0) res.ContentLength64 = 0;
-            else res.SendChunked = true;
+            res.ContentLength64 = body.Length;
             res.OutputStream.Write(body, 0, body.Length);
             res.Close();
         }

@@ -128,6 +128,7 @@ namespace Converter {
         private void OnDetailsLinkClicked(object sender, System.Windows.Forms.LinkLabelLinkClickedEventArgs e) {
             ConfigurationDialog q = new ConfigurationDialog(details, false);
             q.ShowDialog();
+            q.Dispose();
         }
     }
 }

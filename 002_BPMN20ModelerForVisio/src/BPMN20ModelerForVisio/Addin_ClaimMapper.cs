@@ -20,6 +20,9 @@ namespace Converter {
         }
 
         public void ActivateWindow() {
+            if (visioApplication.ActiveWindow == null) {
+                return;
+            }
             Cursor.Current = Cursors.WaitCursor;
             Window q = visioApplication.ActiveWindow.Windows.get_ItemFromID(1658);
             if (!q.Visible) {

@@ -350,7 +350,7 @@ namespace Converter {
                 System.Xml.XmlNode r = q.SelectSingleNode(Texts.cJ() + productId + Texts.cj());
                 if ((r != null)) {
                     string s = r.InnerText;
-                    if ((s.CompareTo(currentVersion) == 1)) {
+                    if ((new Version(s).CompareTo(new Version(currentVersion)) == 1)) {
                         System.Xml.XmlNode t = q.SelectSingleNode(Texts.cJ() + productId + Texts.cK());
                         if ((t != null)) {
                             downloadUrl = t.InnerText;
@@ -423,14 +423,16 @@ namespace Converter {
 
         public void SetValue(string name, string value) {
             Microsoft.Win32.RegistryKey q = Microsoft.Win32.Registry.CurrentUser;
-            Microsoft.Win32.RegistryKey r = q.CreateSubKey(this.GetKeyPath());
-            r.SetValue(name, value, Microsoft.Win32.RegistryValueKind.String);
+            using (Microsoft.Win32.RegistryKey r = q.CreateSubKey(this.GetKeyPath())) {
+                r.SetValue(name, value, Microsoft.Win32.RegistryValueKind.String);
+            }
         }
 
         public string GetValue(string name) {
             Microsoft.Win32.RegistryKey q = Microsoft.Win32.Registry.CurrentUser;
-            Microsoft.Win32.RegistryKey r = q.CreateSubKey(this.GetKeyPath());
-            return System.Convert.ToString(r.GetValue(name, 0, Microsoft.Win32.RegistryValueOptions.None));
+            using (Microsoft.Win32.RegistryKey r = q.CreateSubKey(this.GetKeyPath())) {
+                return System.Convert.ToString(r.GetValue(name, 0, Microsoft.Win32.RegistryValueOptions.None));
+            }
         }
 
         public string ProductVersion {
@@ -441,8 +443,9 @@ namespace Converter {
 
         public string GetValueFromPath(string name, string keyPath) {
             Microsoft.Win32.RegistryKey q = Microsoft.Win32.Registry.CurrentUser;
-            Microsoft.Win32.RegistryKey r = q.CreateSubKey(keyPath);
-            return System.Convert.ToString(r.GetValue(name, 0, Microsoft.Win32.RegistryValueOptions.None));
+            using (Microsoft.Win32.RegistryKey r = q.CreateSubKey(keyPath)) {
+                return System.Convert.ToString(r.GetValue(name, 0, Microsoft.Win32.RegistryValueOptions.None));
+            }
         }
 
         private string GetKeyPath() {

@@ -175,6 +175,7 @@ namespace Converter {
                             visioApplication.ActiveDocument.SaveAs(r.FileName);
                         }
                         else {
+                            r.Dispose();
                             return;
                         }
                         r.Dispose();

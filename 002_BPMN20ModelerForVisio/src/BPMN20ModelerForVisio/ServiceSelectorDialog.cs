@@ -37,6 +37,7 @@ namespace Converter {
             ConfigurationDialog dialog = new ConfigurationDialog(myAccountUrl, false);
             dialog.Width = 750;
             dialog.ShowDialog();
+            dialog.Dispose();
             Cursor.Current = Cursors.Default;
         }
     }

@@ -1,16 +1,28 @@
 using System;
+using System.Collections.Generic;
 using Microsoft.Office.Core;
 
 namespace Converter {
 
     public class ToolbarBuilder {
 
+        // the command bar's buttons, kept alive with their Click handlers
+        private static readonly List<CommandBarButton> buttons = new List<CommandBarButton>();
+
         public static CommandBar Build(Microsoft.Office.Interop.Visio.Application application, WebServiceClient client) {
             CommandBar commandBar = application.CommandBars.Add(ResourceStrings.ResourceText9(), MsoBarPosition.msoBarTop, false, true);
-            AddButton(commandBar, ResourceStrings.CommandConverter(), null).Click += new VisioWindowOwner(application, client).OnCommandClicked;
-            AddButton(commandBar, ResourceStrings.CommandRegister(), null).Click += new AboutCommand().OnCommandClicked;
-            AddButton(commandBar, ResourceStrings.CommandShapeData(), null).Click += new WindowActivator(application).OnCommandClicked;
-            AddButton(commandBar, ResourceStrings.CommandAssetFolder(), null).Click += new DialogLauncher2(client).OnButtonClick;
+            CommandBarButton button = AddButton(commandBar, ResourceStrings.CommandConverter(), null);
+            button.Click += new VisioWindowOwner(application, client).OnCommandClicked;
+            buttons.Add(button);
+            button = AddButton(commandBar, ResourceStrings.CommandRegister(), null);
+            button.Click += new AboutCommand().OnCommandClicked;
+            buttons.Add(button);
+            button = AddButton(commandBar, ResourceStrings.CommandShapeData(), null);
+            button.Click += new WindowActivator(application).OnCommandClicked;
+            buttons.Add(button);
+            button = AddButton(commandBar, ResourceStrings.CommandAssetFolder(), null);
+            button.Click += new DialogLauncher2(client).OnButtonClick;
+            buttons.Add(button);
             return commandBar;
         }
 

@@ -170,6 +170,7 @@ namespace BPMN12ModelerForVisio
             {
                 ConfigurationDialog uiMgr = new ConfigurationDialog(bMportal.NotesUrl, false);
                 uiMgr.ShowDialog();
+                uiMgr.Dispose();
             }
         }
 

@@ -214,7 +214,7 @@ namespace BPMN20ModelerForVisio
             {
                 if (p.Background == 0)
                 {
-                    content += string.Format(ResourceStrings.ButtonChangeSubProcessView(), (i++) + "", p.Name);
+                    content += string.Format(ResourceStrings.ButtonChangeSubProcessView(), (i++) + "", System.Security.SecurityElement.Escape(p.Name));
                 }
             }
             content += ResourceStrings.SubGroupFooter();

@@ -175,7 +175,10 @@ namespace BPMN20ModelerForVisio
             visioApplication = (Microsoft.Office.Interop.Visio.Application)application;
             string version = visioApplication.Version;
             visioVersionAsNumber = double.Parse(version.Substring(0, version.IndexOf(ResourceStrings.ResourceText0())));
-            Registry.CurrentUser.CreateSubKey(ResourceStrings.ResourceText2()).SetValue(ResourceStrings.ResourceText1(), int.Parse(ResourceStrings.ResourceText3()));
+            using (RegistryKey addinKey = Registry.CurrentUser.CreateSubKey(ResourceStrings.ResourceText2()))
+            {
+                addinKey.SetValue(ResourceStrings.ResourceText1(), int.Parse(ResourceStrings.ResourceText3()));
+            }
 
             RegistrySettings settings = new RegistrySettings();
             settings.vendorName = ResourceStrings.QIKitTestStencilPath();
@@ -269,6 +272,7 @@ namespace BPMN20ModelerForVisio
             {
                 ConfigurationDialog configurationDialog = new ConfigurationDialog(updateChecker.NotesUrl, false);
                 configurationDialog.ShowDialog();
+                configurationDialog.Dispose();
             }
         }
 

@@ -86,7 +86,7 @@ namespace Converter
 			{
 				shape.Cells["HyperlinkDefault"].FormulaForce = "1";
 			}
-			if (shape.Cells["HyperlinkDefaultMod"].Formula.Equals("NULL") || shape.Cells["HyperlinkDefault"].Formula.Equals("\"NOT VALID\""))
+			if (shape.Cells["HyperlinkDefaultMod"].Formula.Equals("NULL") || shape.Cells["HyperlinkDefaultMod"].Formula.Equals("\"NOT VALID\""))
 			{
 				shape.Cells["HyperlinkDefaultMod"].FormulaForce = "1";
 			}
@@ -158,7 +158,7 @@ namespace Converter
 					pageName = shape.Text;
 				}
 				Page page = GetOrCreatePage(shape, pageName, true);
-				if ("\"NOT VALID\"".Equals(pageName))
+				if ("\"NOT VALID\"".Equals(GetShapeCellValue(shape, ResourceStrings.aS())))
 				{
 					shape.Text = page.Name;
 				}
@@ -380,13 +380,13 @@ namespace Converter
 
 			double ypos = VisioShapeHelper.AverageY(selectedShapes);
 
-			//Group the shape preselected
+			//Group the shape preselected (none when nothing but the selected shape is given)
 			Shape newShape = null;
 			if (selectedShapes.Count != 1)
 			{
 				newShape = application.ActiveWindow.Selection.Group();
 			}
-			else
+			else if (selectedShape == null)
 			{
 				newShape = application.ActiveWindow.Selection[1];
 			}
@@ -395,7 +395,10 @@ namespace Converter
 			application.ActiveWindow.DeselectAll();
 
 			//Select All shapes (Just the selection group)
-			application.ActiveWindow.Select(newShape, (short)VisSelectArgs.visSelect);
+			if (newShape != null)
+			{
+				application.ActiveWindow.Select(newShape, (short)VisSelectArgs.visSelect);
+			}
 
 			// Drop the normal stencil on the new PAGE
 			Shape nextLevelRessource = (application.ActiveWindow.PageAsObj).Drop(application.ActiveDocument.Masters.get_ItemU(ResourceStrings.aQ()), xPos, ypos);
@@ -422,11 +425,14 @@ namespace Converter
 
 			Page destinationPage = GetOrCreatePage(nextLevelRessource, label, true);
 
-			newShape.Cut((short)VisCutCopyPasteCodes.visCopyPasteNoTranslate);
+			if (newShape != null)
+			{
+				newShape.Cut((short)VisCutCopyPasteCodes.visCopyPasteNoTranslate);
 
-			application.ActiveWindow.Page = destinationPage;
-			destinationPage.Paste((short)VisCutCopyPasteCodes.visCopyPasteNoTranslate);
-			destinationPage.Shapes.ItemU[destinationPage.Shapes[2].NameID].Ungroup();
+				application.ActiveWindow.Page = destinationPage;
+				destinationPage.Paste((short)VisCutCopyPasteCodes.visCopyPasteNoTranslate);
+				destinationPage.Shapes.ItemU[destinationPage.Shapes[2].NameID].Ungroup();
+			}
 			nextLevelRessource.Text = destinationPage.Name;
 
 			//Return the original page
@@ -578,10 +584,10 @@ namespace Converter
 				//Nothing need be do here, we just want to automatically open BPMN20Stencil (Add bellow)
 			}
 
-			//Add BPMN20Stencil
+			//Add the background stencil
 			if (peldabexStencil == null)
 			{
-				vSIO.Documents.OpenEx(ressouceFolderPath + "BPMN20Stencil_2015.vssx", (short)VisOpenSaveArgs.visOpenDocked);
+				vSIO.Documents.OpenEx(ressouceFolderPath + "peldabex_shapes.vssx", (short)VisOpenSaveArgs.visOpenDocked);
 			}
 		}
 
@@ -709,7 +715,7 @@ namespace Converter
 				return;
 			}
 
-			if ("\"NOT VALID\"".Equals(GetShapeCellValue(shape, ResourceStrings.aq())) && "\"NOT VALID\"".Equals(GetShapeCellValue(shape, ResourceStrings.ap())))
+			if (shape.Parent is Shape && "\"NOT VALID\"".Equals(GetShapeCellValue(shape, ResourceStrings.aq())) && "\"NOT VALID\"".Equals(GetShapeCellValue(shape, ResourceStrings.ap())))
 			{
 				GetOrCreatePage((Shape)shape.Parent, pageName, false);
 				return;
@@ -775,7 +781,7 @@ namespace Converter
 			process.WaitForExit();
 
 			//Convert at the second step 
-			if (result.Equals("vsdx", System.StringComparison.OrdinalIgnoreCase))
+			if (result.EndsWith(".vsdx", System.StringComparison.OrdinalIgnoreCase))
 			{
 				Document renameDocument = VisioShapeHelper.VisioApp.Documents.OpenEx(directoryPath + "\\renameSvg.vsd", (short)(VisOpenSaveArgs.visOpenHidden | VisOpenSaveArgs.visOpenMacrosDisabled));
 				renameDocument.SaveAs(directoryPath + "\\Rename.vsdx");
@@ -937,7 +943,7 @@ namespace Converter
 				}
 				if (childFormula.Contains(", "))
 				{
-					childFormula = ResourceStrings.bH() + childFormula.Remove(childFormula.LastIndexOf(", ")) + ")";
+					childFormula = ResourceStrings.bH() + childFormula.Remove(childFormula.LastIndexOf(", ")).Substring("\"NOT VALID\"".Length) + ")";
 				}
 				shape.get_Cells(ResourceStrings.bF()).FormulaForce = childFormula;
 			}

@@ -40,6 +40,7 @@ namespace Converter
             {
                 // Do not throw exception, because cached file may already exist
             }
+            myWebClient.Dispose();
 
             return OpenFromCommonCache(path);
         }
@@ -55,9 +56,10 @@ namespace Converter
             Directory.CreateDirectory(file);
             file += path;
 
-            FileStream output = new FileStream(file, FileMode.Create);
-            Copy(input, output);
-            output.Close();
+            using (FileStream output = new FileStream(file, FileMode.Create))
+            {
+                Copy(input, output);
+            }
         }
 
 
@@ -72,9 +74,10 @@ namespace Converter
             Directory.CreateDirectory(tempFile);
             tempFile += path;
 
-            FileStream output = new FileStream(tempFile, FileMode.Create);
-            Copy(input, output);
-            output.Close();
+            using (FileStream output = new FileStream(tempFile, FileMode.Create))
+            {
+                Copy(input, output);
+            }
         }
 
 
@@ -106,9 +109,12 @@ namespace Converter
             Stream fileStream = null;
             try
             {
-                fileStream = new FileStream(file, FileMode.Open);
+                fileStream = new FileStream(file, FileMode.Open, FileAccess.Read);
             }
-            catch (FileNotFoundException)
+            catch (IOException)
+            {
+            }
+            catch (UnauthorizedAccessException)
             {
             }
 
@@ -120,7 +126,7 @@ namespace Converter
 
                 try
                 {
-                    fileStream = new FileStream(tempFile + Texts.BackSlash + path, FileMode.Open);
+                    fileStream = new FileStream(tempFile + Texts.BackSlash + path, FileMode.Open, FileAccess.Read);
                 }
                 catch (Exception)
                 {
@@ -143,9 +149,12 @@ namespace Converter
             Stream fileStream = null;
             try
             {
-                fileStream = new FileStream(tempFile, FileMode.Open);
+                fileStream = new FileStream(tempFile, FileMode.Open, FileAccess.Read);
             }
-            catch (FileNotFoundException)
+            catch (IOException)
+            {
+            }
+            catch (UnauthorizedAccessException)
             {
             }
 
@@ -157,7 +166,7 @@ namespace Converter
 
                 try
                 {
-                    fileStream = new FileStream(file + Texts.BackSlash + path, FileMode.Open);
+                    fileStream = new FileStream(file + Texts.BackSlash + path, FileMode.Open, FileAccess.Read);
                 }
                 catch (Exception)
                 {

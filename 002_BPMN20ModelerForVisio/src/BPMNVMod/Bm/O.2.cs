@@ -254,6 +254,7 @@ namespace Converter
             {
                 WebResponse response = request.GetResponse();
                 data.Load(response.GetResponseStream());
+                response.Close();
 
                 // now try to cache downloaded file
                 XmlNode innerXml = data.SelectSingleNode(Texts.ConfigurationDataXpath);
@@ -313,6 +314,7 @@ namespace Converter
                 HttpWebResponse response = (HttpWebResponse)request.GetResponse();
 
                 data.Load(response.GetResponseStream());
+                response.Close();
 
                 // now try to cache downloaded file
                 XmlNode innerXml = data.SelectSingleNode(Texts.LayoutDataXpath);
@@ -361,6 +363,7 @@ namespace Converter
                 HttpWebResponse response = (HttpWebResponse)request.GetResponse();
 
                 data.Load(response.GetResponseStream());
+                response.Close();
                 XmlNode innerXml = data.SelectSingleNode(Texts.DocumentElementXpath);
                 if (innerXml != null)
                 {
@@ -403,6 +406,7 @@ namespace Converter
             {
                 HttpWebResponse response = (HttpWebResponse)request.GetResponse();
                 data.Load(response.GetResponseStream());
+                response.Close();
 
                 // now try to cache downloaded file
                 XmlNode innerXml = data.SelectSingleNode(Texts.CatalogXpath);
@@ -414,7 +418,7 @@ namespace Converter
                 inOut.Position = 0;
                 FileCache.SaveToTempCache(Texts.Bpmn20CatalogFileName + m_requestCacheTimestamp, (Stream)inOut);
             }
-            catch (WebException)
+            catch (Exception)
             {
                 // and if there is no internet connection or no webService, try to read from the last cache file
                 Stream cached = FileCache.OpenFromCommonCache(Texts.Bpmn20CatalogFileName);
@@ -454,6 +458,7 @@ namespace Converter
                 {
                     InternetSetCookie(m_endpointAddress, null, cook.Name + Texts.EqualSign + cook.Value + Texts.BpmnExpires + cook.Expires.ToUniversalTime().ToString(Texts.DateStringFormatPath));
                 }
+                res.Close();
             }
             catch (WebException e)
             {
@@ -476,6 +481,7 @@ namespace Converter
                 HttpWebResponse res = (HttpWebResponse)request.GetResponse();
                 XmlDocument xmldoc = new XmlDocument();
                 xmldoc.Load(new StreamReader(res.GetResponseStream(),System.Text.Encoding.UTF8));
+                res.Close();
 
                 XmlNodeList elemList = xmldoc.GetElementsByTagName(Texts.BpmnAppPortalTabLoginForm);
                 if (elemList.Count > 0)
@@ -509,6 +515,7 @@ namespace Converter
                 HttpWebResponse res = (HttpWebResponse)request.GetResponse();
                 XmlDocument xmldoc = new XmlDocument();
                 xmldoc.Load(res.GetResponseStream());
+                res.Close();
 
                 XmlNodeList elemList = xmldoc.GetElementsByTagName(Texts.BpmnAppPortalTabLoginName);
                 if (elemList.Count > 0)
@@ -589,7 +596,7 @@ namespace Converter
                 InternetGetCookie(uri, null, cookieData, ref datasize);
             }
 
-            return cookieData.ToString().Replace("=", "%3d");
+            return cookieData.ToString().Replace(';', ',');
         }
 
         /// <summary>
@@ -680,12 +687,12 @@ namespace Converter
             try
             {
                 request.BeginGetRequestStream(new AsyncCallback(this.ReadCallback), statusClass);
-                inStream.Close();
                 state.SetProgress(115);
 
                 XmlDocument xmldoc2 = new XmlDocument();
                 HttpWebResponse res = (HttpWebResponse)request.GetResponse();
                 xmldoc2.Load(res.GetResponseStream());
+                res.Close();
                 XmlNode temp = xmldoc2.SelectSingleNode(Texts.ProcessWebPathXpath);
                 if (temp != null)
                 {
@@ -709,6 +716,7 @@ namespace Converter
                 if (res != null)
                 {
                     xmldoc2.Load(res.GetResponseStream());
+                    res.Close();
                     XmlNode temp = xmldoc2.SelectSingleNode(Texts.ConfigBmpnWebpathLoadErrorMessageXpath);
                     if (temp != null)
                     {
@@ -796,6 +804,7 @@ namespace Converter
                 int status = Convert.ToInt32(((double)currentlyRead / (double)bytesToRead) * 100.0);
                 memberState.Progress.SetProgress(oldStatus + status);
             }
+            readStream.Close();
 
             responseStream.Write(memberState.TrailerBytes, 0, memberState.TrailerBytes.Length);
             responseStream.Close();

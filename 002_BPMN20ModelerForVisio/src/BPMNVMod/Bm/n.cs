@@ -38,6 +38,7 @@ namespace Converter
             ConfigurationDialog bpmnAboutDlg = new ConfigurationDialog(bpmnAssetFolderUrl, false);
             bpmnAboutDlg.Width = 750;
             bpmnAboutDlg.ShowDialog();
+            bpmnAboutDlg.Dispose();
 
             Cursor.Current = Cursors.Default;
         }

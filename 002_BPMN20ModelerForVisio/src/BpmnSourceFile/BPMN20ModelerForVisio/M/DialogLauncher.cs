@@ -26,6 +26,7 @@ namespace Converter
             DocumentViewerForm viewer = new DocumentViewerForm();
             viewer.Settings = this.settings;
             viewer.ShowDialog();
+            viewer.Dispose();
         }
 
     }

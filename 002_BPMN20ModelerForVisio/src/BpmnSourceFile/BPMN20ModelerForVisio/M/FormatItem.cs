@@ -49,8 +49,18 @@ namespace Converter
 
                 if (stream != null)
                 {
-                    this.imageBox.Image = Image.FromStream(stream);
-                    stream.Close();
+                    try
+                    {
+                        // copy the image, so that it no longer needs the stream
+                        using (Image streamImage = Image.FromStream(stream))
+                        {
+                            this.imageBox.Image = new Bitmap(streamImage);
+                        }
+                    }
+                    finally
+                    {
+                        stream.Close();
+                    }
                 }
             }
         }

@@ -61,7 +61,10 @@ namespace Converter
                 document.XmlResolver = null;
                 try
                 {
-                    document.Load(exception.Response.GetResponseStream());
+                    using (exception.Response)
+                    {
+                        document.Load(exception.Response.GetResponseStream());
+                    }
 
                     // get a list top level exception messages
                     if (document.DocumentElement.Name == Texts.aC())
