@@ -20,7 +20,7 @@ using Visio = Microsoft.Office.Interop.Visio;
 public sealed class Host : IDisposable
 {
     public static readonly string Root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../"));
-    public static readonly string AddinFolder = Path.Combine(Root, "002_BPMN20ModelerForVisio/src/BPMN20ModelerForVisio/");
+    public static readonly string AddinFolder = Path.Combine(Root, "BPMN20ModelerForVisio/");
     public readonly WebServiceStandIn.Server Service = new WebServiceStandIn.Server();
     public readonly Visio.Application App;
     public readonly IDTExtensibility2 Addin;
@@ -38,7 +38,7 @@ public sealed class Host : IDisposable
         RegistryKey key = Registry.CurrentUser.CreateSubKey(@"Software\Trisotech\BPMN Modeler for Visio");
         foreach (Match m in Regex.Matches(File.ReadAllText(AddinFolder + "BPMN20ModelerForVisio.reg"), "^\"(.*)\"=\"(.*)\"\r?$", RegexOptions.Multiline))
         {
-            key.SetValue(m.Groups[1].Value, m.Groups[2].Value.Replace("http://127.0.0.1:8731/", Service.BaseAddress).Replace("002_", Root + "002_"));
+            key.SetValue(m.Groups[1].Value, m.Groups[2].Value.Replace("http://127.0.0.1:8731/", Service.BaseAddress).Replace("BPMN20ModelerForVisio/Resources/", Root + "BPMN20ModelerForVisio/Resources/"));
         }
         key.SetValue("ProductVersion", productVersion);
         App = new Visio.Application(version, commandLine);

@@ -22,23 +22,4 @@ namespace Converter {
             form.ShowDialog(owner);
         }
     }
-
-    public class MyAccountLauncher {
-
-        private WebServiceClient client;
-
-        public MyAccountLauncher(WebServiceClient serviceClient) {
-            client = serviceClient;
-        }
-
-        public void Init() {
-            Cursor.Current = Cursors.WaitCursor;
-            string myAccountUrl = client.LoadConfig().SelectSingleNode(Texts.BpmnMyAccountUrlXptr).Value;
-            ConfigurationDialog dialog = new ConfigurationDialog(myAccountUrl, false);
-            dialog.Width = 750;
-            dialog.ShowDialog();
-            dialog.Dispose();
-            Cursor.Current = Cursors.Default;
-        }
-    }
 }

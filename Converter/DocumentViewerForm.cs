@@ -1,0 +1,177 @@
+using System.ComponentModel;
+using System.Windows.Forms;
+
+namespace Converter {
+
+    public class DocumentViewerForm : Form {
+
+        private IContainer components;
+
+        private WebBrowser browser;
+
+        private CheckBox optionCheckBox;
+
+        private Button nextButton;
+
+        private Button previousButton;
+
+        private Panel buttonPanel;
+
+        private Button closeButton;
+
+        private RegistrySettings settings;
+
+        private int currentPage;
+
+        private int pageCount;
+
+        private string baseUrl;
+
+        public DocumentViewerForm() {
+            this.InitializeComponent();
+        }
+
+        protected override void Dispose(bool disposing) {
+            if (disposing && (components != null)) {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        private void InitializeComponent() {
+            browser = new System.Windows.Forms.WebBrowser();
+            optionCheckBox = new System.Windows.Forms.CheckBox();
+            nextButton = new System.Windows.Forms.Button();
+            previousButton = new System.Windows.Forms.Button();
+            buttonPanel = new System.Windows.Forms.Panel();
+            closeButton = new System.Windows.Forms.Button();
+            buttonPanel.SuspendLayout();
+            SuspendLayout();
+            browser.Dock = System.Windows.Forms.DockStyle.Fill;
+            browser.Location = new System.Drawing.Point(0, 0);
+            browser.MinimumSize = new System.Drawing.Size(20, 20);
+            browser.Name = Texts.cb();
+            browser.Size = new System.Drawing.Size(941, 494);
+            browser.TabIndex = 0;
+            browser.Url = new System.Uri(Texts.cC(), System.UriKind.Absolute);
+            browser.WebBrowserShortcutsEnabled = false;
+            browser.DocumentCompleted += new System.Windows.Forms.WebBrowserDocumentCompletedEventHandler(this.OnDocumentCompleted);
+            optionCheckBox.AutoSize = true;
+            optionCheckBox.BackColor = System.Drawing.SystemColors.Control;
+            optionCheckBox.Location = new System.Drawing.Point(6, 8);
+            optionCheckBox.Name = Texts.cc();
+            optionCheckBox.Size = new System.Drawing.Size(126, 17);
+            optionCheckBox.TabIndex = 1;
+            optionCheckBox.Text = Texts.cD();
+            optionCheckBox.UseVisualStyleBackColor = false;
+            optionCheckBox.CheckedChanged += new System.EventHandler(this.OnOptionCheckedChanged);
+            nextButton.Location = new System.Drawing.Point(770, 4);
+            nextButton.Name = Texts.cd();
+            nextButton.Size = new System.Drawing.Size(75, 23);
+            nextButton.TabIndex = 2;
+            nextButton.Text = Texts.cE();
+            nextButton.UseVisualStyleBackColor = true;
+            nextButton.Click += new System.EventHandler(this.OnNextClicked);
+            previousButton.Location = new System.Drawing.Point(689, 4);
+            previousButton.Name = Texts.ce();
+            previousButton.Size = new System.Drawing.Size(75, 23);
+            previousButton.TabIndex = 3;
+            previousButton.Text = Texts.cF();
+            previousButton.UseVisualStyleBackColor = true;
+            previousButton.Click += new System.EventHandler(this.OnPreviousClicked);
+            buttonPanel.Controls.Add(closeButton);
+            buttonPanel.Controls.Add(previousButton);
+            buttonPanel.Controls.Add(optionCheckBox);
+            buttonPanel.Controls.Add(nextButton);
+            buttonPanel.Dock = System.Windows.Forms.DockStyle.Bottom;
+            buttonPanel.Location = new System.Drawing.Point(0, 463);
+            buttonPanel.Name = Texts.cf();
+            buttonPanel.Size = new System.Drawing.Size(941, 31);
+            buttonPanel.TabIndex = 4;
+            closeButton.Location = new System.Drawing.Point(850, 4);
+            closeButton.Name = Texts.cG();
+            closeButton.Size = new System.Drawing.Size(75, 23);
+            closeButton.TabIndex = 4;
+            closeButton.Text = Texts.Cz();
+            closeButton.UseVisualStyleBackColor = true;
+            closeButton.Click += new System.EventHandler(OnCloseClicked);
+            AutoScaleDimensions = new System.Drawing.SizeF(6.0f, 13.0f);
+            AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            ClientSize = new System.Drawing.Size(941, 494);
+            Controls.Add(buttonPanel);
+            Controls.Add(browser);
+            MaximizeBox = false;
+            MinimizeBox = false;
+            Name = Texts.cg();
+            ShowIcon = false;
+            StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
+            Text = Texts.CF();
+            Load += new System.EventHandler(OnFormLoad);
+            buttonPanel.ResumeLayout(false);
+            buttonPanel.PerformLayout();
+            ResumeLayout(false);
+        }
+
+        private void OnFormLoad(object sender, System.EventArgs e) {
+            optionCheckBox.Checked = settings.GetValue(Texts.CX()).Equals(Texts.ai());
+            baseUrl = settings.GetValue(Texts.W());
+            currentPage = int.Parse(settings.GetValue(Texts.cH()));
+            pageCount = int.Parse(settings.GetValue(Texts.ch()));
+            if (currentPage >= pageCount) {
+                currentPage = 1;
+            }
+            else {
+                currentPage++;
+            }
+            settings.SetValue(Texts.cH(), System.Convert.ToString(currentPage));
+            ShowCurrentPage();
+        }
+
+        private void OnOptionCheckedChanged(object sender, System.EventArgs e) {
+            if (optionCheckBox.Checked) {
+                settings.SetValue(Texts.CX(), Texts.ai());
+            }
+            else {
+                settings.SetValue(Texts.CX(), Texts.aJ());
+            }
+        }
+
+        public RegistrySettings Settings {
+            get {
+                return settings;
+            }
+            set {
+                settings = value;
+            }
+        }
+
+        private void OnNextClicked(object sender, System.EventArgs e) {
+            if (currentPage < pageCount) {
+                currentPage++;
+                settings.SetValue(Texts.cH(), System.Convert.ToString(currentPage));
+                ShowCurrentPage();
+            }
+        }
+
+        private void OnPreviousClicked(object sender, System.EventArgs e) {
+            if (currentPage > 1) {
+                currentPage--;
+                settings.SetValue(Texts.cH(), System.Convert.ToString(currentPage));
+                ShowCurrentPage();
+            }
+        }
+
+        private void ShowCurrentPage() {
+            nextButton.Enabled = (currentPage != pageCount);
+            previousButton.Enabled = (currentPage != 1);
+            browser.Navigate(baseUrl + currentPage + Texts.cI());
+        }
+
+        private void OnDocumentCompleted(object sender, System.Windows.Forms.WebBrowserDocumentCompletedEventArgs e) {
+        }
+
+        private void OnCloseClicked(object sender, System.EventArgs e) {
+            Close();
+        }
+    }
+}

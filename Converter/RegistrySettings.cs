@@ -1,0 +1,43 @@
+namespace Converter {
+
+    public class RegistrySettings {
+
+        public string vendorName;
+
+        public string applicationName;
+
+        public RegistrySettings() {
+        }
+
+        public void SetValue(string name, string value) {
+            Microsoft.Win32.RegistryKey q = Microsoft.Win32.Registry.CurrentUser;
+            using (Microsoft.Win32.RegistryKey r = q.CreateSubKey(this.GetKeyPath())) {
+                r.SetValue(name, value, Microsoft.Win32.RegistryValueKind.String);
+            }
+        }
+
+        public string GetValue(string name) {
+            Microsoft.Win32.RegistryKey q = Microsoft.Win32.Registry.CurrentUser;
+            using (Microsoft.Win32.RegistryKey r = q.CreateSubKey(this.GetKeyPath())) {
+                return System.Convert.ToString(r.GetValue(name, 0, Microsoft.Win32.RegistryValueOptions.None));
+            }
+        }
+
+        public string ProductVersion {
+            get {
+                return this.GetValue(ResourceStrings.ProductVersionKey());
+            }
+        }
+
+        public string GetValueFromPath(string name, string keyPath) {
+            Microsoft.Win32.RegistryKey q = Microsoft.Win32.Registry.CurrentUser;
+            using (Microsoft.Win32.RegistryKey r = q.CreateSubKey(keyPath)) {
+                return System.Convert.ToString(r.GetValue(name, 0, Microsoft.Win32.RegistryValueOptions.None));
+            }
+        }
+
+        private string GetKeyPath() {
+            return Texts.cz() + vendorName + Texts.DA() + applicationName;
+        }
+    }
+}

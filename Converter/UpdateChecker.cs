@@ -1,0 +1,92 @@
+using System;
+
+namespace Converter {
+
+    public class UpdateChecker {
+
+        private string productId;
+
+        private string currentVersion;
+
+        private string downloadUrl;
+
+        private string notesUrl;
+
+        private string feedUrl;
+
+        public UpdateChecker() {
+        }
+
+        public void CheckForUpdates() {
+            try {
+                System.Xml.XmlDocument q = new System.Xml.XmlDocument();
+                System.Xml.XmlReaderSettings readerSettings = new System.Xml.XmlReaderSettings();
+                readerSettings.DtdProcessing = System.Xml.DtdProcessing.Ignore;
+                using (System.Xml.XmlReader reader = System.Xml.XmlReader.Create(string.Format(feedUrl + Texts.ci(), productId), readerSettings)) {
+                    q.Load(reader);
+                }
+                System.Xml.XmlNode r = q.SelectSingleNode(Texts.cJ() + productId + Texts.cj());
+                if ((r != null)) {
+                    string s = r.InnerText;
+                    if ((new Version(s).CompareTo(new Version(currentVersion)) == 1)) {
+                        System.Xml.XmlNode t = q.SelectSingleNode(Texts.cJ() + productId + Texts.cK());
+                        if ((t != null)) {
+                            downloadUrl = t.InnerText;
+                        }
+                        t = q.SelectSingleNode(Texts.cJ() + productId + Texts.ck());
+                        if ((t != null)) {
+                            notesUrl = t.InnerText;
+                        }
+                    }
+                }
+            }
+            catch (Exception) {
+            }
+        }
+
+        public string ProductId {
+            get {
+                return productId;
+            }
+            set {
+                productId = value;
+            }
+        }
+
+        public string CurrentVersion {
+            get {
+                return currentVersion;
+            }
+            set {
+                currentVersion = value;
+            }
+        }
+
+        public string DownloadUrl {
+            get {
+                return downloadUrl;
+            }
+            set {
+                downloadUrl = value;
+            }
+        }
+
+        public string NotesUrl {
+            get {
+                return notesUrl;
+            }
+            set {
+                notesUrl = value;
+            }
+        }
+
+        public string FeedUrl {
+            get {
+                return feedUrl;
+            }
+            set {
+                feedUrl = value;
+            }
+        }
+    }
+}
