@@ -229,28 +229,28 @@ namespace BPMN20ModelerForVisio
             switch (control.Id)
             {
                 case "ButtonMyAccount":
-                    returnValue = PictureConverter.ToPictureDisp(ImageResources.Image12());
+                    returnValue = PictureConverter.ToPictureDisp(ImageResources.MyAccountImage());
                     break;
                 case "ButtonAbout":
-                    returnValue = PictureConverter.ToPictureDisp(ImageResources.Image07());
+                    returnValue = PictureConverter.ToPictureDisp(ImageResources.AboutImage());
                     break;
                 case "ButtonSettings":
-                    returnValue = PictureConverter.ToPictureDisp(ImageResources.Image03());
+                    returnValue = PictureConverter.ToPictureDisp(ImageResources.SettingsImage());
                     break;
                 case "ButtonReLinkSubprocess":
                     returnValue = PictureConverter.ToPictureDisp(ImageResources.AppIcon().ToBitmap());
                     break;
                 case "ButtonCreateNewSubprocess":
-                    returnValue = PictureConverter.ToPictureDisp(ImageResources.Image16());
+                    returnValue = PictureConverter.ToPictureDisp(ImageResources.OpenSubprocessImage());
                     break;
                 case "ButtonCreateSubprocessFromMultipleSelection":
-                    returnValue = PictureConverter.ToPictureDisp(ImageResources.Image20());
+                    returnValue = PictureConverter.ToPictureDisp(ImageResources.CreateFromSelectionImage());
                     break;
                 case "ButtonCreateSubprocessFromSingleSelection":
-                    returnValue = PictureConverter.ToPictureDisp(ImageResources.Image18());
+                    returnValue = PictureConverter.ToPictureDisp(ImageResources.CreateSubprocessImage());
                     break;
                 case "ButtonDocumentation":
-                    returnValue = PictureConverter.ToPictureDisp(ImageResources.Image26());
+                    returnValue = PictureConverter.ToPictureDisp(ImageResources.DocumentationImage());
                     break;
                 default:
                     returnValue = null;

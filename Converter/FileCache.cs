@@ -18,15 +18,15 @@ namespace Converter
         {
             WebClient myWebClient = new WebClient();
 
-            string targetDir = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + Texts.BackSlashBPMN;
+            string targetDir = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + Texts.CacheFolder;
             Directory.CreateDirectory(targetDir);
             targetDir += path;
 
             try
             {
-                myWebClient.DownloadFile(uri, targetDir + Texts.BpmnCachedFileName);
+                myWebClient.DownloadFile(uri, targetDir + Texts.DownloadSuffix);
 
-                FileInfo cachedFile = new FileInfo(targetDir + Texts.BpmnCachedFileName);
+                FileInfo cachedFile = new FileInfo(targetDir + Texts.DownloadSuffix);
                 FileInfo originalFile = new FileInfo(targetDir);
 
                 if (originalFile.Exists)
@@ -52,7 +52,7 @@ namespace Converter
         /// <param name="input"></param>
         public static void SaveToCommonCache(string path, Stream input)
         {
-            string file = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + Texts.BackSlashBPMN;
+            string file = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + Texts.CacheFolder;
             Directory.CreateDirectory(file);
             file += path;
 
@@ -70,7 +70,7 @@ namespace Converter
         /// <param name="input"></param>
         public static void SaveToTempCache(string path, Stream input)
         {
-            string tempFile = System.IO.Path.GetTempPath() + Texts.BackSlashBPMN;
+            string tempFile = System.IO.Path.GetTempPath() + Texts.CacheFolder;
             Directory.CreateDirectory(tempFile);
             tempFile += path;
 
@@ -103,7 +103,7 @@ namespace Converter
         /// <returns></returns>
         public static Stream OpenFromCommonCache(string path)
         {
-            string file = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + Texts.BackSlashBPMN;
+            string file = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + Texts.CacheFolder;
             file += path;
 
             Stream fileStream = null;
@@ -122,11 +122,11 @@ namespace Converter
             if (fileStream == null)
             {
                 string tempFile = Path.GetDirectoryName(Assembly.GetExecutingAssembly().CodeBase);
-                tempFile = tempFile.Replace(Texts.BackSlashFile, string.Empty);
+                tempFile = tempFile.Replace(Texts.FileUriPrefix, string.Empty);
 
                 try
                 {
-                    fileStream = new FileStream(tempFile + Texts.BackSlash + path, FileMode.Open, FileAccess.Read);
+                    fileStream = new FileStream(tempFile + Texts.DirectorySeparator + path, FileMode.Open, FileAccess.Read);
                 }
                 catch (Exception)
                 {
@@ -143,7 +143,7 @@ namespace Converter
         /// <returns></returns>
         public static Stream OpenFromTempCache(string path)
         {
-            string tempFile = System.IO.Path.GetTempPath() + Texts.BackSlashBPMN;
+            string tempFile = System.IO.Path.GetTempPath() + Texts.CacheFolder;
             tempFile += path;
 
             Stream fileStream = null;
@@ -162,11 +162,11 @@ namespace Converter
             if (fileStream == null)
             {
                 string file = Path.GetDirectoryName(Assembly.GetExecutingAssembly().CodeBase);
-                file = file.Replace(Texts.BackSlashFile, string.Empty);
+                file = file.Replace(Texts.FileUriPrefix, string.Empty);
 
                 try
                 {
-                    fileStream = new FileStream(file + Texts.BackSlash + path, FileMode.Open, FileAccess.Read);
+                    fileStream = new FileStream(file + Texts.DirectorySeparator + path, FileMode.Open, FileAccess.Read);
                 }
                 catch (Exception)
                 {

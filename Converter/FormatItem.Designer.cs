@@ -39,13 +39,13 @@ namespace Converter
             //
             this.nameLabel.BackColor = global::System.Drawing.Color.Transparent;
             this.nameLabel.Cursor = global::System.Windows.Forms.Cursors.Hand;
-            this.nameLabel.Font = new global::System.Drawing.Font(Texts.c(), 9.75F, global::System.Drawing.FontStyle.Bold, global::System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.nameLabel.Font = new global::System.Drawing.Font(Texts.TahomaFontName(), 9.75F, global::System.Drawing.FontStyle.Bold, global::System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.nameLabel.ForeColor = global::System.Drawing.Color.FromArgb(((int)(((byte)(64)))), ((int)(((byte)(64)))), ((int)(((byte)(64)))));
             this.nameLabel.Location = new global::System.Drawing.Point(106, 0);
-            this.nameLabel.Name = Texts.Cm();
+            this.nameLabel.Name = Texts.Label1Name();
             this.nameLabel.Size = new global::System.Drawing.Size(411, 47);
             this.nameLabel.TabIndex = 1;
-            this.nameLabel.Text = Texts.A();
+            this.nameLabel.Text = Texts.Label1Name();
             this.nameLabel.TextAlign = global::System.Drawing.ContentAlignment.MiddleLeft;
             this.nameLabel.Click += new global::System.EventHandler(this.OnNameClick);
             //
@@ -54,7 +54,7 @@ namespace Converter
             this.imageBox.Cursor = global::System.Windows.Forms.Cursors.Hand;
             this.imageBox.Image = global::Converter.ImageResources.ThumbnailImage();
             this.imageBox.Location = new global::System.Drawing.Point(0, 0);
-            this.imageBox.Name = Texts.CN();
+            this.imageBox.Name = Texts.ImageName();
             this.imageBox.Size = new global::System.Drawing.Size(100, 50);
             this.imageBox.SizeMode = global::System.Windows.Forms.PictureBoxSizeMode.Zoom;
             this.imageBox.TabIndex = 0;
@@ -65,7 +65,7 @@ namespace Converter
             //
             this.downloadProgress.Location = new global::System.Drawing.Point(109, 50);
             this.downloadProgress.Maximum = 120;
-            this.downloadProgress.Name = Texts.Cn();
+            this.downloadProgress.Name = Texts.DownloadName();
             this.downloadProgress.Size = new global::System.Drawing.Size(455, 16);
             this.downloadProgress.Style = global::System.Windows.Forms.ProgressBarStyle.Continuous;
             this.downloadProgress.TabIndex = 2;
@@ -75,13 +75,13 @@ namespace Converter
             // linkLabel1
             //
             this.downloadLink.BackColor = global::System.Drawing.Color.Transparent;
-            this.downloadLink.Font = new global::System.Drawing.Font(Texts.c(), 8.25F, global::System.Drawing.FontStyle.Bold, global::System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.downloadLink.Font = new global::System.Drawing.Font(Texts.TahomaFontName(), 8.25F, global::System.Drawing.FontStyle.Bold, global::System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.downloadLink.Location = new global::System.Drawing.Point(514, 17);
-            this.downloadLink.Name = Texts.CH();
+            this.downloadLink.Name = Texts.EmptyMessageDescriptionName();
             this.downloadLink.Size = new global::System.Drawing.Size(50, 13);
             this.downloadLink.TabIndex = 3;
             this.downloadLink.TabStop = true;
-            this.downloadLink.Text = Texts.CO();
+            this.downloadLink.Text = Texts.DetailsText();
             this.downloadLink.TextAlign = global::System.Drawing.ContentAlignment.TopRight;
             this.downloadLink.LinkClicked += new global::System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.OnDownloadLinkClicked);
             //
@@ -94,8 +94,8 @@ namespace Converter
             this.Controls.Add(this.downloadProgress);
             this.Controls.Add(this.nameLabel);
             this.Controls.Add(this.imageBox);
-            this.Font = new global::System.Drawing.Font(Texts.c(), 8.25F, global::System.Drawing.FontStyle.Regular, global::System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.Name = Texts.Co();
+            this.Font = new global::System.Drawing.Font(Texts.TahomaFontName(), 8.25F, global::System.Drawing.FontStyle.Regular, global::System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.Name = Texts.FormatItemName();
             this.Size = new global::System.Drawing.Size(567, 69);
             this.Load += new global::System.EventHandler(this.FormatItem_Load);
             ((global::System.ComponentModel.ISupportInitialize)(this.imageBox)).EndInit();

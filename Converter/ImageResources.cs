@@ -22,7 +22,7 @@ namespace Converter
             {
                 if ((object.ReferenceEquals(resourceMan, null)))
                 {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(Texts.bh(), typeof(ImageResources).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(Texts.ImageResourcesBaseName(), typeof(ImageResources).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;
@@ -44,79 +44,79 @@ namespace Converter
 
         internal static System.Drawing.Bitmap Image01()
         {
-            object obj = ResourceManager.GetObject(Texts.bI(), resourceCulture);
+            object obj = ResourceManager.GetObject(Texts.Image01Key(), resourceCulture);
             return ((System.Drawing.Bitmap)(obj));
         }
         
         internal static System.Drawing.Bitmap Image02()
         {
-            object obj = ResourceManager.GetObject(Texts.bi(), resourceCulture);
+            object obj = ResourceManager.GetObject(Texts.Image02Key(), resourceCulture);
             return ((System.Drawing.Bitmap)(obj));
         }
         
-        internal static System.Drawing.Bitmap Image03()
+        internal static System.Drawing.Bitmap SettingsImage()
         {
-            object obj = ResourceManager.GetObject(Texts.bJ(), resourceCulture);
+            object obj = ResourceManager.GetObject(Texts.SettingsImageKey(), resourceCulture);
             return ((System.Drawing.Bitmap)(obj));
         }
 
-        internal static System.Drawing.Bitmap Image04()
+        internal static System.Drawing.Bitmap MessageBackgroundImage()
         {
-            object obj = ResourceManager.GetObject(Texts.bj(), resourceCulture);
+            object obj = ResourceManager.GetObject(Texts.MessageBackgroundImageKey(), resourceCulture);
             return ((System.Drawing.Bitmap)(obj));
         }
 
         internal static System.Drawing.Bitmap Image05()
         {
-            object obj = ResourceManager.GetObject(Texts.bK(), resourceCulture);
+            object obj = ResourceManager.GetObject(Texts.Image05Key(), resourceCulture);
             return ((System.Drawing.Bitmap)(obj));
         }
 
         internal static System.Drawing.Bitmap Image06()
         {
-            object obj = ResourceManager.GetObject(Texts.bk(), resourceCulture);
+            object obj = ResourceManager.GetObject(Texts.Image06Key(), resourceCulture);
             return ((System.Drawing.Bitmap)(obj));
         }
 
-        internal static System.Drawing.Bitmap Image07()
+        internal static System.Drawing.Bitmap AboutImage()
         {
-            object obj = ResourceManager.GetObject(Texts.bL(), resourceCulture);
+            object obj = ResourceManager.GetObject(Texts.AboutImageKey(), resourceCulture);
             return ((System.Drawing.Bitmap)(obj));
         }
 
         internal static System.Drawing.Bitmap Image08()
         {
-            object obj = ResourceManager.GetObject(Texts.bl(), resourceCulture);
+            object obj = ResourceManager.GetObject(Texts.Image08Key(), resourceCulture);
             return ((System.Drawing.Bitmap)(obj));
         }
 
         internal static System.Drawing.Bitmap LogoImage()
         {
-            object obj = ResourceManager.GetObject(Texts.bM(), resourceCulture);
+            object obj = ResourceManager.GetObject(Texts.LogoImageKey(), resourceCulture);
             return ((System.Drawing.Bitmap)(obj));
         }
         
         internal static System.Drawing.Bitmap Image10()
         {
-            object obj = ResourceManager.GetObject(Texts.bm(), resourceCulture);
+            object obj = ResourceManager.GetObject(Texts.Image10Key(), resourceCulture);
             return ((System.Drawing.Bitmap)(obj));
         }
         
         internal static System.Drawing.Bitmap Image11()
         {
-            object obj = ResourceManager.GetObject(Texts.bN(), resourceCulture);
+            object obj = ResourceManager.GetObject(Texts.Image11Key(), resourceCulture);
             return ((System.Drawing.Bitmap)(obj));
         }
         
-        internal static System.Drawing.Bitmap Image12()
+        internal static System.Drawing.Bitmap MyAccountImage()
         {
-            object obj = ResourceManager.GetObject(Texts.bn(), resourceCulture);
+            object obj = ResourceManager.GetObject(Texts.MyAccountImageKey(), resourceCulture);
             return ((System.Drawing.Bitmap)(obj));
         }
 
         internal static System.Drawing.Bitmap Image13()
         {
-            object obj = ResourceManager.GetObject(Texts.bO(), resourceCulture);
+            object obj = ResourceManager.GetObject(Texts.Image13Key(), resourceCulture);
             return ((System.Drawing.Bitmap)(obj));
         }
 
@@ -125,37 +125,37 @@ namespace Converter
         /// </summary>
         internal static System.Drawing.Bitmap ThumbnailImage()
         {
-            object obj = ResourceManager.GetObject(Texts.bo(), resourceCulture);
+            object obj = ResourceManager.GetObject(Texts.ThumbnailImageKey(), resourceCulture);
             return ((System.Drawing.Bitmap)(obj));
         }
 
         internal static System.Drawing.Bitmap Image15()
         {
-            object obj = ResourceManager.GetObject(Texts.bP(), resourceCulture);
+            object obj = ResourceManager.GetObject(Texts.Image15Key(), resourceCulture);
             return ((System.Drawing.Bitmap)(obj));
         }
 
         /// <summary>
         ///   Looks up a localized resource of type System.Drawing.Bitmap.
         /// </summary>
-        internal static System.Drawing.Bitmap Image16()
+        internal static System.Drawing.Bitmap OpenSubprocessImage()
         {
-            object obj = ResourceManager.GetObject(Texts.bp(), resourceCulture);
+            object obj = ResourceManager.GetObject(Texts.OpenSubprocessImageKey(), resourceCulture);
             return ((System.Drawing.Bitmap)(obj));
         }
 
         internal static System.Drawing.Bitmap Image17()
         {
-            object obj = ResourceManager.GetObject(Texts.bQ(), resourceCulture);
+            object obj = ResourceManager.GetObject(Texts.Image17Key(), resourceCulture);
             return ((System.Drawing.Bitmap)(obj));
         }
 
         /// <summary>
         ///   Looks up a localized resource of type System.Drawing.Bitmap.
         /// </summary>
-        internal static System.Drawing.Bitmap Image18()
+        internal static System.Drawing.Bitmap CreateSubprocessImage()
         {
-            object obj = ResourceManager.GetObject(Texts.bq(), resourceCulture);
+            object obj = ResourceManager.GetObject(Texts.CreateSubprocessImageKey(), resourceCulture);
             return ((System.Drawing.Bitmap)(obj));
         }
 
@@ -164,16 +164,16 @@ namespace Converter
         /// </summary>
         internal static System.Drawing.Bitmap Image19()
         {
-            object obj = ResourceManager.GetObject(Texts.bR(), resourceCulture);
+            object obj = ResourceManager.GetObject(Texts.Image19Key(), resourceCulture);
             return ((System.Drawing.Bitmap)(obj));
         }
 
         /// <summary>
         ///   Looks up a localized resource of type System.Drawing.Bitmap.
         /// </summary>
-        internal static System.Drawing.Bitmap Image20()
+        internal static System.Drawing.Bitmap CreateFromSelectionImage()
         {
-            object obj = ResourceManager.GetObject(Texts.br(), resourceCulture);
+            object obj = ResourceManager.GetObject(Texts.CreateFromSelectionImageKey(), resourceCulture);
             return ((System.Drawing.Bitmap)(obj));
         }
 
@@ -182,7 +182,7 @@ namespace Converter
         /// </summary>
         internal static System.Drawing.Bitmap Image21()
         {
-            object obj = ResourceManager.GetObject(Texts.bS(), resourceCulture);
+            object obj = ResourceManager.GetObject(Texts.Image21Key(), resourceCulture);
             return ((System.Drawing.Bitmap)(obj));
         }
 
@@ -191,7 +191,7 @@ namespace Converter
         /// </summary>
         internal static System.Drawing.Bitmap PlaceholderImage()
         {
-            object obj = ResourceManager.GetObject(Texts.bs(), resourceCulture);
+            object obj = ResourceManager.GetObject(Texts.PlaceholderImageKey(), resourceCulture);
             return ((System.Drawing.Bitmap)(obj));
         }
 
@@ -200,7 +200,7 @@ namespace Converter
         /// </summary>
         internal static System.Drawing.Bitmap SelectedImage()
         {
-            object obj = ResourceManager.GetObject(Texts.bT(), resourceCulture);
+            object obj = ResourceManager.GetObject(Texts.SelectedImageKey(), resourceCulture);
             return ((System.Drawing.Bitmap)(obj));
         }
 
@@ -209,7 +209,7 @@ namespace Converter
         /// </summary>
         internal static System.Drawing.Bitmap Image24()
         {
-            object obj = ResourceManager.GetObject(Texts.bt(), resourceCulture);
+            object obj = ResourceManager.GetObject(Texts.Image24Key(), resourceCulture);
             return ((System.Drawing.Bitmap)(obj));
         }
 
@@ -218,16 +218,16 @@ namespace Converter
         /// </summary>
         internal static System.Drawing.Bitmap Image25()
         {
-            object obj = ResourceManager.GetObject(Texts.bU(), resourceCulture);
+            object obj = ResourceManager.GetObject(Texts.Image25Key(), resourceCulture);
             return ((System.Drawing.Bitmap)(obj));
         }
 
         /// <summary>
         ///   Looks up a localized resource of type System.Drawing.Bitmap.
         /// </summary>
-        internal static System.Drawing.Bitmap Image26()
+        internal static System.Drawing.Bitmap DocumentationImage()
         {
-            object obj = ResourceManager.GetObject(Texts.bu(), resourceCulture);
+            object obj = ResourceManager.GetObject(Texts.DocumentationImageKey(), resourceCulture);
             return ((System.Drawing.Bitmap)(obj));
         }
 
@@ -236,7 +236,7 @@ namespace Converter
         /// </summary>
         internal static System.Drawing.Bitmap Image27()
         {
-            object obj = ResourceManager.GetObject(Texts.bV(), resourceCulture);
+            object obj = ResourceManager.GetObject(Texts.Image27Key(), resourceCulture);
             return ((System.Drawing.Bitmap)(obj));
         }
 
@@ -245,24 +245,24 @@ namespace Converter
         /// </summary>
         internal static System.Drawing.Bitmap HelpImage()
         {
-            object obj = ResourceManager.GetObject(Texts.bv(), resourceCulture);
+            object obj = ResourceManager.GetObject(Texts.HelpImageKey(), resourceCulture);
             return ((System.Drawing.Bitmap)(obj));
         }
 
         /// <summary>
         ///   Looks up a localized string.
         /// </summary>
-        internal static string LocalizedText()
+        internal static string NewWorkerXslt()
         {
-            return ResourceManager.GetString(Texts.bW(), resourceCulture);
+            return ResourceManager.GetString(Texts.NewWorkerXsltKey(), resourceCulture);
         }
 
         /// <summary>
         ///   Looks up a localized resource of type System.Drawing.Bitmap.
         /// </summary>
-        internal static System.Drawing.Bitmap Image30()
+        internal static System.Drawing.Bitmap SimulateImage()
         {
-            object obj = ResourceManager.GetObject(Texts.bw(), resourceCulture);
+            object obj = ResourceManager.GetObject(Texts.SimulateImageKey(), resourceCulture);
             return ((System.Drawing.Bitmap)(obj));
         }
 
@@ -271,43 +271,43 @@ namespace Converter
         /// </summary>
         internal static System.Drawing.Icon AppIcon()
         {
-            object obj = ResourceManager.GetObject(Texts.bX(), resourceCulture);
+            object obj = ResourceManager.GetObject(Texts.AppIconKey(), resourceCulture);
             return ((System.Drawing.Icon)(obj));
         }
 
         /// <summary>
         ///   Looks up a localized resource of type System.Drawing.Bitmap.
         /// </summary>
-        internal static System.Drawing.Bitmap Image32()
+        internal static System.Drawing.Bitmap TransformImage()
         {
-            object obj = ResourceManager.GetObject(Texts.bx(), resourceCulture);
+            object obj = ResourceManager.GetObject(Texts.TransformImageKey(), resourceCulture);
             return ((System.Drawing.Bitmap)(obj));
         }
 
         /// <summary>
         ///   Looks up a localized resource of type System.Drawing.Bitmap.
         /// </summary>
-        internal static System.Drawing.Bitmap Image33()
+        internal static System.Drawing.Bitmap ValidateImage()
         {
-            object obj = ResourceManager.GetObject(Texts.bY(), resourceCulture);
+            object obj = ResourceManager.GetObject(Texts.ValidateImageKey(), resourceCulture);
             return ((System.Drawing.Bitmap)(obj));
         }
 
         /// <summary>
         ///   Looks up a localized resource of type System.Drawing.Bitmap.
         /// </summary>
-        internal static System.Drawing.Bitmap Image34()
+        internal static System.Drawing.Bitmap VerifyImage()
         {
-            object obj = ResourceManager.GetObject(Texts.by(), resourceCulture);
+            object obj = ResourceManager.GetObject(Texts.VerifyImageKey(), resourceCulture);
             return ((System.Drawing.Bitmap)(obj));
         }
 
         /// <summary>
         ///   Looks up a localized resource of type System.Drawing.Bitmap.
         /// </summary>
-        internal static System.Drawing.Bitmap Image35()
+        internal static System.Drawing.Bitmap VisualizeImage()
         {
-            object obj = ResourceManager.GetObject(Texts.bZ(), resourceCulture);
+            object obj = ResourceManager.GetObject(Texts.VisualizeImageKey(), resourceCulture);
             return ((System.Drawing.Bitmap)(obj));
         }
     }

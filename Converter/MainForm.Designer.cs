@@ -51,51 +51,51 @@ namespace Converter
             //
             // imageList1
             //
-            this.imageList.ImageStream = ((global::System.Windows.Forms.ImageListStreamer)(resources.GetObject(Texts.bz())));
+            this.imageList.ImageStream = ((global::System.Windows.Forms.ImageListStreamer)(resources.GetObject(Texts.ImageStreamResourceKey())));
             this.imageList.TransparentColor = global::System.Drawing.Color.Transparent;
-            this.imageList.Images.SetKeyName(0, Texts.CA());
+            this.imageList.Images.SetKeyName(0, Texts.ServiceImageKey());
             //
             // label3
             //
             this.commandsHeaderLabel.BackColor = global::System.Drawing.Color.FromArgb(((int)(((byte)(248)))), ((int)(((byte)(248)))), ((int)(((byte)(248)))));
-            this.commandsHeaderLabel.Font = new global::System.Drawing.Font(Texts.c(), 9.75F, global::System.Drawing.FontStyle.Regular, global::System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.commandsHeaderLabel.Font = new global::System.Drawing.Font(Texts.TahomaFontName(), 9.75F, global::System.Drawing.FontStyle.Regular, global::System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.commandsHeaderLabel.ForeColor = global::System.Drawing.Color.Gray;
             this.commandsHeaderLabel.Image = global::Converter.ImageResources.PlaceholderImage();
             this.commandsHeaderLabel.ImageAlign = global::System.Drawing.ContentAlignment.MiddleLeft;
             this.commandsHeaderLabel.Location = new global::System.Drawing.Point(205, 124);
-            this.commandsHeaderLabel.Name = Texts.Ca();
+            this.commandsHeaderLabel.Name = Texts.Label3Name();
             this.commandsHeaderLabel.Size = new global::System.Drawing.Size(600, 28);
             this.commandsHeaderLabel.TabIndex = 9;
-            this.commandsHeaderLabel.Text = Texts.CB();
+            this.commandsHeaderLabel.Text = Texts.FormatsHeaderText();
             this.commandsHeaderLabel.TextAlign = global::System.Drawing.ContentAlignment.MiddleLeft;
             //
             // categories
             //
             this.categoriesPanel.AutoScroll = true;
             this.categoriesPanel.Location = new global::System.Drawing.Point(2, 155);
-            this.categoriesPanel.Name = Texts.Cb();
+            this.categoriesPanel.Name = Texts.CategoriesName();
             this.categoriesPanel.Size = new global::System.Drawing.Size(200, 348);
             this.categoriesPanel.TabIndex = 5;
             //
             // label1
             //
             this.categoriesHeaderLabel.BackColor = global::System.Drawing.Color.FromArgb(((int)(((byte)(248)))), ((int)(((byte)(248)))), ((int)(((byte)(248)))));
-            this.categoriesHeaderLabel.Font = new global::System.Drawing.Font(Texts.c(), 9.75F, global::System.Drawing.FontStyle.Regular, global::System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.categoriesHeaderLabel.Font = new global::System.Drawing.Font(Texts.TahomaFontName(), 9.75F, global::System.Drawing.FontStyle.Regular, global::System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.categoriesHeaderLabel.ForeColor = global::System.Drawing.Color.Gray;
             this.categoriesHeaderLabel.Image = global::Converter.ImageResources.PlaceholderImage();
             this.categoriesHeaderLabel.ImageAlign = global::System.Drawing.ContentAlignment.MiddleLeft;
             this.categoriesHeaderLabel.Location = new global::System.Drawing.Point(-1, 124);
-            this.categoriesHeaderLabel.Name = Texts.CC();
+            this.categoriesHeaderLabel.Name = Texts.Label1Name();
             this.categoriesHeaderLabel.Size = new global::System.Drawing.Size(212, 28);
             this.categoriesHeaderLabel.TabIndex = 8;
-            this.categoriesHeaderLabel.Text = Texts.Cc();
+            this.categoriesHeaderLabel.Text = Texts.ServicesHeaderText();
             this.categoriesHeaderLabel.TextAlign = global::System.Drawing.ContentAlignment.MiddleLeft;
             //
             // commands
             //
             this.commandsPanel.AutoScroll = true;
             this.commandsPanel.Location = new global::System.Drawing.Point(201, 155);
-            this.commandsPanel.Name = Texts.CD();
+            this.commandsPanel.Name = Texts.CommandsName();
             this.commandsPanel.Size = new global::System.Drawing.Size(601, 348);
             this.commandsPanel.TabIndex = 6;
             //
@@ -103,7 +103,7 @@ namespace Converter
             //
             this.logoPictureBox.Image = global::Converter.ImageResources.LogoImage();
             this.logoPictureBox.Location = new global::System.Drawing.Point(-2, -4);
-            this.logoPictureBox.Name = Texts.Cd();
+            this.logoPictureBox.Name = Texts.LogoName();
             this.logoPictureBox.Size = new global::System.Drawing.Size(301, 112);
             this.logoPictureBox.TabIndex = 10;
             this.logoPictureBox.TabStop = false;
@@ -112,7 +112,7 @@ namespace Converter
             //
             this.closeLabel.Image = global::Converter.ImageResources.HelpImage();
             this.closeLabel.Location = new global::System.Drawing.Point(755, 1);
-            this.closeLabel.Name = Texts.CE();
+            this.closeLabel.Name = Texts.CloseName();
             this.closeLabel.Size = new global::System.Drawing.Size(44, 44);
             this.closeLabel.TabIndex = 11;
             this.closeLabel.TextAlign = global::System.Drawing.ContentAlignment.MiddleCenter;
@@ -120,20 +120,20 @@ namespace Converter
             // label4
             //
             this.captionLabel.AutoSize = true;
-            this.captionLabel.Font = new global::System.Drawing.Font(Texts.c(), 15.75F, global::System.Drawing.FontStyle.Regular, global::System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.captionLabel.Font = new global::System.Drawing.Font(Texts.TahomaFontName(), 15.75F, global::System.Drawing.FontStyle.Regular, global::System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.captionLabel.ForeColor = global::System.Drawing.Color.Gray;
             this.captionLabel.Location = new global::System.Drawing.Point(319, 9);
-            this.captionLabel.Name = Texts.Ce();
+            this.captionLabel.Name = Texts.Label4Name();
             this.captionLabel.Size = new global::System.Drawing.Size(97, 25);
             this.captionLabel.TabIndex = 12;
-            this.captionLabel.Text = Texts.CF();
+            this.captionLabel.Text = Texts.WelcomeText();
             //
             // title
             //
-            this.titleLabel.Font = new global::System.Drawing.Font(Texts.Cf(), 15.75F, global::System.Drawing.FontStyle.Regular, global::System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.titleLabel.Font = new global::System.Drawing.Font(Texts.ArialFontName(), 15.75F, global::System.Drawing.FontStyle.Regular, global::System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.titleLabel.ForeColor = global::System.Drawing.Color.Gray;
             this.titleLabel.Location = new global::System.Drawing.Point(422, 11);
-            this.titleLabel.Name = Texts.CG();
+            this.titleLabel.Name = Texts.TitleName();
             this.titleLabel.Size = new global::System.Drawing.Size(317, 25);
             this.titleLabel.TabIndex = 13;
             //
@@ -142,16 +142,16 @@ namespace Converter
             this.messagePanel.Controls.Add(this.MessageLabel);
             this.messagePanel.Controls.Add(this.messageTitleLabel);
             this.messagePanel.Location = new global::System.Drawing.Point(201, 155);
-            this.messagePanel.Name = Texts.Cg();
+            this.messagePanel.Name = Texts.EmptyMessageName();
             this.messagePanel.Size = new global::System.Drawing.Size(601, 348);
             this.messagePanel.TabIndex = 0;
             //
             // emptyMessageDescription
             //
-            this.MessageLabel.Font = new global::System.Drawing.Font(Texts.c(), 12F, global::System.Drawing.FontStyle.Regular, global::System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.MessageLabel.Font = new global::System.Drawing.Font(Texts.TahomaFontName(), 12F, global::System.Drawing.FontStyle.Regular, global::System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.MessageLabel.ForeColor = global::System.Drawing.Color.Gray;
             this.MessageLabel.Location = new global::System.Drawing.Point(3, 85);
-            this.MessageLabel.Name = Texts.CH();
+            this.MessageLabel.Name = Texts.EmptyMessageDescriptionName();
             this.MessageLabel.Size = new global::System.Drawing.Size(595, 69);
             this.MessageLabel.TabIndex = 1;
             this.MessageLabel.TextAlign = global::System.Drawing.ContentAlignment.TopCenter;
@@ -159,24 +159,24 @@ namespace Converter
             // emptyMessageTitle
             //
             this.messageTitleLabel.AutoSize = true;
-            this.messageTitleLabel.Font = new global::System.Drawing.Font(Texts.c(), 15.75F, global::System.Drawing.FontStyle.Regular, global::System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.messageTitleLabel.Font = new global::System.Drawing.Font(Texts.TahomaFontName(), 15.75F, global::System.Drawing.FontStyle.Regular, global::System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.messageTitleLabel.ForeColor = global::System.Drawing.Color.Gray;
             this.messageTitleLabel.Location = new global::System.Drawing.Point(232, 38);
-            this.messageTitleLabel.Name = Texts.Ch();
+            this.messageTitleLabel.Name = Texts.EmptyMessageTitleName();
             this.messageTitleLabel.Size = new global::System.Drawing.Size(163, 25);
             this.messageTitleLabel.TabIndex = 0;
-            this.messageTitleLabel.Text = Texts.CI();
+            this.messageTitleLabel.Text = Texts.ChooseServiceText();
             //
             // linkLabel1
             //
             this.helpLink.AutoSize = true;
             this.helpLink.LinkColor = global::System.Drawing.Color.Gray;
             this.helpLink.Location = new global::System.Drawing.Point(321, 41);
-            this.helpLink.Name = Texts.Ci();
+            this.helpLink.Name = Texts.LinkLabel1Name();
             this.helpLink.Size = new global::System.Drawing.Size(101, 13);
             this.helpLink.TabIndex = 17;
             this.helpLink.TabStop = true;
-            this.helpLink.Text = Texts.CJ();
+            this.helpLink.Text = Texts.HelpText();
             this.helpLink.LinkClicked += new global::System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.OnHelpLinkClicked);
             //
             // linkLabel2
@@ -184,19 +184,19 @@ namespace Converter
             this.infoLink.AutoSize = true;
             this.infoLink.LinkColor = global::System.Drawing.Color.Gray;
             this.infoLink.Location = new global::System.Drawing.Point(222, 79);
-            this.infoLink.Name = Texts.Cj();
+            this.infoLink.Name = Texts.LinkLabel2Name();
             this.infoLink.Size = new global::System.Drawing.Size(68, 13);
             this.infoLink.TabIndex = 19;
             this.infoLink.TabStop = true;
-            this.infoLink.Text = Texts.CK();
+            this.infoLink.Text = Texts.WhatIsThisText();
             this.infoLink.LinkClicked += new global::System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.OnInfoLinkClicked);
             //
             // explanation
             //
             this.resultPanel.BackColor = global::System.Drawing.Color.White;
-            this.resultPanel.Font = new global::System.Drawing.Font(Texts.c(), 8.25F, global::System.Drawing.FontStyle.Regular, global::System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.resultPanel.Font = new global::System.Drawing.Font(Texts.TahomaFontName(), 8.25F, global::System.Drawing.FontStyle.Regular, global::System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.resultPanel.Location = new global::System.Drawing.Point(316, 1);
-            this.resultPanel.Name = Texts.Ck();
+            this.resultPanel.Name = Texts.ExplanationName();
             this.resultPanel.Size = new global::System.Drawing.Size(483, 116);
             this.resultPanel.TabIndex = 18;
             //
@@ -220,14 +220,14 @@ namespace Converter
             this.Controls.Add(this.commandsPanel);
             this.Controls.Add(this.helpLink);
             this.DoubleBuffered = true;
-            this.Font = new global::System.Drawing.Font(Texts.c(), 8.25F, global::System.Drawing.FontStyle.Regular, global::System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.Font = new global::System.Drawing.Font(Texts.TahomaFontName(), 8.25F, global::System.Drawing.FontStyle.Regular, global::System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.MaximizeBox = false;
             this.MinimizeBox = false;
-            this.Name = Texts.CL();
+            this.Name = Texts.Dialog1Name();
             this.ShowIcon = false;
             this.SizeGripStyle = global::System.Windows.Forms.SizeGripStyle.Hide;
             this.StartPosition = global::System.Windows.Forms.FormStartPosition.CenterScreen;
-            this.Text = Texts.Y();
+            this.Text = Texts.DialogTitle();
             ((global::System.ComponentModel.ISupportInitialize)(this.logoPictureBox)).EndInit();
             this.messagePanel.ResumeLayout(false);
             this.messagePanel.PerformLayout();

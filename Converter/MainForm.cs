@@ -75,7 +75,7 @@ namespace Converter
         /// </summary>
         public void SetStatus(string text)
         {
-            if (Texts.Cl().Equals(text) == false)
+            if (Texts.AnonymousUserName().Equals(text) == false)
             {
                 this.closeLabel.Text = text;
             }
@@ -207,7 +207,7 @@ namespace Converter
 
         private void OnInfoLinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            MessageDialog.ShowMessage(Texts.CM(), this, true);
+            MessageDialog.ShowMessage(Texts.ServicesExplanationText(), this, true);
         }
 
         #endregion

@@ -41,49 +41,49 @@ namespace Converter {
             detailsLink = new System.Windows.Forms.LinkLabel();
             SuspendLayout();
             messageLabel.BackColor = System.Drawing.Color.Transparent;
-            messageLabel.Font = new System.Drawing.Font(Texts.c(), 14.25f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            messageLabel.Font = new System.Drawing.Font(Texts.TahomaFontName(), 14.25f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             messageLabel.Location = new System.Drawing.Point(11, 4);
-            messageLabel.Name = Texts.Cy();
+            messageLabel.Name = Texts.Label1Name();
             messageLabel.Size = new System.Drawing.Size(457, 148);
             messageLabel.TabIndex = 0;
             messageLabel.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             closeButton.BackColor = System.Drawing.SystemColors.ButtonFace;
-            closeButton.Font = new System.Drawing.Font(Texts.c(), 8.25f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            closeButton.Font = new System.Drawing.Font(Texts.TahomaFontName(), 8.25f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             closeButton.Location = new System.Drawing.Point(393, 155);
-            closeButton.Name = Texts.CZ();
+            closeButton.Name = Texts.Button1Name();
             closeButton.Size = new System.Drawing.Size(75, 23);
             closeButton.TabIndex = 1;
-            closeButton.Text = Texts.Cz();
+            closeButton.Text = Texts.CloseText();
             closeButton.UseVisualStyleBackColor = false;
             closeButton.Click += new System.EventHandler(OnCloseClicked);
             detailsLink.AutoSize = true;
-            detailsLink.Font = new System.Drawing.Font(Texts.c(), 8.25f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            detailsLink.Font = new System.Drawing.Font(Texts.TahomaFontName(), 8.25f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             detailsLink.Location = new System.Drawing.Point(12, 170);
-            detailsLink.Name = Texts.cA();
+            detailsLink.Name = Texts.LinkLabel1Name();
             detailsLink.Size = new System.Drawing.Size(39, 13);
             detailsLink.TabIndex = 2;
             detailsLink.TabStop = true;
-            detailsLink.Text = Texts.CO();
+            detailsLink.Text = Texts.DetailsText();
             detailsLink.Visible = false;
             detailsLink.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.OnDetailsLinkClicked);
             AutoScaleDimensions = new System.Drawing.SizeF(6.0f, 13.0f);
             AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             BackColor = System.Drawing.Color.White;
-            BackgroundImage = ((System.Drawing.Image)(ImageResources.Image04()));
+            BackgroundImage = ((System.Drawing.Image)(ImageResources.MessageBackgroundImage()));
             ClientSize = new System.Drawing.Size(480, 190);
             Controls.Add(detailsLink);
             Controls.Add(closeButton);
             Controls.Add(messageLabel);
             DoubleBuffered = true;
-            Font = new System.Drawing.Font(Texts.c(), 8.25f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            Icon = ((System.Drawing.Icon)(resources.GetObject(Texts.ca())));
+            Font = new System.Drawing.Font(Texts.TahomaFontName(), 8.25f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            Icon = ((System.Drawing.Icon)(resources.GetObject(Texts.IconResourceKey())));
             MaximizeBox = false;
             MinimizeBox = false;
-            Name = Texts.cB();
+            Name = Texts.MessageDialogName();
             ShowInTaskbar = false;
             SizeGripStyle = System.Windows.Forms.SizeGripStyle.Hide;
             StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
-            Text = Texts.J();
+            Text = Texts.DialogTitle();
             ResumeLayout(false);
             PerformLayout();
         }
@@ -106,7 +106,7 @@ namespace Converter {
 
         internal static void ShowMessage(string message, string detailsText, IWin32Window owner, bool useSmallFont) {
             string q = detailsText;
-            if (Texts.ak().Equals(detailsText)) {
+            if (Texts.EmptyText().Equals(detailsText)) {
                 q = null;
             }
             MessageDialog r = new MessageDialog(message, q);

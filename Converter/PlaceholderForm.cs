@@ -21,7 +21,7 @@ namespace Converter {
         private void InitializeComponent() {
             components = new System.ComponentModel.Container();
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.Text = Texts.Da();
+            this.Text = Texts.Form1Text();
         }
 
     }

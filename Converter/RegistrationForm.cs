@@ -21,7 +21,7 @@ namespace Converter {
         }
 
         private void OnRegisterClicked(object sender, System.EventArgs e) {
-            MessageDialog.ShowMessage(Texts.cL());
+            MessageDialog.ShowMessage(Texts.NoRegistrationNeededMessage());
             Close();
         }
 
@@ -52,19 +52,19 @@ namespace Converter {
             infoLabel = new System.Windows.Forms.Label();
             keyTextBox = new System.Windows.Forms.TextBox();
             SuspendLayout();
-            resources.ApplyResources(cancelButton, Texts.N());
-            cancelButton.Name = Texts.N();
+            resources.ApplyResources(cancelButton, Texts.Button1Name());
+            cancelButton.Name = Texts.Button1Name();
             cancelButton.UseVisualStyleBackColor = true;
             cancelButton.Click += new System.EventHandler(OnCancelClicked);
-            resources.ApplyResources(registerButton, Texts.cl());
-            registerButton.Name = Texts.cl();
+            resources.ApplyResources(registerButton, Texts.Button2Name());
+            registerButton.Name = Texts.Button2Name();
             registerButton.UseVisualStyleBackColor = true;
             registerButton.Click += new System.EventHandler(OnRegisterClicked);
-            resources.ApplyResources(infoLabel, Texts.A());
-            infoLabel.Name = Texts.A();
-            resources.ApplyResources(keyTextBox, Texts.cM());
-            keyTextBox.Name = Texts.cM();
-            resources.ApplyResources(this, Texts.s());
+            resources.ApplyResources(infoLabel, Texts.Label1Name());
+            infoLabel.Name = Texts.Label1Name();
+            resources.ApplyResources(keyTextBox, Texts.TextBox1Name());
+            keyTextBox.Name = Texts.TextBox1Name();
+            resources.ApplyResources(this, Texts.FormResourceKey());
             AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             BackColor = System.Drawing.Color.White;
             Controls.Add(keyTextBox);
@@ -74,7 +74,7 @@ namespace Converter {
             FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
             MaximizeBox = false;
             MinimizeBox = false;
-            Name = Texts.cm();
+            Name = Texts.RegistrationFormName();
             ShowIcon = false;
             Load += new System.EventHandler(OnFormLoad);
             ResumeLayout(false);

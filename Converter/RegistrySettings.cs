@@ -37,7 +37,7 @@ namespace Converter {
         }
 
         private string GetKeyPath() {
-            return Texts.cz() + vendorName + Texts.DA() + applicationName;
+            return Texts.SoftwareKeyPrefix() + vendorName + Texts.KeySeparator() + applicationName;
         }
     }
 }

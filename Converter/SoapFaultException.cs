@@ -67,7 +67,7 @@ namespace Converter
                     }
 
                     // get a list top level exception messages
-                    if (document.DocumentElement.Name == Texts.aC())
+                    if (document.DocumentElement.Name == Texts.FaultsElement())
                     {
                         XmlNodeList faults = document.DocumentElement.ChildNodes;
 
@@ -81,15 +81,15 @@ namespace Converter
                             {
                                 string name = child.Name;
 
-                                if (name == Texts.ac())
+                                if (name == Texts.FaultCodeElement())
                                 {
                                     code = child.InnerText;
                                 }
-                                else if (name == Texts.aD())
+                                else if (name == Texts.FaultDetailElement())
                                 {
                                     detail = child.InnerText;
                                 }
-                                else if (name == Texts.ad())
+                                else if (name == Texts.FaultReasonElement())
                                 {
                                     reason = child.InnerText;
                                 }
@@ -108,13 +108,13 @@ namespace Converter
                 }
                 catch (XmlException xmlException)
                 {
-                    result = new SoapFaultException(Texts.aE(), xmlException.Message, Texts.ae() + exception.Message, xmlException);
+                    result = new SoapFaultException(Texts.ClientFaultCode(), xmlException.Message, Texts.RequestFailedMessage() + exception.Message, xmlException);
                 }
             }
 
             if (result == null)
             {
-                result = new SoapFaultException(Texts.aE(), exception.Message, Texts.ae() + exception.Message, exception);
+                result = new SoapFaultException(Texts.ClientFaultCode(), exception.Message, Texts.RequestFailedMessage() + exception.Message, exception);
             }
 
             return result;

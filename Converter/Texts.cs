@@ -26,10 +26,10 @@ namespace Converter
         public const string ConfigurationDataXpath = "/Response/Data";
         public const string LayoutDataXpath = "/Response/Data";
         public const string CatalogXpath = "/Response/Data";
-        public const string DocumentElementXpath = "/Response/Address/text()";
-        public const string ProductNameXpath = "/Configuration/ProductUrl";
-        public const string ProductVersionXpath = "/Configuration/HelpUrl";
-        public const string CompanyNameXpath = "/Configuration/CompanyUrl";
+        public const string AddressXpath = "/Response/Address/text()";
+        public const string ProductUrlXpath = "/Configuration/ProductUrl";
+        public const string HelpUrlXpath = "/Configuration/HelpUrl";
+        public const string CompanyUrlXpath = "/Configuration/CompanyUrl";
         public const string BpmnAssetFolderUrlXptr = "/Configuration/AssetFolderUrl/text()";
         public const string BpmnMyAccountUrlXptr = "/Configuration/MyAccountUrl/text()";
         public const string Bpmn20ConfigurationFileName = "configuration.xml";
@@ -37,183 +37,174 @@ namespace Converter
         public const string Bpmn20CatalogFileName = "catalog.xml";
         public const string BpmnNameKey = "name";
         public const string BpmnPasswordKey = "password";
-        public const string BpmnTokenExpire_60_minutesKey = "expires";
-        public const string BpmnTokenExpireValue = "60";
-        public const string EqualSign = "=";
+        public const string BpmnExpiresKey = "expires";
+        public const string BpmnExpiresMinutes = "60";
         public const string BpmnExpires = "; expires=";
-        public const string DateStringFormatPath = "R";
-        public const string BpmnAppPortalTabLoginForm = "UserId";
-        public const string BpmnAppPortalTabLoginName = "UserName";
+        public const string CookieDateFormat = "R";
+        public const string UserIdElement = "UserId";
+        public const string UserNameElement = "UserName";
         public const string BpmnDot = ".";
         public const string BpmnDotXml = ".xml";
         public const string AcceptEncoding = "Accept-Encoding";
         public const string GzipType = "gzip";
         public const string BpmnBoundaryStart = "---------------------------";
-        public const string BpmnFileFormat = "x";
+        public const string BoundaryNumberFormat = "x";
         public const string BpmnMultipartContentType = "multipart/form-data; boundary=";
         public const string BpmnDoubleDash = "\r\n--";
-        public const string BpmnHtmlNewLine = "\r\n";
+        public const string BpmnNewLine = "\r\n";
         public const string BpmnBoundaryEnd = "--\r\n";
         public const string BpmnModelSaveContentType = "Content-Disposition: form-data; name=\"{0}\"; filename=\"{1}\"\r\nContent-Type: application/octet-stream\r\n\r\n";
         public const string BpmnModelSaveContent = "file";
         public const string ProcessWebPathXpath = "/Response/ProcessWebPath";
         public const string AfterSaveRedirect = "/Response/Redirect/@url";
-        public const string ConfigBmpnWebpathLoadErrorMessageXpath = "/Error/@message";
-        public const string BpmnConfigureExceptionValue = "The upload failed: ";
-        public const string BpmnCachedFileName = ".download";
-        public static readonly string BackSlash = Path.DirectorySeparatorChar.ToString();
-        public static readonly string BackSlashBPMN = BackSlash + "BPMN" + BackSlash;
-        public static readonly string BackSlashFile = BackSlash == "\\" ? "file:\\" : "file:";
+        public const string ErrorMessageXpath = "/Error/@message";
+        public const string UploadFailedMessage = "The upload failed: ";
+        public const string DownloadSuffix = ".download";
+        public static readonly string DirectorySeparator = Path.DirectorySeparatorChar.ToString();
+        public static readonly string CacheFolder = DirectorySeparator + "BPMN" + DirectorySeparator;
+        public static readonly string FileUriPrefix = DirectorySeparator == "\\" ? "file:\\" : "file:";
 
-        public static string aC() { return "Faults"; }
-        public static string ac() { return "Code"; }
-        public static string aD() { return "Detail"; }
-        public static string ad() { return "Reason"; }
-        public static string aE() { return "Client"; }
-        public static string ae() { return "The request failed: "; }
-        public static string ai() { return "1"; }
-        public static string aJ() { return "0"; }
-        public static string ak() { return ""; }
-        public static string u() { return "ProductName"; }
-        public static string W() { return "TipsUrl"; }
-        public static string cH() { return "TipPage"; }
-        public static string ch() { return "TipPageCount"; }
-        public static string CX() { return "ShowAtStartup"; }
-        public static string cI() { return ".html"; }
-        public static string cz() { return "Software\\"; }
-        public static string DA() { return "\\"; }
-        public static string ci() { return "?product={0}"; }
-        public static string cJ() { return "/Updates/Product[@id='"; }
-        public static string cj() { return "']/Version"; }
-        public static string cK() { return "']/DownloadUrl"; }
-        public static string ck() { return "']/NotesUrl"; }
-        public static string cN() { return "/Catalog/Workflow"; }
-        public static string cn() { return "Category"; }
-        public static string cv() { return "id"; }
-        public static string cV() { return "/Catalog/Format[@workflow='"; }
-        public static string cW() { return "']"; }
-        public static string cw() { return "info"; }
-        public static string cy() { return "uri"; }
+        public static string FaultsElement() { return "Faults"; }
+        public static string FaultCodeElement() { return "Code"; }
+        public static string FaultDetailElement() { return "Detail"; }
+        public static string FaultReasonElement() { return "Reason"; }
+        public static string ClientFaultCode() { return "Client"; }
+        public static string RequestFailedMessage() { return "The request failed: "; }
+        public static string SettingOn() { return "1"; }
+        public static string SettingOff() { return "0"; }
+        public static string EmptyText() { return ""; }
+        public static string ProductNameKey() { return "ProductName"; }
+        public static string TipsUrlKey() { return "TipsUrl"; }
+        public static string TipPageKey() { return "TipPage"; }
+        public static string TipPageCountKey() { return "TipPageCount"; }
+        public static string ShowAtStartupKey() { return "ShowAtStartup"; }
+        public static string HtmlExtension() { return ".html"; }
+        public static string SoftwareKeyPrefix() { return "Software\\"; }
+        public static string KeySeparator() { return "\\"; }
+        public static string ProductQuery() { return "?product={0}"; }
+        public static string UpdateProductXpath() { return "/Updates/Product[@id='"; }
+        public static string UpdateVersionXpath() { return "']/Version"; }
+        public static string UpdateDownloadUrlXpath() { return "']/DownloadUrl"; }
+        public static string UpdateNotesUrlXpath() { return "']/NotesUrl"; }
+        public static string WorkflowsXpath() { return "/Catalog/Workflow"; }
+        public static string CategoryElement() { return "Category"; }
+        public static string IdAttribute() { return "id"; }
+        public static string WorkflowFormatsXpath() { return "/Catalog/Format[@workflow='"; }
+        public static string XpathPredicateEnd() { return "']"; }
+        public static string InfoAttribute() { return "info"; }
+        public static string UriAttribute() { return "uri"; }
 
-        public static string bh() { return "Converter.ImageResources"; }
-        public static string bI() { return "Image01"; }
-        public static string bi() { return "Image02"; }
-        public static string bJ() { return "Image03"; }
-        public static string bj() { return "Image04"; }
-        public static string bK() { return "Image05"; }
-        public static string bk() { return "Image06"; }
-        public static string bL() { return "Image07"; }
-        public static string bl() { return "Image08"; }
-        public static string bM() { return "LogoImage"; }
-        public static string bm() { return "Image10"; }
-        public static string bN() { return "Image11"; }
-        public static string bn() { return "Image12"; }
-        public static string bO() { return "Image13"; }
-        public static string bo() { return "ThumbnailImage"; }
-        public static string bP() { return "Image15"; }
-        public static string bp() { return "Image16"; }
-        public static string bQ() { return "Image17"; }
-        public static string bq() { return "Image18"; }
-        public static string bR() { return "Image19"; }
-        public static string br() { return "Image20"; }
-        public static string bS() { return "Image21"; }
-        public static string bs() { return "PlaceholderImage"; }
-        public static string bT() { return "SelectedImage"; }
-        public static string bt() { return "Image24"; }
-        public static string bU() { return "Image25"; }
-        public static string bu() { return "Image26"; }
-        public static string bV() { return "Image27"; }
-        public static string bv() { return "HelpImage"; }
-        public static string bW() { return "LocalizedText"; }
-        public static string bw() { return "Image30"; }
-        public static string bX() { return "AppIcon"; }
-        public static string bx() { return "Image32"; }
-        public static string bY() { return "Image33"; }
-        public static string by() { return "Image34"; }
-        public static string bZ() { return "Image35"; }
+        public static string ImageResourcesBaseName() { return "Converter.ImageResources"; }
+        public static string Image01Key() { return "Image01"; }
+        public static string Image02Key() { return "Image02"; }
+        public static string SettingsImageKey() { return "SettingsImage"; }
+        public static string MessageBackgroundImageKey() { return "MessageBackgroundImage"; }
+        public static string Image05Key() { return "Image05"; }
+        public static string Image06Key() { return "Image06"; }
+        public static string AboutImageKey() { return "AboutImage"; }
+        public static string Image08Key() { return "Image08"; }
+        public static string LogoImageKey() { return "LogoImage"; }
+        public static string Image10Key() { return "Image10"; }
+        public static string Image11Key() { return "Image11"; }
+        public static string MyAccountImageKey() { return "MyAccountImage"; }
+        public static string Image13Key() { return "Image13"; }
+        public static string ThumbnailImageKey() { return "ThumbnailImage"; }
+        public static string Image15Key() { return "Image15"; }
+        public static string OpenSubprocessImageKey() { return "OpenSubprocessImage"; }
+        public static string Image17Key() { return "Image17"; }
+        public static string CreateSubprocessImageKey() { return "CreateSubprocessImage"; }
+        public static string Image19Key() { return "Image19"; }
+        public static string CreateFromSelectionImageKey() { return "CreateFromSelectionImage"; }
+        public static string Image21Key() { return "Image21"; }
+        public static string PlaceholderImageKey() { return "PlaceholderImage"; }
+        public static string SelectedImageKey() { return "SelectedImage"; }
+        public static string Image24Key() { return "Image24"; }
+        public static string Image25Key() { return "Image25"; }
+        public static string DocumentationImageKey() { return "DocumentationImage"; }
+        public static string Image27Key() { return "Image27"; }
+        public static string HelpImageKey() { return "HelpImage"; }
+        public static string NewWorkerXsltKey() { return "NewWorkerXslt"; }
+        public static string SimulateImageKey() { return "SimulateImage"; }
+        public static string AppIconKey() { return "AppIcon"; }
+        public static string TransformImageKey() { return "TransformImage"; }
+        public static string ValidateImageKey() { return "ValidateImage"; }
+        public static string VerifyImageKey() { return "VerifyImage"; }
+        public static string VisualizeImageKey() { return "VisualizeImage"; }
 
-        public static string c() { return "Tahoma"; }
-        public static string Cf() { return "Arial"; }
-        public static string bz() { return "imageList1.ImageStream"; }
-        public static string CA() { return "service.png"; }
-        public static string CL() { return "dialog1"; }
-        public static string Y() { return "BPMN Modeler for Visio"; }
-        public static string Cb() { return "categories"; }
-        public static string CC() { return "label1"; }
-        public static string Cc() { return "      Services"; }
-        public static string CD() { return "commands"; }
-        public static string Ca() { return "label3"; }
-        public static string CB() { return "      Formats"; }
-        public static string Cd() { return "logo"; }
-        public static string CE() { return "close"; }
-        public static string Cl() { return "anonymous"; }
-        public static string Ce() { return "label4"; }
-        public static string CF() { return "Welcome"; }
-        public static string CG() { return "title"; }
-        public static string Cg() { return "emptyMessage"; }
-        public static string CH() { return "emptyMessageDescription"; }
-        public static string Ch() { return "emptyMessageTitle"; }
-        public static string CI() { return "Choose a service"; }
-        public static string Ci() { return "linkLabel1"; }
-        public static string CJ() { return "Help"; }
-        public static string Cj() { return "linkLabel2"; }
-        public static string CK() { return "What is this?"; }
-        public static string CM() { return "Choose a service on the left, then click a format: the drawing is saved, uploaded and handled by the service."; }
-        public static string Ck() { return "explanation"; }
+        public static string TahomaFontName() { return "Tahoma"; }
+        public static string ArialFontName() { return "Arial"; }
+        public static string ImageStreamResourceKey() { return "imageList1.ImageStream"; }
+        public static string ServiceImageKey() { return "service.png"; }
+        public static string Dialog1Name() { return "dialog1"; }
+        public static string DialogTitle() { return "BPMN Modeler for Visio"; }
+        public static string CategoriesName() { return "categories"; }
+        public static string Label1Name() { return "label1"; }
+        public static string ServicesHeaderText() { return "      Services"; }
+        public static string CommandsName() { return "commands"; }
+        public static string Label3Name() { return "label3"; }
+        public static string FormatsHeaderText() { return "      Formats"; }
+        public static string LogoName() { return "logo"; }
+        public static string CloseName() { return "close"; }
+        public static string AnonymousUserName() { return "anonymous"; }
+        public static string Label4Name() { return "label4"; }
+        public static string WelcomeText() { return "Welcome"; }
+        public static string TitleName() { return "title"; }
+        public static string EmptyMessageName() { return "emptyMessage"; }
+        public static string EmptyMessageDescriptionName() { return "emptyMessageDescription"; }
+        public static string EmptyMessageTitleName() { return "emptyMessageTitle"; }
+        public static string ChooseServiceText() { return "Choose a service"; }
+        public static string LinkLabel1Name() { return "linkLabel1"; }
+        public static string HelpText() { return "Help"; }
+        public static string LinkLabel2Name() { return "linkLabel2"; }
+        public static string WhatIsThisText() { return "What is this?"; }
+        public static string ServicesExplanationText() { return "Choose a service on the left, then click a format: the drawing is saved, uploaded and handled by the service."; }
+        public static string ExplanationName() { return "explanation"; }
 
-        public static string Co() { return "FormatItem"; }
-        public static string Cm() { return "label1"; }
-        public static string A() { return "label1"; }
-        public static string CN() { return "image"; }
-        public static string Cn() { return "download"; }
-        public static string CO() { return "Details"; }
-        public static string DB() { return "WorkflowTile"; }
-        public static string Da() { return "Form1"; }
+        public static string FormatItemName() { return "FormatItem"; }
+        public static string ImageName() { return "image"; }
+        public static string DownloadName() { return "download"; }
+        public static string DetailsText() { return "Details"; }
+        public static string WorkflowTileName() { return "WorkflowTile"; }
+        public static string Form1Text() { return "Form1"; }
 
-        public static string cB() { return "MessageDialog"; }
-        public static string ca() { return "$this.Icon"; }
-        public static string J() { return "BPMN Modeler for Visio"; }
-        public static string Cy() { return "label1"; }
-        public static string CZ() { return "button1"; }
-        public static string Cz() { return "Close"; }
-        public static string cA() { return "linkLabel1"; }
+        public static string MessageDialogName() { return "MessageDialog"; }
+        public static string IconResourceKey() { return "$this.Icon"; }
+        public static string Button1Name() { return "button1"; }
+        public static string CloseText() { return "Close"; }
 
-        public static string cg() { return "DocumentViewerForm"; }
-        public static string cb() { return "webBrowser1"; }
-        public static string cC() { return "about:blank"; }
-        public static string cc() { return "checkBox1"; }
-        public static string cD() { return "Show tips at startup"; }
-        public static string cd() { return "button1"; }
-        public static string cE() { return "Next"; }
-        public static string ce() { return "button2"; }
-        public static string cF() { return "Previous"; }
-        public static string cf() { return "panel1"; }
-        public static string cG() { return "button3"; }
+        public static string DocumentViewerFormName() { return "DocumentViewerForm"; }
+        public static string WebBrowser1Name() { return "webBrowser1"; }
+        public static string BlankPageUrl() { return "about:blank"; }
+        public static string CheckBox1Name() { return "checkBox1"; }
+        public static string ShowTipsText() { return "Show tips at startup"; }
+        public static string NextText() { return "Next"; }
+        public static string Button2Name() { return "button2"; }
+        public static string PreviousText() { return "Previous"; }
+        public static string Panel1Name() { return "panel1"; }
+        public static string Button3Name() { return "button3"; }
 
-        public static string cm() { return "RegistrationForm"; }
-        public static string s() { return "$this"; }
-        public static string N() { return "button1"; }
-        public static string cl() { return "button2"; }
-        public static string cM() { return "textBox1"; }
-        public static string cL() { return "No registration is needed: all features of this version are available."; }
+        public static string RegistrationFormName() { return "RegistrationForm"; }
+        public static string FormResourceKey() { return "$this"; }
+        public static string TextBox1Name() { return "textBox1"; }
+        public static string NoRegistrationNeededMessage() { return "No registration is needed: all features of this version are available."; }
 
-        public static string cO() { return "Convert"; }
-        public static string cP() { return "Transform"; }
-        public static string cQ() { return "Verify"; }
-        public static string cR() { return "Validate"; }
-        public static string cS() { return "Simulate"; }
-        public static string cT() { return "Visualize"; }
-        public static string cU() { return "Publish"; }
-        public static string co() { return "Convert the drawing into another file format."; }
-        public static string cp() { return "Transform the process into another kind of model."; }
-        public static string cq() { return "Check the drawing against the BPMN rules."; }
-        public static string cr() { return "Validate the process and list its errors."; }
-        public static string cs() { return "Simulate the process to see how it runs."; }
-        public static string ct() { return "Make a picture or web page of the drawing."; }
-        public static string cu() { return "Publish the drawing for others to see."; }
-        public static string cX() { return "Please sign in first."; }
-        public static string cx() { return "The drawing must be saved before it is uploaded. Save it under a new name?"; }
-        public static string cY() { return "Visio drawings (*.vsdx;*.vsd)|*.vsdx;*.vsd|All files (*.*)|*.*"; }
-        public static string cZ() { return "The drawing was uploaded."; }
+        public static string ConvertCategory() { return "Convert"; }
+        public static string TransformCategory() { return "Transform"; }
+        public static string VerifyCategory() { return "Verify"; }
+        public static string ValidateCategory() { return "Validate"; }
+        public static string SimulateCategory() { return "Simulate"; }
+        public static string VisualizeCategory() { return "Visualize"; }
+        public static string PublishCategory() { return "Publish"; }
+        public static string ConvertDescription() { return "Convert the drawing into another file format."; }
+        public static string TransformDescription() { return "Transform the process into another kind of model."; }
+        public static string VerifyDescription() { return "Check the drawing against the BPMN rules."; }
+        public static string ValidateDescription() { return "Validate the process and list its errors."; }
+        public static string SimulateDescription() { return "Simulate the process to see how it runs."; }
+        public static string VisualizeDescription() { return "Make a picture or web page of the drawing."; }
+        public static string PublishDescription() { return "Publish the drawing for others to see."; }
+        public static string SignInFirstMessage() { return "Please sign in first."; }
+        public static string SaveBeforeUploadMessage() { return "The drawing must be saved before it is uploaded. Save it under a new name?"; }
+        public static string DrawingFileFilter() { return "Visio drawings (*.vsdx;*.vsd)|*.vsdx;*.vsd|All files (*.*)|*.*"; }
+        public static string UploadedMessage() { return "The drawing was uploaded."; }
     }
 }

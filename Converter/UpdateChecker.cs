@@ -22,18 +22,18 @@ namespace Converter {
                 System.Xml.XmlDocument q = new System.Xml.XmlDocument();
                 System.Xml.XmlReaderSettings readerSettings = new System.Xml.XmlReaderSettings();
                 readerSettings.DtdProcessing = System.Xml.DtdProcessing.Ignore;
-                using (System.Xml.XmlReader reader = System.Xml.XmlReader.Create(string.Format(feedUrl + Texts.ci(), productId), readerSettings)) {
+                using (System.Xml.XmlReader reader = System.Xml.XmlReader.Create(string.Format(feedUrl + Texts.ProductQuery(), productId), readerSettings)) {
                     q.Load(reader);
                 }
-                System.Xml.XmlNode r = q.SelectSingleNode(Texts.cJ() + productId + Texts.cj());
+                System.Xml.XmlNode r = q.SelectSingleNode(Texts.UpdateProductXpath() + productId + Texts.UpdateVersionXpath());
                 if ((r != null)) {
                     string s = r.InnerText;
                     if ((new Version(s).CompareTo(new Version(currentVersion)) == 1)) {
-                        System.Xml.XmlNode t = q.SelectSingleNode(Texts.cJ() + productId + Texts.cK());
+                        System.Xml.XmlNode t = q.SelectSingleNode(Texts.UpdateProductXpath() + productId + Texts.UpdateDownloadUrlXpath());
                         if ((t != null)) {
                             downloadUrl = t.InnerText;
                         }
-                        t = q.SelectSingleNode(Texts.cJ() + productId + Texts.ck());
+                        t = q.SelectSingleNode(Texts.UpdateProductXpath() + productId + Texts.UpdateNotesUrlXpath());
                         if ((t != null)) {
                             notesUrl = t.InnerText;
                         }

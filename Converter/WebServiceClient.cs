@@ -364,7 +364,7 @@ namespace Converter
 
                 data.Load(response.GetResponseStream());
                 response.Close();
-                XmlNode innerXml = data.SelectSingleNode(Texts.DocumentElementXpath);
+                XmlNode innerXml = data.SelectSingleNode(Texts.AddressXpath);
                 if (innerXml != null)
                 {
                     return innerXml.Value;
@@ -441,7 +441,7 @@ namespace Converter
             data.Add(Texts.BpmnPasswordKey, password);
             if (rememberMe)
             {
-                data.Add(Texts.BpmnTokenExpire_60_minutesKey, Texts.BpmnTokenExpireValue);
+                data.Add(Texts.BpmnExpiresKey, Texts.BpmnExpiresMinutes);
             }
             
             HttpWebRequest request = (HttpWebRequest)WebRequest.Create(this.BuildSignedUrl(m_configData.GetValue(Texts.LoginActionUrlKey), data, Texts.BpmnPostMethod, false));
@@ -456,7 +456,7 @@ namespace Converter
 
                 foreach (System.Net.Cookie cook in resultCookies)
                 {
-                    InternetSetCookie(m_endpointAddress, null, cook.Name + Texts.EqualSign + cook.Value + Texts.BpmnExpires + cook.Expires.ToUniversalTime().ToString(Texts.DateStringFormatPath));
+                    InternetSetCookie(m_endpointAddress, null, cook.Name + Texts.BpmnEqualSign + cook.Value + Texts.BpmnExpires + cook.Expires.ToUniversalTime().ToString(Texts.CookieDateFormat));
                 }
                 res.Close();
             }
@@ -483,7 +483,7 @@ namespace Converter
                 xmldoc.Load(new StreamReader(res.GetResponseStream(),System.Text.Encoding.UTF8));
                 res.Close();
 
-                XmlNodeList elemList = xmldoc.GetElementsByTagName(Texts.BpmnAppPortalTabLoginForm);
+                XmlNodeList elemList = xmldoc.GetElementsByTagName(Texts.UserIdElement);
                 if (elemList.Count > 0)
                 {
                     name = elemList.Item(0).InnerText;
@@ -517,7 +517,7 @@ namespace Converter
                 xmldoc.Load(res.GetResponseStream());
                 res.Close();
 
-                XmlNodeList elemList = xmldoc.GetElementsByTagName(Texts.BpmnAppPortalTabLoginName);
+                XmlNodeList elemList = xmldoc.GetElementsByTagName(Texts.UserNameElement);
                 if (elemList.Count > 0)
                 {
                     name = elemList.Item(0).InnerText;
@@ -541,7 +541,7 @@ namespace Converter
         /// <returns></returns>
         public string ReadProductName()
         {
-            XmlNode path = this.LoadConfig().SelectSingleNode(Texts.ProductNameXpath);
+            XmlNode path = this.LoadConfig().SelectSingleNode(Texts.ProductUrlXpath);
             if (path != null)
             {
                 return path.InnerText;
@@ -556,7 +556,7 @@ namespace Converter
         /// <returns></returns>
         public string ReadProductVersion()
         {
-            XmlNode path = this.LoadConfig().SelectSingleNode(Texts.ProductVersionXpath);
+            XmlNode path = this.LoadConfig().SelectSingleNode(Texts.HelpUrlXpath);
             if (path != null)
             {
                 return path.InnerText;
@@ -567,7 +567,7 @@ namespace Converter
 
         public string ReadCompanyName()
         {
-            XmlNode path = this.LoadConfig().SelectSingleNode(Texts.CompanyNameXpath);
+            XmlNode path = this.LoadConfig().SelectSingleNode(Texts.CompanyUrlXpath);
             if (path != null)
             {
                 return path.InnerText;
@@ -664,10 +664,10 @@ namespace Converter
             }
 
             request.CookieContainer = this.GetUriCookieContainer(new Uri(m_endpointAddress));
-            string boundary = Texts.BpmnBoundaryStart + DateTime.Now.Ticks.ToString(Texts.BpmnFileFormat);
+            string boundary = Texts.BpmnBoundaryStart + DateTime.Now.Ticks.ToString(Texts.BoundaryNumberFormat);
             request.Method = Texts.BpmnPostMethod;
             request.ContentType = Texts.BpmnMultipartContentType + boundary;
-            byte[] boundarybytes = System.Text.Encoding.ASCII.GetBytes(Texts.BpmnDoubleDash + boundary + Texts.BpmnHtmlNewLine);
+            byte[] boundarybytes = System.Text.Encoding.ASCII.GetBytes(Texts.BpmnDoubleDash + boundary + Texts.BpmnNewLine);
             string contentType = Texts.BpmnModelSaveContentType;
             string postString = string.Format(contentType, Texts.BpmnModelSaveContent, projectName);
             byte[] postByte = System.Text.Encoding.UTF8.GetBytes(postString);
@@ -717,10 +717,10 @@ namespace Converter
                 {
                     xmldoc2.Load(res.GetResponseStream());
                     res.Close();
-                    XmlNode temp = xmldoc2.SelectSingleNode(Texts.ConfigBmpnWebpathLoadErrorMessageXpath);
+                    XmlNode temp = xmldoc2.SelectSingleNode(Texts.ErrorMessageXpath);
                     if (temp != null)
                     {
-                        MessageDialog.ShowMessage(Texts.BpmnConfigureExceptionValue + temp.Value, null, state.Parent, false);
+                        MessageDialog.ShowMessage(Texts.UploadFailedMessage + temp.Value, null, state.Parent, false);
                     }
                 }
             }
@@ -739,7 +739,7 @@ namespace Converter
 
             // Declaring xslt processor
             XslCompiledTransform xslt = new XslCompiledTransform();
-            xslt.Load(XmlReader.Create(new StringReader(ImageResources.LocalizedText())));
+            xslt.Load(XmlReader.Create(new StringReader(ImageResources.NewWorkerXslt())));
 
             // Declaring result file
             XmlTextWriter writer = new XmlTextWriter(path, null);

@@ -22,7 +22,7 @@ namespace Converter {
         }
 
         public void BuildWorkflowTiles() {
-            XmlNodeList q = catalog.SelectNodes(Texts.cN());
+            XmlNodeList q = catalog.SelectNodes(Texts.WorkflowsXpath());
             form.Load += new EventHandler(OnFormLoad);
             WorkflowTile s;
             foreach (XmlNode r in q) {
@@ -58,33 +58,33 @@ namespace Converter {
         }
 
         private void OnTileMouseLeft(object sender, System.EventArgs e) {
-            form.MessageLabel.Text = Texts.ak();
+            form.MessageLabel.Text = Texts.EmptyText();
         }
 
         private void OnTileMouseEntered(object sender, System.EventArgs e) {
-            XmlNode q = ((WorkflowTile)(sender)).Node.SelectSingleNode(Texts.cn());
+            XmlNode q = ((WorkflowTile)(sender)).Node.SelectSingleNode(Texts.CategoryElement());
             if ((q != null)) {
                 string r = q.InnerText;
-                if (Texts.cO().Equals(r)) {
-                    form.MessageLabel.Text = Texts.co();
+                if (Texts.ConvertCategory().Equals(r)) {
+                    form.MessageLabel.Text = Texts.ConvertDescription();
                 }
-                if (Texts.cP().Equals(r)) {
-                    form.MessageLabel.Text = Texts.cp();
+                if (Texts.TransformCategory().Equals(r)) {
+                    form.MessageLabel.Text = Texts.TransformDescription();
                 }
-                if (Texts.cQ().Equals(r)) {
-                    form.MessageLabel.Text = Texts.cq();
+                if (Texts.VerifyCategory().Equals(r)) {
+                    form.MessageLabel.Text = Texts.VerifyDescription();
                 }
-                if (Texts.cR().Equals(r)) {
-                    form.MessageLabel.Text = Texts.cr();
+                if (Texts.ValidateCategory().Equals(r)) {
+                    form.MessageLabel.Text = Texts.ValidateDescription();
                 }
-                if (Texts.cS().Equals(r)) {
-                    form.MessageLabel.Text = Texts.cs();
+                if (Texts.SimulateCategory().Equals(r)) {
+                    form.MessageLabel.Text = Texts.SimulateDescription();
                 }
-                if (Texts.cT().Equals(r)) {
-                    form.MessageLabel.Text = Texts.ct();
+                if (Texts.VisualizeCategory().Equals(r)) {
+                    form.MessageLabel.Text = Texts.VisualizeDescription();
                 }
-                if (Texts.cU().Equals(r)) {
-                    form.MessageLabel.Text = Texts.cu();
+                if (Texts.PublishCategory().Equals(r)) {
+                    form.MessageLabel.Text = Texts.PublishDescription();
                 }
             }
         }
@@ -125,7 +125,7 @@ namespace Converter {
             form.ClearItems();
             form.messagePanel.Visible = false;
             client.LoadLayout();
-            XmlNodeList r = q.SelectNodes(Texts.cV() + q.Attributes.GetNamedItem(Texts.cv()).Value + Texts.cW());
+            XmlNodeList r = q.SelectNodes(Texts.WorkflowFormatsXpath() + q.Attributes.GetNamedItem(Texts.IdAttribute()).Value + Texts.XpathPredicateEnd());
             FormatItem t;
             foreach (XmlNode s in r) {
                 t = new FormatItem(s, client.LoadLayout());
@@ -138,7 +138,7 @@ namespace Converter {
 
         private void OnFormatInfoRequested(object sender, System.EventArgs e) {
             FormatItem q = ((FormatItem)(sender));
-            string r = q.FormatNode().Attributes.GetNamedItem(Texts.cw()).Value;
+            string r = q.FormatNode().Attributes.GetNamedItem(Texts.InfoAttribute()).Value;
             ConfigurationDialog s = new ConfigurationDialog(r, true);
             s.Width = 750;
             s.ShowDialog(form);
@@ -157,7 +157,7 @@ namespace Converter {
             catch (Exception) {
             }
             if ((client.FetchUserId() == null)) {
-                MessageDialog.ShowMessage(Texts.cX(), null, form, false);
+                MessageDialog.ShowMessage(Texts.SignInFirstMessage(), null, form, false);
                 return;
             }
             if ((client.FetchUserId() != null)) {
@@ -168,9 +168,9 @@ namespace Converter {
                     }
                 }
                 catch (Exception) {
-                    if ((MessageBox.Show(Texts.cx(), client.Endpoints.GetValue(Texts.u()), MessageBoxButtons.YesNo) == DialogResult.Yes)) {
+                    if ((MessageBox.Show(Texts.SaveBeforeUploadMessage(), client.Endpoints.GetValue(Texts.ProductNameKey()), MessageBoxButtons.YesNo) == DialogResult.Yes)) {
                         r = new SaveFileDialog();
-                        r.Filter = Texts.cY();
+                        r.Filter = Texts.DrawingFileFilter();
                         if (r.ShowDialog() == DialogResult.OK && r.FileName.Length > 0) {
                             visioApplication.ActiveDocument.SaveAs(r.FileName);
                         }
@@ -185,12 +185,12 @@ namespace Converter {
                     }
                 }
                 q.SetProgress(5);
-                string s = q.FormatNode().Attributes.GetNamedItem(Texts.cy()).Value;
+                string s = q.FormatNode().Attributes.GetNamedItem(Texts.UriAttribute()).Value;
                 q.SetProgress(10);
                 string t = client.GetServerValue(s);
                 string u = client.UploadDocument(q, t, visioApplication.ActiveDocument);
                 if ((u != null)) {
-                    MessageDialog.ShowMessage(Texts.cZ(), u, form, false);
+                    MessageDialog.ShowMessage(Texts.UploadedMessage(), u, form, false);
                 }
                 form.Close();
             }

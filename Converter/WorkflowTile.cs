@@ -30,19 +30,19 @@ namespace Converter {
                 tileLabel.Image = ImageResources.ThumbnailImage();
             }
             if ((q == "transform")) {
-                tileLabel.Image = ImageResources.Image32();
+                tileLabel.Image = ImageResources.TransformImage();
             }
             if ((q == "verify")) {
-                tileLabel.Image = ImageResources.Image34();
+                tileLabel.Image = ImageResources.VerifyImage();
             }
             if ((q == "validate")) {
-                tileLabel.Image = ImageResources.Image33();
+                tileLabel.Image = ImageResources.ValidateImage();
             }
             if ((q == "simulate")) {
-                tileLabel.Image = ImageResources.Image30();
+                tileLabel.Image = ImageResources.SimulateImage();
             }
             if ((q == "visualize")) {
-                tileLabel.Image = ImageResources.Image35();
+                tileLabel.Image = ImageResources.VisualizeImage();
             }
             node = workflowNode;
         }
@@ -59,11 +59,11 @@ namespace Converter {
             SuspendLayout();
             tileLabel.BackColor = System.Drawing.Color.White;
             tileLabel.Cursor = System.Windows.Forms.Cursors.Hand;
-            tileLabel.Font = new System.Drawing.Font(Texts.c(), 9.75f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            tileLabel.Font = new System.Drawing.Font(Texts.TahomaFontName(), 9.75f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             tileLabel.ForeColor = System.Drawing.Color.FromArgb(((int)(64)), ((int)(64)), ((int)(64)));
             tileLabel.Image = ImageResources.ThumbnailImage();
             tileLabel.Location = new System.Drawing.Point(0, 0);
-            tileLabel.Name = Texts.Cm();
+            tileLabel.Name = Texts.Label1Name();
             tileLabel.Size = new System.Drawing.Size(134, 70);
             tileLabel.TabIndex = 0;
             tileLabel.TextAlign = System.Drawing.ContentAlignment.BottomCenter;
@@ -74,7 +74,7 @@ namespace Converter {
             AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             BackColor = System.Drawing.Color.White;
             Controls.Add(tileLabel);
-            Name = Texts.DB();
+            Name = Texts.WorkflowTileName();
             Size = new System.Drawing.Size(134, 71);
             ResumeLayout(false);
         }
