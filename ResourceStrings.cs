@@ -12,22 +12,22 @@ internal class ResourceStrings
         return value;
     }
 
-    public static string ResourceText0()
+    public static string VersionSeparator()
     {
         return DecodedStrings[0] ?? Decode(0, 0, 1);
     }
 
-    public static string ResourceText1()
+    public static string LoadBehaviorName()
     {
         return DecodedStrings[1] ?? Decode(1, 1, 12);
     }
 
-    public static string ResourceText2()
+    public static string AddinKeyPath()
     {
         return DecodedStrings[2] ?? Decode(2, 13, 61);
     }
 
-    public static string ResourceText3()
+    public static string LoadBehaviorValue()
     {
         return DecodedStrings[3] ?? Decode(3, 74, 1);
     }
@@ -37,37 +37,37 @@ internal class ResourceStrings
         return DecodedStrings[4] ?? Decode(4, 75, 3);
     }
 
-    public static string QIKitTestStencilPath()
+    public static string VendorName()
     {
         return DecodedStrings[5] ?? Decode(5, 78, 9);
     }
 
-    public static string ResourceText6()
+    public static string RibbonClientProperty()
     {
         return DecodedStrings[6] ?? Decode(6, 87, 30);
     }
 
-    public static string ResourceText7()
+    public static string RibbonApplicationProperty()
     {
         return DecodedStrings[7] ?? Decode(7, 117, 16);
     }
 
-    public static string ResourceText8()
+    public static string RegisterRibbonMethod()
     {
         return DecodedStrings[8] ?? Decode(8, 133, 15);
     }
 
-    public static string ResourceText9()
+    public static string ApplicationName()
     {
         return DecodedStrings[9] ?? Decode(9, 148, 22);
     }
 
-    public static string NoPageBackground()
+    public static string BackgroundPageName()
     {
         return DecodedStrings[10] ?? Decode(10, 170, 10);
     }
 
-    public static string DefaultBackgroundPageName()
+    public static string NoBackPageName()
     {
         return DecodedStrings[11] ?? Decode(11, 180, 4);
     }
@@ -82,62 +82,62 @@ internal class ResourceStrings
         return DecodedStrings[13] ?? Decode(13, 197, 1);
     }
 
-    public static string MessageTextUpdateDeployment()
+    public static string UpgradeQuestionStart()
     {
         return DecodedStrings[14] ?? Decode(14, 198, 75);
     }
 
-    public static string MessageTextUpdateDeployment2()
+    public static string UpgradeQuestionMiddle()
     {
         return DecodedStrings[15] ?? Decode(15, 273, 64);
     }
 
-    public static string MessageTextUpdateDeployment3()
+    public static string UpgradeQuestionEnd()
     {
         return DecodedStrings[16] ?? Decode(16, 337, 2);
     }
 
-    public static string ResourceText17()
+    public static string ProductNameKey()
     {
         return DecodedStrings[17] ?? Decode(17, 339, 11);
     }
 
-    public static string CREATE_NEW_DRAWING()
+    public static string ActivateShapeDataMarker()
     {
         return DecodedStrings[18] ?? Decode(18, 350, 14);
     }
 
-    public static string LINK_TO_NEW_SUBPROCESS()
+    public static string ApplyDefaultFormulasMarker()
     {
         return DecodedStrings[19] ?? Decode(19, 364, 20);
     }
 
-    public static string LINK_TO_EXISTING_SUBPROCESS()
+    public static string SyncConnectorFormulasMarker()
     {
         return DecodedStrings[20] ?? Decode(20, 384, 23);
     }
 
-    public static string LINK_TO_EXISTING_SUBPROCESS_HERE()
+    public static string SetSourceFormulaMarker()
     {
         return DecodedStrings[21] ?? Decode(21, 407, 15);
     }
 
-    public static string OPEN_SUBPROCESS()
+    public static string PickShapeColorMarker()
     {
         return DecodedStrings[22] ?? Decode(22, 422, 15);
     }
 
-    public static string UPDATE_TITLE_FROM_USER()
+    public static string OpenLinkedPageMarker()
     {
         return DecodedStrings[23] ?? Decode(23, 437, 25);
     }
 
-    public static string LINK_GROUPED_SHAPES()
+    public static string LinkGroupedShapesMarker()
     {
         return DecodedStrings[24] ?? Decode(24, 462, 18);
     }
 
-    public static string REFRESH_RIBBON()
+    public static string RefreshUiMarker()
     {
         return DecodedStrings[25] ?? Decode(25, 480, 18);
     }
@@ -155,24 +155,23 @@ internal class ResourceStrings
     // settings keys
     public static string EndpointAddressKey() { return "EndpointAddress"; }
     public static string ProductVersionKey() { return "ProductVersion"; }
-    public static string BusinessProcesses() { return "RibbonTabId"; }
-    public static string PlugInHeader() { return "RibbonTabLabel"; }
-    public static string DocumentationUrlPrefix() { return "DocumentationUrl"; }
-    public static string t() { return "LibraryVersion"; }
-    public static string u() { return ResourceText17(); }
-    public static string BY() { return "ProcessIdName"; }
+    public static string RibbonTabIdKey() { return "RibbonTabId"; }
+    public static string RibbonTabLabelKey() { return "RibbonTabLabel"; }
+    public static string DocumentationUrlKey() { return "DocumentationUrl"; }
+    public static string LibraryVersionKey() { return "LibraryVersion"; }
+    public static string ProcessIdNameKey() { return "ProcessIdName"; }
 
     // the export tool that upgrades old drawings
-    public static string By() { return "java"; }
+    public static string ExportToolCommand() { return "java"; }
 
     // the ribbon
-    public static string TabRibbonBusinessProcessesLabel() { return "BPMN20ModelerForVisio"; }
-    public static string LabelDocumentationUrl() { return "index.html"; }
-    public static string ButtonId_CreateNewSubProcessLabel() { return "MenuSubProcess"; }
-    public static string ButtonId_CreateSubProcessFromSelection() { return "ButtonCreateNewSubprocess"; }
-    public static string ButtonId_CreateSubProcessFromMultipleSelection() { return "ButtonCreateSubprocessFromMultipleSelection"; }
-    public static string ButtonId_CreateSubProcessFromSingleSelection() { return "ButtonCreateSubprocessFromSingleSelection"; }
-    public static string ButtonId_ReLinkSubProcessLabel() { return "ButtonReLinkSubprocess"; }
+    public static string RibbonNamespace() { return "BPMN20ModelerForVisio"; }
+    public static string DocumentationPage() { return "index.html"; }
+    public static string MenuSubProcessId() { return "MenuSubProcess"; }
+    public static string ButtonCreateNewSubprocessId() { return "ButtonCreateNewSubprocess"; }
+    public static string ButtonCreateSubprocessFromMultipleSelectionId() { return "ButtonCreateSubprocessFromMultipleSelection"; }
+    public static string ButtonCreateSubprocessFromSingleSelectionId() { return "ButtonCreateSubprocessFromSingleSelection"; }
+    public static string ButtonReLinkSubprocessId() { return "ButtonReLinkSubprocess"; }
 
     public static string BusinessProcessIncubatorRibbon()
     {
@@ -191,14 +190,14 @@ internal class ResourceStrings
             + "</group></tab></tabs></ribbon></customUI>";
     }
 
-    public static string SubGroupHeader1() { return "<menu xmlns=\"http://schemas.microsoft.com/office/2009/07/customui\">"; }
-    public static string ButtonSubsection1() { return "<button id=\"ButtonCreateSubprocessFromSingleSelection\" label=\"Create Sub-Process\" onAction=\"CreateNewSubProcess\" getEnabled=\"GetEnabled\" getImage=\"GetImage\"/>"; }
-    public static string ButtonSubsection2() { return "<button id=\"ButtonCreateSubprocessFromMultipleSelection\" label=\"Create Sub-Process from Selection\" onAction=\"CreateSubProcessFromSelection\" getEnabled=\"GetEnabled\" getImage=\"GetImage\"/>"; }
-    public static string Separator() { return "<menuSeparator id=\"SeparatorSubProcess\"/>"; }
-    public static string ButtonSimilarItems() { return "<button id=\"ButtonReLinkSubprocess\" label=\"Unlink Sub-Process\" onAction=\"UnlinkSubProcess\" getEnabled=\"GetEnabled\" getImage=\"GetImage\"/>"; }
-    public static string ButtonCreateNewSubprocessLayout() { return "<dynamicMenu id=\"MenuLinkSubProcess\" label=\"Link to Existing Sub-Process\" getContent=\"GetPageContent\"/>"; }
-    public static string ButtonChangeSubProcessView() { return "<button id=\"ButtonLinkPage{0}\" label=\"{1}\" tag=\"{1}\" onAction=\"LinkToExistingSubProcess\"/>"; }
-    public static string SubGroupFooter() { return "</menu>"; }
+    public static string MenuHeader() { return "<menu xmlns=\"http://schemas.microsoft.com/office/2009/07/customui\">"; }
+    public static string CreateSubprocessButton() { return "<button id=\"ButtonCreateSubprocessFromSingleSelection\" label=\"Create Sub-Process\" onAction=\"CreateNewSubProcess\" getEnabled=\"GetEnabled\" getImage=\"GetImage\"/>"; }
+    public static string CreateFromSelectionButton() { return "<button id=\"ButtonCreateSubprocessFromMultipleSelection\" label=\"Create Sub-Process from Selection\" onAction=\"CreateSubProcessFromSelection\" getEnabled=\"GetEnabled\" getImage=\"GetImage\"/>"; }
+    public static string MenuSeparator() { return "<menuSeparator id=\"SeparatorSubProcess\"/>"; }
+    public static string UnlinkSubprocessButton() { return "<button id=\"ButtonReLinkSubprocess\" label=\"Unlink Sub-Process\" onAction=\"UnlinkSubProcess\" getEnabled=\"GetEnabled\" getImage=\"GetImage\"/>"; }
+    public static string LinkSubprocessMenu() { return "<dynamicMenu id=\"MenuLinkSubProcess\" label=\"Link to Existing Sub-Process\" getContent=\"GetPageContent\"/>"; }
+    public static string LinkPageButton() { return "<button id=\"ButtonLinkPage{0}\" label=\"{1}\" tag=\"{1}\" onAction=\"LinkToExistingSubProcess\"/>"; }
+    public static string MenuFooter() { return "</menu>"; }
 
     // the command bar and context menu of Visio before 14
     public static string ContextMenuName() { return "Drawing Object Selected"; }
@@ -212,46 +211,35 @@ internal class ResourceStrings
     public static string MenuLinkToPage() { return "Link to "; }
 
     // shape data of the stencil's shapes
-    public static string SHAPETYPE_ATTR() { return "ShapeType"; }
-    public static string ap() { return SHAPETYPE_ATTR(); }
+    public static string ShapeTypeAttribute() { return "ShapeType"; }
     public static string ProcessStencilId() { return "Process"; }
-    public static string aQ() { return ProcessStencilId(); }
-    public static string @as() { return ProcessStencilId(); }
     public static string ActivityAttributeKey() { return "BpmnElementType"; }
-    public static string aq() { return ActivityAttributeKey(); }
     public static string ActivityStencilId() { return "Activity"; }
-    public static string aR() { return ActivityStencilId(); }
-    public static string StencilIDAttributeKey() { return "ActivityKind"; }
+    public static string ActivityKindAttributeKey() { return "ActivityKind"; }
     public static string SubProcessStencilId() { return "Sub-Process"; }
     public static string CollaborationType() { return "Pool"; }
-    public static string aS() { return "TargetPageName"; }
-    public static string aT() { return "DescriptionDocumentID"; }
-    public static string at() { return "BackgroundType"; }
-    public static string au() { return "ActivityBackgroundType"; }
-    public static string aV() { return "Home"; }
-    public static string be() { return "Prop." + SHAPETYPE_ATTR(); }
-    public static string bF() { return "User.LinkedShapes"; }
-    public static string bf() { return "GUARD("; }
-    public static string bG() { return "!PinX)"; }
-    public static string bg() { return ", "; }
-    public static string bH() { return "DEPENDSON("; }
+    public static string TargetPageNameAttribute() { return "TargetPageName"; }
+    public static string DescriptionDocumentIdAttribute() { return "DescriptionDocumentID"; }
+    public static string BackgroundTypeAttribute() { return "BackgroundType"; }
+    public static string ActivityBackgroundTypeAttribute() { return "ActivityBackgroundType"; }
+    public static string HomeMasterName() { return "Home"; }
+    public static string ShapeTypeCell() { return "Prop." + ShapeTypeAttribute(); }
+    public static string LinkedShapesCell() { return "User.LinkedShapes"; }
+    public static string GuardFormulaStart() { return "GUARD("; }
+    public static string PinXGuardEnd() { return "!PinX)"; }
+    public static string ListSeparator() { return ", "; }
+    public static string DependsOnFormulaStart() { return "DEPENDSON("; }
 
     // the template's pages and reference shape
-    public static string aF() { return "BPMN20Template"; }
-    public static string af() { return NoPageBackground(); }
-    public static string Bp() { return NoPageBackground(); }
-    public static string BQ() { return "ReferenceShape"; }
-    public static string aW() { return BQ(); }
-    public static string BR() { return "TRUE"; }
-    public static string Br() { return "0"; }
-    public static string BS() { return "0"; }
-    public static string Bs() { return "User.LegacyLayout"; }
-    public static string Bt() { return "0"; }
-    public static string Bu() { return "0"; }
+    public static string TemplateName() { return "BPMN20Template"; }
+    public static string ReferenceShapeName() { return "ReferenceShape"; }
+    public static string TrueFormula() { return "TRUE"; }
+    public static string ZeroFormula() { return "0"; }
+    public static string LegacyLayoutCell() { return "User.LegacyLayout"; }
 
     // messages
-    public static string aU() { return "This shape is not linked to a page yet."; }
-    public static string BV() { return "The page this shape links to no longer exists."; }
+    public static string NotLinkedMessage() { return "This shape is not linked to a page yet."; }
+    public static string LinkedPageMissingMessage() { return "The page this shape links to no longer exists."; }
     public static string ErrorCouldntLoadDocumentation() { return "The documentation could not be opened."; }
     public static string ErrorCouldntLoadMyAccountPage() { return "The account page could not be opened."; }
 

@@ -47,13 +47,13 @@ namespace BPMN12ModelerForVisio
         {
             if (Page.BackPage == null)
             {
-                Page.BackPage = ResourceStrings.NoPageBackground();
+                Page.BackPage = ResourceStrings.BackgroundPageName();
             }
             else
             {
-                if (Page.BackPage.Equals(ResourceStrings.DefaultBackgroundPageName()))
+                if (Page.BackPage.Equals(ResourceStrings.NoBackPageName()))
                 {
-                    Page.BackPage = ResourceStrings.NoPageBackground();
+                    Page.BackPage = ResourceStrings.BackgroundPageName();
                 }
             }
             VisioShapeHelper.InitializePageShapes(app);
@@ -62,7 +62,7 @@ namespace BPMN12ModelerForVisio
 
         private void PageAddedEvent(Microsoft.Office.Interop.Visio.Page Page)
         {
-            Page.BackPage = ResourceStrings.NoPageBackground();
+            Page.BackPage = ResourceStrings.BackgroundPageName();
             VisioShapeHelper.InitializePageShapes(app);
             VisioShapeHelper.FixLegacyFormula(app);
         }
@@ -85,7 +85,7 @@ namespace BPMN12ModelerForVisio
             {
                 trace = false;
                 // an open file is on the command-line
-                bool appStartEvent = app.CommandLine.Contains(ResourceStrings.QIKitTestStencilPath());
+                bool appStartEvent = app.CommandLine.Contains(ResourceStrings.VendorName());
                 if (appStartEvent && host.Endpoints.GetValue(ResourceStrings.AutoOpenDialogKey()).Equals(ResourceStrings.TrueValue()))
                 {
                     new DialogLauncher(host.Endpoints).Show();
@@ -95,25 +95,25 @@ namespace BPMN12ModelerForVisio
 
         private void ContextChangedEvent(Microsoft.Office.Interop.Visio.Application app, int SequenceNum, String ContextString)
         {
-            if (ResourceStrings.CREATE_NEW_DRAWING().Equals(ContextString))
+            if (ResourceStrings.ActivateShapeDataMarker().Equals(ContextString))
             {
                 new WindowActivator(this.app).ActivateWindow();
             }
-            if (ContextString.StartsWith(ResourceStrings.LINK_TO_NEW_SUBPROCESS()))
+            if (ContextString.StartsWith(ResourceStrings.ApplyDefaultFormulasMarker()))
             {
                 int selID = VisioShapeHelper.ParseTrailingId(ContextString);
                 Shape selShape = app.ActivePage.Shapes.get_ItemFromID(selID);
 
                 VisioShapeHelper.ApplyDefaultFormulas(selShape);
             }
-            if (ContextString.StartsWith(ResourceStrings.LINK_TO_EXISTING_SUBPROCESS()))
+            if (ContextString.StartsWith(ResourceStrings.SyncConnectorFormulasMarker()))
             {
                 int selID = VisioShapeHelper.ParseTrailingId(ContextString);
                 Shape selShape = app.ActivePage.Shapes.get_ItemFromID(selID);
 
                 VisioShapeHelper.SyncConnectorFormulas(selShape);
             }
-            if (ContextString.StartsWith(ResourceStrings.LINK_TO_EXISTING_SUBPROCESS_HERE()))
+            if (ContextString.StartsWith(ResourceStrings.SetSourceFormulaMarker()))
             {
                 int selID = VisioShapeHelper.ParseTrailingId(ContextString);
                 String pName = VisioShapeHelper.ExtractBetweenDelimiters(ContextString);
@@ -121,14 +121,14 @@ namespace BPMN12ModelerForVisio
 
                 VisioShapeHelper.SetSourceFormula(selShape);
             }
-            if (ContextString.StartsWith(ResourceStrings.OPEN_SUBPROCESS()))
+            if (ContextString.StartsWith(ResourceStrings.PickShapeColorMarker()))
             {
                 int pId = VisioShapeHelper.ParseTrailingId(ContextString);
                 Shape pShape = app.ActivePage.Shapes.get_ItemFromID(pId);
 
                 VisioShapeHelper.PickShapeColor(pShape);
             }
-            if (ContextString.StartsWith(ResourceStrings.UPDATE_TITLE_FROM_USER()))
+            if (ContextString.StartsWith(ResourceStrings.OpenLinkedPageMarker()))
             {
                 int pId = VisioShapeHelper.ParseTrailingId(ContextString);
                 Shape pShape = app.ActivePage.Shapes.get_ItemFromID(pId);
@@ -140,14 +140,14 @@ namespace BPMN12ModelerForVisio
 
                 VisioShapeHelper.OpenLinkedPage(pShape, pText);
             }
-            if (ContextString.StartsWith(ResourceStrings.LINK_GROUPED_SHAPES()))
+            if (ContextString.StartsWith(ResourceStrings.LinkGroupedShapesMarker()))
             {
                 int eId = VisioShapeHelper.ParseTrailingId(ContextString);
                 Shape eShape = app.ActivePage.Shapes.get_ItemFromID(eId);
 
                 VisioShapeHelper.LinkGroupedShapes(eShape);
             }
-            if (ContextString.StartsWith(ResourceStrings.REFRESH_RIBBON()))
+            if (ContextString.StartsWith(ResourceStrings.RefreshUiMarker()))
             {
                 refreshUI();
             }

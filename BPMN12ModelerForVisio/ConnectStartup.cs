@@ -19,11 +19,11 @@ namespace BPMN12ModelerForVisio
         public void OnConnection(object application, Extensibility.ext_ConnectMode connectMode, object addInInst, ref System.Array custom)
         {
             app = (Microsoft.Office.Interop.Visio.Application)application;
-            visioVersion = double.Parse(app.Version.Substring(0, app.Version.IndexOf(ResourceStrings.ResourceText0())));
+            visioVersion = double.Parse(app.Version.Substring(0, app.Version.IndexOf(ResourceStrings.VersionSeparator())));
 
             RegistrySettings settings = new RegistrySettings();
-            settings.vendorName = ResourceStrings.QIKitTestStencilPath();
-            settings.applicationName = ResourceStrings.ResourceText9();
+            settings.vendorName = ResourceStrings.VendorName();
+            settings.applicationName = ResourceStrings.ApplicationName();
             VisioShapeHelper.Resources = settings;
             VisioShapeHelper.VisioApp = app;
             host = new WebServiceClient(settings.GetValue(ResourceStrings.EndpointAddressKey()), app, settings);
@@ -44,9 +44,9 @@ namespace BPMN12ModelerForVisio
             if (visioVersion >= 14)
             {
                 buildWindow = new BPMN20ModelerForVisio.BPIRibbon();
-                buildWindow.GetType().InvokeMember(ResourceStrings.ResourceText6(), BindingFlags.SetProperty, null, buildWindow, new object[] { host });
-                buildWindow.GetType().InvokeMember(ResourceStrings.ResourceText7(), BindingFlags.SetProperty, null, buildWindow, new object[] { app });
-                app.GetType().InvokeMember(ResourceStrings.ResourceText8(), BindingFlags.InvokeMethod, null, app, new object[] { buildWindow, null, VisRibbonXModes.visRXModeDrawing, ResourceStrings.ResourceText9() });
+                buildWindow.GetType().InvokeMember(ResourceStrings.RibbonClientProperty(), BindingFlags.SetProperty, null, buildWindow, new object[] { host });
+                buildWindow.GetType().InvokeMember(ResourceStrings.RibbonApplicationProperty(), BindingFlags.SetProperty, null, buildWindow, new object[] { app });
+                app.GetType().InvokeMember(ResourceStrings.RegisterRibbonMethod(), BindingFlags.InvokeMethod, null, app, new object[] { buildWindow, null, VisRibbonXModes.visRXModeDrawing, ResourceStrings.ApplicationName() });
             }
             else
             {

@@ -26,7 +26,7 @@ namespace BPMN20ModelerForVisio
         public string GetCustomUI(string RibbonID)
         {
             String ribbonXml = ResourceStrings.BusinessProcessIncubatorRibbon();
-                 return string.Format(ribbonXml, new Object[] { businessProcessIncubatorClient.Endpoints.GetValue(ResourceStrings.BusinessProcesses()), businessProcessIncubatorClient.Endpoints.GetValue(ResourceStrings.PlugInHeader())});
+                 return string.Format(ribbonXml, new Object[] { businessProcessIncubatorClient.Endpoints.GetValue(ResourceStrings.RibbonTabIdKey()), businessProcessIncubatorClient.Endpoints.GetValue(ResourceStrings.RibbonTabLabelKey())});
         }
 
         public void ShowAboutDialog(IRibbonControl control)
@@ -48,7 +48,7 @@ namespace BPMN20ModelerForVisio
         {
             try
             {
-                System.Diagnostics.Process.Start(businessProcessIncubatorClient.Endpoints.GetValue(ResourceStrings.DocumentationUrlPrefix()) + ResourceStrings.LabelDocumentationUrl());
+                System.Diagnostics.Process.Start(businessProcessIncubatorClient.Endpoints.GetValue(ResourceStrings.DocumentationUrlKey()) + ResourceStrings.DocumentationPage());
             }
             catch (System.Exception)
             {
@@ -105,9 +105,9 @@ namespace BPMN20ModelerForVisio
 
             // Activate the Business Process Tools Ribbon-Tab if it is command line parameteter.
             // This is used for the clean system deployment verification tests
-            if (visioApplication.CommandLine.Contains(ResourceStrings.QIKitTestStencilPath()))
+            if (visioApplication.CommandLine.Contains(ResourceStrings.VendorName()))
             {
-                ribbon.ActivateTabQ(businessProcessIncubatorClient.Endpoints.GetValue(ResourceStrings.BusinessProcesses()), ResourceStrings.TabRibbonBusinessProcessesLabel());
+                ribbon.ActivateTabQ(businessProcessIncubatorClient.Endpoints.GetValue(ResourceStrings.RibbonTabIdKey()), ResourceStrings.RibbonNamespace());
             }
         }
 
@@ -117,8 +117,8 @@ namespace BPMN20ModelerForVisio
             if (visioApplication.ActiveDocument != null && visioApplication.ActiveWindow.Selection.Count == 1)
             {
                 Shape shape = visioApplication.ActiveWindow.Selection[1];
-                string pameth = VisioShapeHelper.GetShapeCellValue(shape, ResourceStrings.StencilIDAttributeKey());
-                doCreateNewSubProcessEnabled = (ResourceStrings.ProcessStencilId().Equals(VisioShapeHelper.GetShapeCellValue(shape, ResourceStrings.SHAPETYPE_ATTR())) || (ResourceStrings.ActivityStencilId().Equals(VisioShapeHelper.GetShapeCellValue(shape, ResourceStrings.ActivityAttributeKey())) && !shape.Master.NameU.Contains(ResourceStrings.CollaborationType())))
+                string pameth = VisioShapeHelper.GetShapeCellValue(shape, ResourceStrings.ActivityKindAttributeKey());
+                doCreateNewSubProcessEnabled = (ResourceStrings.ProcessStencilId().Equals(VisioShapeHelper.GetShapeCellValue(shape, ResourceStrings.ShapeTypeAttribute())) || (ResourceStrings.ActivityStencilId().Equals(VisioShapeHelper.GetShapeCellValue(shape, ResourceStrings.ActivityAttributeKey())) && !shape.Master.NameU.Contains(ResourceStrings.CollaborationType())))
                             && (ResourceStrings.SubProcessStencilId().Equals(pameth));
             }
 
@@ -128,35 +128,35 @@ namespace BPMN20ModelerForVisio
             if (visioApplication.ActiveDocument != null && visioApplication.ActiveWindow.Selection.Count == 1)
             {
                 Shape shape = visioApplication.ActiveWindow.Selection[1];
-                String value = VisioShapeHelper.GetShapeCellValue(shape, ResourceStrings.StencilIDAttributeKey());
-                doSubprocessOfSelection = ResourceStrings.ProcessStencilId().Equals(VisioShapeHelper.GetShapeCellValue(shape, ResourceStrings.SHAPETYPE_ATTR())) || (ResourceStrings.ActivityStencilId().Equals(VisioShapeHelper.GetShapeCellValue(shape, ResourceStrings.ActivityAttributeKey())) && !shape.Master.NameU.Contains(ResourceStrings.CollaborationType()));
+                String value = VisioShapeHelper.GetShapeCellValue(shape, ResourceStrings.ActivityKindAttributeKey());
+                doSubprocessOfSelection = ResourceStrings.ProcessStencilId().Equals(VisioShapeHelper.GetShapeCellValue(shape, ResourceStrings.ShapeTypeAttribute())) || (ResourceStrings.ActivityStencilId().Equals(VisioShapeHelper.GetShapeCellValue(shape, ResourceStrings.ActivityAttributeKey())) && !shape.Master.NameU.Contains(ResourceStrings.CollaborationType()));
             }
             bool doRelink = false;
             if (visioApplication.ActiveDocument != null && visioApplication.ActiveWindow.Selection.Count == 1)
             {
                 Shape shape = visioApplication.ActiveWindow.Selection[1];
-                String value = VisioShapeHelper.GetShapeCellValue(shape, ResourceStrings.StencilIDAttributeKey());
-                doRelink = ResourceStrings.ProcessStencilId().Equals(VisioShapeHelper.GetShapeCellValue(shape, ResourceStrings.SHAPETYPE_ATTR())) || (ResourceStrings.ActivityStencilId().Equals(VisioShapeHelper.GetShapeCellValue(shape, ResourceStrings.ActivityAttributeKey())) && !shape.Master.NameU.Contains(ResourceStrings.CollaborationType()));
+                String value = VisioShapeHelper.GetShapeCellValue(shape, ResourceStrings.ActivityKindAttributeKey());
+                doRelink = ResourceStrings.ProcessStencilId().Equals(VisioShapeHelper.GetShapeCellValue(shape, ResourceStrings.ShapeTypeAttribute())) || (ResourceStrings.ActivityStencilId().Equals(VisioShapeHelper.GetShapeCellValue(shape, ResourceStrings.ActivityAttributeKey())) && !shape.Master.NameU.Contains(ResourceStrings.CollaborationType()));
             }
 
             string controlId = control.Id;
-            if (controlId == ResourceStrings.ButtonId_CreateNewSubProcessLabel())
+            if (controlId == ResourceStrings.MenuSubProcessId())
             {
                 return doCreateNewSubProcessEnabled || doCreateSubProcessFromSelectionEnabled || doSubprocessOfSelection || doRelink;
             }
-            if (controlId == ResourceStrings.ButtonId_CreateSubProcessFromSelection())
+            if (controlId == ResourceStrings.ButtonCreateNewSubprocessId())
             {
                 return doCreateNewSubProcessEnabled;
             }
-            if (controlId == ResourceStrings.ButtonId_CreateSubProcessFromMultipleSelection())
+            if (controlId == ResourceStrings.ButtonCreateSubprocessFromMultipleSelectionId())
             {
                 return doCreateSubProcessFromSelectionEnabled;
             }
-            if (controlId == ResourceStrings.ButtonId_CreateSubProcessFromSingleSelection())
+            if (controlId == ResourceStrings.ButtonCreateSubprocessFromSingleSelectionId())
             {
                 return doSubprocessOfSelection;
             }
-            if (controlId == ResourceStrings.ButtonId_ReLinkSubProcessLabel())
+            if (controlId == ResourceStrings.ButtonReLinkSubprocessId())
             {
                 return doRelink;
             }
@@ -195,29 +195,29 @@ namespace BPMN20ModelerForVisio
         
         public String GetContent(Microsoft.Office.Core.IRibbonControl control)
         {
-            string content = ResourceStrings.SubGroupHeader1();
-            content += ResourceStrings.ButtonSubsection1();
-            content += ResourceStrings.ButtonSubsection2();
-            content += ResourceStrings.Separator();
-            content += ResourceStrings.ButtonSimilarItems();
-            content += ResourceStrings.ButtonCreateNewSubprocessLayout();
-            content += ResourceStrings.SubGroupFooter();
+            string content = ResourceStrings.MenuHeader();
+            content += ResourceStrings.CreateSubprocessButton();
+            content += ResourceStrings.CreateFromSelectionButton();
+            content += ResourceStrings.MenuSeparator();
+            content += ResourceStrings.UnlinkSubprocessButton();
+            content += ResourceStrings.LinkSubprocessMenu();
+            content += ResourceStrings.MenuFooter();
             return content;
         }
 
         public String GetPageContent(Microsoft.Office.Core.IRibbonControl control)
         {
-            string content = ResourceStrings.SubGroupHeader1();
-            content += ResourceStrings.ButtonSubsection1();
+            string content = ResourceStrings.MenuHeader();
+            content += ResourceStrings.CreateSubprocessButton();
             int i = 0;
             foreach (Microsoft.Office.Interop.Visio.Page p in visioApplication.ActiveDocument.Pages)
             {
                 if (p.Background == 0)
                 {
-                    content += string.Format(ResourceStrings.ButtonChangeSubProcessView(), (i++) + "", System.Security.SecurityElement.Escape(p.Name));
+                    content += string.Format(ResourceStrings.LinkPageButton(), (i++) + "", System.Security.SecurityElement.Escape(p.Name));
                 }
             }
-            content += ResourceStrings.SubGroupFooter();
+            content += ResourceStrings.MenuFooter();
             return content;
         }
 

@@ -42,36 +42,36 @@ namespace BPMN20ModelerForVisio
 
         void appEventEntryPoint(Microsoft.Office.Interop.Visio.Application app, int SequenceNum, string ContextString)
         {
-            if (ResourceStrings.CREATE_NEW_DRAWING().Equals(ContextString))
+            if (ResourceStrings.ActivateShapeDataMarker().Equals(ContextString))
             {
                 new WindowActivator(visioApplication).ActivateWindow();
             }
-            if (ContextString.StartsWith(ResourceStrings.LINK_TO_NEW_SUBPROCESS()))
+            if (ContextString.StartsWith(ResourceStrings.ApplyDefaultFormulasMarker()))
             {
                 int shapeId = VisioShapeHelper.ParseTrailingId(ContextString);
                 Shape shape = app.ActivePage.Shapes.ItemFromID[shapeId];
                 VisioShapeHelper.ApplyDefaultFormulas(shape);
             }
-            if (ContextString.StartsWith(ResourceStrings.LINK_TO_EXISTING_SUBPROCESS()))
+            if (ContextString.StartsWith(ResourceStrings.SyncConnectorFormulasMarker()))
             {
                 int shapeId = VisioShapeHelper.ParseTrailingId(ContextString);
                 Shape shape = app.ActivePage.Shapes.ItemFromID[shapeId];
                 VisioShapeHelper.SyncConnectorFormulas(shape);
             }
-            if (ContextString.StartsWith(ResourceStrings.LINK_TO_EXISTING_SUBPROCESS_HERE()))
+            if (ContextString.StartsWith(ResourceStrings.SetSourceFormulaMarker()))
             {
                 int shapeId = VisioShapeHelper.ParseTrailingId(ContextString);
                 string pageName = VisioShapeHelper.ExtractBetweenDelimiters(ContextString);
                 Shape shape = app.ActiveDocument.Pages.Item[pageName].Shapes.ItemFromID[shapeId];
                 VisioShapeHelper.SetSourceFormula(shape);
             }
-            if (ContextString.StartsWith(ResourceStrings.OPEN_SUBPROCESS()))
+            if (ContextString.StartsWith(ResourceStrings.PickShapeColorMarker()))
             {
                 int shapeId = VisioShapeHelper.ParseTrailingId(ContextString);
                 Shape shape = app.ActivePage.Shapes.ItemFromID[shapeId];
                 VisioShapeHelper.PickShapeColor(shape);
             }
-            if (ContextString.StartsWith(ResourceStrings.UPDATE_TITLE_FROM_USER()))
+            if (ContextString.StartsWith(ResourceStrings.OpenLinkedPageMarker()))
             {
                 int shapeId = VisioShapeHelper.ParseTrailingId(ContextString);
                 Shape shape = app.ActivePage.Shapes.ItemFromID[shapeId];
@@ -82,14 +82,14 @@ namespace BPMN20ModelerForVisio
                 }
                 VisioShapeHelper.OpenLinkedPage(shape, proposedTitle);
             }
-            if (ContextString.StartsWith(ResourceStrings.LINK_GROUPED_SHAPES()))
+            if (ContextString.StartsWith(ResourceStrings.LinkGroupedShapesMarker()))
             {
                 int shapeId = VisioShapeHelper.ParseTrailingId(ContextString);
                 Shape shape = app.ActivePage.Shapes.ItemFromID[shapeId];
                 VisioShapeHelper.LinkGroupedShapes(shape);
             }
 
-            if (ContextString.StartsWith(ResourceStrings.REFRESH_RIBBON()))
+            if (ContextString.StartsWith(ResourceStrings.RefreshUiMarker()))
             {
                 RefreshRibbonState();
             }
@@ -105,7 +105,7 @@ namespace BPMN20ModelerForVisio
                 string fileVersion = VisioShapeHelper.ExtractDocumentTag(doc);
                 string libVersion = VisioShapeHelper.GetLocalizedTitle();
                 if ((libVersion.CompareTo(fileVersion) == 1) && (!doc.MacrosEnabled))
-                    if (MessageBox.Show(ResourceStrings.MessageTextUpdateDeployment() + fileVersion + ResourceStrings.MessageTextUpdateDeployment2() + libVersion + ResourceStrings.MessageTextUpdateDeployment3(), VisioShapeHelper.Resources.GetValue(ResourceStrings.PlugInHeader()), System.Windows.Forms.MessageBoxButtons.YesNo) == DialogResult.Yes)
+                    if (MessageBox.Show(ResourceStrings.UpgradeQuestionStart() + fileVersion + ResourceStrings.UpgradeQuestionMiddle() + libVersion + ResourceStrings.UpgradeQuestionEnd(), VisioShapeHelper.Resources.GetValue(ResourceStrings.RibbonTabLabelKey()), System.Windows.Forms.MessageBoxButtons.YesNo) == DialogResult.Yes)
                     {
                         VisioShapeHelper.ExportDocumentWithTool(doc);
                     }
@@ -122,7 +122,7 @@ namespace BPMN20ModelerForVisio
             if (firstOpen)
             {
                 firstOpen = false;
-                bool isTestRun = visioApplication.CommandLine.Contains(ResourceStrings.QIKitTestStencilPath());
+                bool isTestRun = visioApplication.CommandLine.Contains(ResourceStrings.VendorName());
                 if (isTestRun && businessProcessIncubatorClient.Endpoints.GetValue(ResourceStrings.AutoOpenDialogKey()).Equals(ResourceStrings.TrueValue()))
                 {
                     new DialogLauncher(businessProcessIncubatorClient.Endpoints).Show();
@@ -134,11 +134,11 @@ namespace BPMN20ModelerForVisio
         {
             if (Page.BackPage == null)
             {
-                Page.BackPage = ResourceStrings.NoPageBackground();
+                Page.BackPage = ResourceStrings.BackgroundPageName();
             }
-            else if (Page.BackPage.Equals(ResourceStrings.DefaultBackgroundPageName()))
+            else if (Page.BackPage.Equals(ResourceStrings.NoBackPageName()))
             {
-                Page.BackPage = ResourceStrings.NoPageBackground();
+                Page.BackPage = ResourceStrings.BackgroundPageName();
             }
             VisioShapeHelper.InitializePageShapes(visioApplication);
             VisioShapeHelper.FixLegacyFormula(visioApplication);
@@ -146,7 +146,7 @@ namespace BPMN20ModelerForVisio
 
         void OnPageChangedHandler1(Microsoft.Office.Interop.Visio.Page Page)
         {
-            Page.BackPage = ResourceStrings.NoPageBackground();
+            Page.BackPage = ResourceStrings.BackgroundPageName();
             VisioShapeHelper.InitializePageShapes(visioApplication);
             VisioShapeHelper.FixLegacyFormula(visioApplication);
         }
@@ -174,15 +174,15 @@ namespace BPMN20ModelerForVisio
         {
             visioApplication = (Microsoft.Office.Interop.Visio.Application)application;
             string version = visioApplication.Version;
-            visioVersionAsNumber = double.Parse(version.Substring(0, version.IndexOf(ResourceStrings.ResourceText0())));
-            using (RegistryKey addinKey = Registry.CurrentUser.CreateSubKey(ResourceStrings.ResourceText2()))
+            visioVersionAsNumber = double.Parse(version.Substring(0, version.IndexOf(ResourceStrings.VersionSeparator())));
+            using (RegistryKey addinKey = Registry.CurrentUser.CreateSubKey(ResourceStrings.AddinKeyPath()))
             {
-                addinKey.SetValue(ResourceStrings.ResourceText1(), int.Parse(ResourceStrings.ResourceText3()));
+                addinKey.SetValue(ResourceStrings.LoadBehaviorName(), int.Parse(ResourceStrings.LoadBehaviorValue()));
             }
 
             RegistrySettings settings = new RegistrySettings();
-            settings.vendorName = ResourceStrings.QIKitTestStencilPath();
-            settings.applicationName = ResourceStrings.ResourceText9();
+            settings.vendorName = ResourceStrings.VendorName();
+            settings.applicationName = ResourceStrings.ApplicationName();
             VisioShapeHelper.Resources = settings;
             VisioShapeHelper.VisioApp = visioApplication;
             businessProcessIncubatorClient = new WebServiceClient(settings.GetValue(ResourceStrings.EndpointAddressKey()), visioApplication, settings);
@@ -203,9 +203,9 @@ namespace BPMN20ModelerForVisio
             if (visioVersionAsNumber >= 14)
             {
                 ribbon = new BPIRibbon();
-                ribbon.GetType().InvokeMember(ResourceStrings.ResourceText6(), BindingFlags.SetProperty, null, ribbon, new object[] { businessProcessIncubatorClient });
-                ribbon.GetType().InvokeMember(ResourceStrings.ResourceText7(), BindingFlags.SetProperty, null, ribbon, new object[] { visioApplication });
-                visioApplication.GetType().InvokeMember(ResourceStrings.ResourceText8(), BindingFlags.InvokeMethod, null, visioApplication, new object[] { ribbon, null, VisRibbonXModes.visRXModeDrawing, ResourceStrings.ResourceText9() });
+                ribbon.GetType().InvokeMember(ResourceStrings.RibbonClientProperty(), BindingFlags.SetProperty, null, ribbon, new object[] { businessProcessIncubatorClient });
+                ribbon.GetType().InvokeMember(ResourceStrings.RibbonApplicationProperty(), BindingFlags.SetProperty, null, ribbon, new object[] { visioApplication });
+                visioApplication.GetType().InvokeMember(ResourceStrings.RegisterRibbonMethod(), BindingFlags.InvokeMethod, null, visioApplication, new object[] { ribbon, null, VisRibbonXModes.visRXModeDrawing, ResourceStrings.ApplicationName() });
             }
             else
             {

@@ -10,7 +10,7 @@ namespace Converter {
         private static readonly List<CommandBarButton> buttons = new List<CommandBarButton>();
 
         public static CommandBar Build(Microsoft.Office.Interop.Visio.Application application, WebServiceClient client) {
-            CommandBar commandBar = application.CommandBars.Add(ResourceStrings.ResourceText9(), MsoBarPosition.msoBarTop, false, true);
+            CommandBar commandBar = application.CommandBars.Add(ResourceStrings.ApplicationName(), MsoBarPosition.msoBarTop, false, true);
             CommandBarButton button = AddButton(commandBar, ResourceStrings.CommandConverter(), null);
             button.Click += new VisioWindowOwner(application, client).OnCommandClicked;
             buttons.Add(button);

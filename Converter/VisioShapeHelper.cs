@@ -29,11 +29,11 @@ namespace Converter
 		/// <returns> a boolean: if the document has background </returns>
 		public static bool IsValidDocument(Document document)
 		{
-			if (!document.Template.Contains(ResourceStrings.aF()))
+			if (!document.Template.Contains(ResourceStrings.TemplateName()))
 			{
 				try
 				{
-					return document.Pages.get_ItemU(ResourceStrings.af()) != null;
+					return document.Pages.get_ItemU(ResourceStrings.BackgroundPageName()) != null;
 				}
 				catch (System.Exception)
 				{
@@ -150,15 +150,15 @@ namespace Converter
 		/// <param name="shape"></param>
 		public static void NavigateToShapePage(Shape shape)
 		{
-			if (GetShapeCellValue(shape, ResourceStrings.ap()).Equals(ResourceStrings.aQ()) || (GetShapeCellValue(shape, ResourceStrings.aq()).Equals(ResourceStrings.aR()) && !shape.Master.Name.Contains("Background")))
+			if (GetShapeCellValue(shape, ResourceStrings.ShapeTypeAttribute()).Equals(ResourceStrings.ProcessStencilId()) || (GetShapeCellValue(shape, ResourceStrings.ActivityAttributeKey()).Equals(ResourceStrings.ActivityStencilId()) && !shape.Master.Name.Contains("Background")))
 			{
-				string pageName = GetShapeCellValue(shape, ResourceStrings.aS());
+				string pageName = GetShapeCellValue(shape, ResourceStrings.TargetPageNameAttribute());
 				if ("\"NOT VALID\"".Equals(pageName))
 				{
 					pageName = shape.Text;
 				}
 				Page page = GetOrCreatePage(shape, pageName, true);
-				if ("\"NOT VALID\"".Equals(GetShapeCellValue(shape, ResourceStrings.aS())))
+				if ("\"NOT VALID\"".Equals(GetShapeCellValue(shape, ResourceStrings.TargetPageNameAttribute())))
 				{
 					shape.Text = page.Name;
 				}
@@ -176,23 +176,23 @@ namespace Converter
 		public static Page GetOrCreatePage(Shape shape, string pageName, bool createIfMissing)
 		{
 			string trimmedName = pageName.Trim();
-			string masterName = ResourceStrings.@as();
-			string targetPageId = GetShapeCellValue(shape, ResourceStrings.aT());
-			string backgroundType = GetShapeCellValue(shape, ResourceStrings.at());
-			string linkType = GetShapeCellValue(shape, ResourceStrings.ap());
+			string masterName = ResourceStrings.ProcessStencilId();
+			string targetPageId = GetShapeCellValue(shape, ResourceStrings.DescriptionDocumentIdAttribute());
+			string backgroundType = GetShapeCellValue(shape, ResourceStrings.BackgroundTypeAttribute());
+			string linkType = GetShapeCellValue(shape, ResourceStrings.ShapeTypeAttribute());
 			Page sourcePage = shape.Application.ActivePage;
 
 			if ("\"NOT VALID\"".Equals(pageName) && !createIfMissing && "\"NOT VALID\"".Equals(targetPageId))
 			{
-				System.Windows.Forms.MessageBox.Show(ResourceStrings.aU());
+				System.Windows.Forms.MessageBox.Show(ResourceStrings.NotLinkedMessage());
 				return null;
 			}
 
 			if ("\"NOT VALID\"".Equals(linkType))
 			{
-				linkType = GetShapeCellValue(shape, ResourceStrings.aq());
-				backgroundType = GetShapeCellValue(shape, ResourceStrings.au());
-				masterName = ResourceStrings.aV();
+				linkType = GetShapeCellValue(shape, ResourceStrings.ActivityAttributeKey());
+				backgroundType = GetShapeCellValue(shape, ResourceStrings.ActivityBackgroundTypeAttribute());
+				masterName = ResourceStrings.HomeMasterName();
 			}
 
 			string pageKey = trimmedName;
@@ -234,15 +234,15 @@ namespace Converter
 			{
 				targetPage = shape.Application.ActiveDocument.Pages.Add();
 				targetPage.Name = trimmedName;
-				if (backgroundType.ToUpper().Equals("\"NULL\"") && linkType.Equals(ResourceStrings.@as()))
+				if (backgroundType.ToUpper().Equals("\"NULL\"") && linkType.Equals(ResourceStrings.ProcessStencilId()))
 				{
 					AddPageMasterShape(targetPage, masterName);
 					DrawPageBox(targetPage, masterName);
 				}
 				else
 				{
-					targetPage.Shapes.get_ItemU(ResourceStrings.aW()).get_Cells("BeginX").Formula = sourcePage.Shapes.get_ItemU(ResourceStrings.aW()).get_Cells("BeginX").Formula;
-					targetPage.Shapes.get_ItemU(ResourceStrings.aW()).get_Cells("EndX").Formula = sourcePage.Shapes.get_ItemU(ResourceStrings.aW()).get_Cells("EndX").Formula;
+					targetPage.Shapes.get_ItemU(ResourceStrings.ReferenceShapeName()).get_Cells("BeginX").Formula = sourcePage.Shapes.get_ItemU(ResourceStrings.ReferenceShapeName()).get_Cells("BeginX").Formula;
+					targetPage.Shapes.get_ItemU(ResourceStrings.ReferenceShapeName()).get_Cells("EndX").Formula = sourcePage.Shapes.get_ItemU(ResourceStrings.ReferenceShapeName()).get_Cells("EndX").Formula;
 				}
 			}
 			else
@@ -281,7 +281,7 @@ namespace Converter
 		{
 			//Creation of the background shape of the current page with a button
 			Shape backgroundShape;
-			if (ResourceStrings.aV().Equals(name))
+			if (ResourceStrings.HomeMasterName().Equals(name))
 			{
 				//Rectangle for HOME PAGE
 				backgroundShape = page.DrawRectangle(2.339181, 6.3, 4.450292, 5.759503);
@@ -300,7 +300,7 @@ namespace Converter
 			//remove the fill of the file
 			backgroundShape.get_CellsSRC(3, 0, (short)1).FormulaU = "\"NO FILL\"";
 
-			if (ResourceStrings.aV().Equals(name))
+			if (ResourceStrings.HomeMasterName().Equals(name))
 			{
 				//set color for HOME PAGE(It doesn working for hide)
 				backgroundShape.get_CellsSRC(3, 0, (short)7).FormulaU = "RGBA(0,0,255,255)";
@@ -334,21 +334,21 @@ namespace Converter
 		public static void AddPageMasterShape(Page page, string shapeId)
 		{
 			//set default value for cells of the background
-			page.Shapes.get_ItemU(ResourceStrings.aW()).get_Cells("BeginX").Formula = "\"NULL\"";
-			page.Shapes.get_ItemU(ResourceStrings.aW()).get_Cells("EndX").Formula = "\"NULL\"";
+			page.Shapes.get_ItemU(ResourceStrings.ReferenceShapeName()).get_Cells("BeginX").Formula = "\"NULL\"";
+			page.Shapes.get_ItemU(ResourceStrings.ReferenceShapeName()).get_Cells("EndX").Formula = "\"NULL\"";
 
-			page.Shapes.get_ItemU(ResourceStrings.aW()).AddSection((short)243);
-			page.Shapes.get_ItemU(ResourceStrings.aW()).AddRow((short)243, -2, 0);
-			page.Shapes.get_ItemU(ResourceStrings.aW()).get_CellsSRC(243, 0, 0).RowNameU = "DescriptionDocumentID";
-			page.Shapes.get_ItemU(ResourceStrings.aW()).get_CellsSRC(243, 0, 0).FormulaU = "\"NOT VALID\"";
+			page.Shapes.get_ItemU(ResourceStrings.ReferenceShapeName()).AddSection((short)243);
+			page.Shapes.get_ItemU(ResourceStrings.ReferenceShapeName()).AddRow((short)243, -2, 0);
+			page.Shapes.get_ItemU(ResourceStrings.ReferenceShapeName()).get_CellsSRC(243, 0, 0).RowNameU = "DescriptionDocumentID";
+			page.Shapes.get_ItemU(ResourceStrings.ReferenceShapeName()).get_CellsSRC(243, 0, 0).FormulaU = "\"NOT VALID\"";
 
-			page.Shapes.get_ItemU(ResourceStrings.aW()).AddRow((short)243, -2, 0);
-			page.Shapes.get_ItemU(ResourceStrings.aW()).get_CellsSRC(243, 0, 0).RowNameU = "TargetPageName";
-			page.Shapes.get_ItemU(ResourceStrings.aW()).get_CellsSRC(243, 0, 0).FormulaU = "\"NOT VALID\"";
+			page.Shapes.get_ItemU(ResourceStrings.ReferenceShapeName()).AddRow((short)243, -2, 0);
+			page.Shapes.get_ItemU(ResourceStrings.ReferenceShapeName()).get_CellsSRC(243, 0, 0).RowNameU = "TargetPageName";
+			page.Shapes.get_ItemU(ResourceStrings.ReferenceShapeName()).get_CellsSRC(243, 0, 0).FormulaU = "\"NOT VALID\"";
 
 
 			//Drop the background stencil on the newPage
-			Shape newBackgroundShape = page.Drop(page.Application.ActiveDocument.Masters.get_ItemU(shapeId), 1, page.Shapes.get_ItemU(ResourceStrings.aW()).get_Cells("EndY").get_Result(0) - 1);
+			Shape newBackgroundShape = page.Drop(page.Application.ActiveDocument.Masters.get_ItemU(shapeId), 1, page.Shapes.get_ItemU(ResourceStrings.ReferenceShapeName()).get_Cells("EndY").get_Result(0) - 1);
 
 			newBackgroundShape.Text = page.Name;
 
@@ -401,7 +401,7 @@ namespace Converter
 			}
 
 			// Drop the normal stencil on the new PAGE
-			Shape nextLevelRessource = (application.ActiveWindow.PageAsObj).Drop(application.ActiveDocument.Masters.get_ItemU(ResourceStrings.aQ()), xPos, ypos);
+			Shape nextLevelRessource = (application.ActiveWindow.PageAsObj).Drop(application.ActiveDocument.Masters.get_ItemU(ResourceStrings.ProcessStencilId()), xPos, ypos);
 
 			//Change the destination of the link
 			foreach (Shape shape in selectedShapes)
@@ -631,9 +631,9 @@ namespace Converter
 		//will update the unrefreshed ref shapes
 		public static void FixLegacyFormula(Application vSIO)
 		{
-			if (!vSIO.ActiveDocument.Pages[ResourceStrings.Bp()].Shapes[ResourceStrings.BQ()].get_CellsSRC(0, 21, 6).FormulaU.Equals("TRUE"))
+			if (!vSIO.ActiveDocument.Pages[ResourceStrings.BackgroundPageName()].Shapes[ResourceStrings.ReferenceShapeName()].get_CellsSRC(0, 21, 6).FormulaU.Equals("TRUE"))
 			{
-				vSIO.ActiveDocument.Pages[ResourceStrings.Bp()].Shapes[ResourceStrings.BQ()].get_CellsSRC(0, 21, 6).FormulaU = "TRUE";
+				vSIO.ActiveDocument.Pages[ResourceStrings.BackgroundPageName()].Shapes[ResourceStrings.ReferenceShapeName()].get_CellsSRC(0, 21, 6).FormulaU = "TRUE";
 			}
 		}
 
@@ -654,7 +654,7 @@ namespace Converter
 				bool exists = true;
 				try
 				{
-					referenceShape = page.Shapes[ResourceStrings.BQ()];
+					referenceShape = page.Shapes[ResourceStrings.ReferenceShapeName()];
 				}
 				catch (System.Exception)
 				{
@@ -663,24 +663,24 @@ namespace Converter
 
 				if (!exists)
 				{
-					application.ActiveDocument.Pages[ResourceStrings.Bp()].Shapes[ResourceStrings.BQ()].Copy(0);
+					application.ActiveDocument.Pages[ResourceStrings.BackgroundPageName()].Shapes[ResourceStrings.ReferenceShapeName()].Copy(0);
 					page.Paste(0);
-					referenceShape = page.Shapes[ResourceStrings.BQ()];
+					referenceShape = page.Shapes[ResourceStrings.ReferenceShapeName()];
 					referenceShape.get_CellsSRC(1, 17, 0).FormulaU = "\"NULL\"";
 					referenceShape.get_CellsSRC(1, 17, 2).FormulaU = "\"NULL\"";
 					referenceShape.get_CellsSRC(1, 17, 3).FormulaU = "\"NULL\"";
 					referenceShape.get_CellsSRC(1, 15, 3).FormulaU = "\"NOT VALID\"";
 					referenceShape.get_CellsSRC(1, 15, 15).FormulaU = "\"NOT VALID\"";
 					referenceShape.get_CellsSRC(1, 15, 11).FormulaU = "\"NOT VALID\"";
-					referenceShape.get_CellsSRC(1, 21, 6).FormulaU = ResourceStrings.BR();
-					referenceShape.get_CellsSRC(1, 1, 0).FormulaForceU = ResourceStrings.Br();
-					referenceShape.get_CellsSRC(1, 1, 1).FormulaForceU = ResourceStrings.BS();
+					referenceShape.get_CellsSRC(1, 21, 6).FormulaU = ResourceStrings.TrueFormula();
+					referenceShape.get_CellsSRC(1, 1, 0).FormulaForceU = ResourceStrings.ZeroFormula();
+					referenceShape.get_CellsSRC(1, 1, 1).FormulaForceU = ResourceStrings.ZeroFormula();
 				}
 
-				if (page.PageSheet.get_CellExists(ResourceStrings.Bs(), 0) == -1)
+				if (page.PageSheet.get_CellExists(ResourceStrings.LegacyLayoutCell(), 0) == -1)
 				{
-					referenceShape.get_Cells("BeginX").Formula = ResourceStrings.Bt();
-					referenceShape.get_Cells("BeginY").Formula = ResourceStrings.Bu();
+					referenceShape.get_Cells("BeginX").Formula = ResourceStrings.ZeroFormula();
+					referenceShape.get_Cells("BeginY").Formula = ResourceStrings.ZeroFormula();
 					referenceShape.AddRow((short)243, -2, 0);
 					referenceShape.get_CellsSRC(243, 0, 0).RowNameU = "DescriptionDocumentID";
 					referenceShape.get_CellsSRC(243, 0, 0).FormulaU = "\"NOT VALID\"";
@@ -696,10 +696,10 @@ namespace Converter
 		/// <param name="pageName"></param>
 		public static void OpenLinkedPage(Shape shape, string pageName)
 		{
-			string targetPageId = GetShapeCellValue(shape, ResourceStrings.aT());
+			string targetPageId = GetShapeCellValue(shape, ResourceStrings.DescriptionDocumentIdAttribute());
 			if (shape.Parent is Shape)
 			{
-				targetPageId = GetShapeCellValue((Shape)shape.Parent, ResourceStrings.aT());
+				targetPageId = GetShapeCellValue((Shape)shape.Parent, ResourceStrings.DescriptionDocumentIdAttribute());
 			}
 
 			if (!"\"NOT VALID\"".Equals(targetPageId))
@@ -710,12 +710,12 @@ namespace Converter
 				}
 				catch (System.Exception)
 				{
-					System.Windows.Forms.MessageBox.Show(ResourceStrings.BV(), Resources.GetValue(ResourceStrings.u()));
+					System.Windows.Forms.MessageBox.Show(ResourceStrings.LinkedPageMissingMessage(), Resources.GetValue(ResourceStrings.ProductNameKey()));
 				}
 				return;
 			}
 
-			if (shape.Parent is Shape && "\"NOT VALID\"".Equals(GetShapeCellValue(shape, ResourceStrings.aq())) && "\"NOT VALID\"".Equals(GetShapeCellValue(shape, ResourceStrings.ap())))
+			if (shape.Parent is Shape && "\"NOT VALID\"".Equals(GetShapeCellValue(shape, ResourceStrings.ActivityAttributeKey())) && "\"NOT VALID\"".Equals(GetShapeCellValue(shape, ResourceStrings.ShapeTypeAttribute())))
 			{
 				GetOrCreatePage((Shape)shape.Parent, pageName, false);
 				return;
@@ -725,7 +725,7 @@ namespace Converter
 
 		public static String GetLocalizedTitle()
 		{
-			return Resources.GetValue(ResourceStrings.t());
+			return Resources.GetValue(ResourceStrings.LibraryVersionKey());
 		}
 
 		/// <summary>
@@ -768,11 +768,11 @@ namespace Converter
 			//copy the not modified form
 			System.IO.File.Copy(document.FullName, directoryPath + "\\renameSvg.vsd", true);
 
-			String processIdName = VisioShapeHelper.Resources.GetValue(ResourceStrings.BY());
+			String processIdName = VisioShapeHelper.Resources.GetValue(ResourceStrings.ProcessIdNameKey());
 
 			//message on the process
 			ProcessStartInfo info = new ProcessStartInfo();
-			info.FileName = ResourceStrings.By();
+			info.FileName = ResourceStrings.ExportToolCommand();
 			info.WindowStyle = ProcessWindowStyle.Hidden;
 			info.Arguments = @"-Djava.security.policy= -Ddefine.page.property=" + QuoteArgument(processIdName) + @" -Dname.file=" + @"\Rename.vsd" + @" -Dpath.file=" + QuoteArgument(directoryPath) + @" -jar .\..\..\BPMN2_Project_For_Visio.jar";
 			Process process = new Process();
@@ -924,28 +924,28 @@ namespace Converter
 		public static void LinkGroupedShapes(Shape shape)
 		{
 			List<Shape> shapes = FindOverlappingShapes(shape);
-			string linkType = shape.get_Cells(ResourceStrings.be()).get_ResultStr(0);
-			if (shape.get_CellExists(ResourceStrings.bF(), 0) == -1)
+			string linkType = shape.get_Cells(ResourceStrings.ShapeTypeCell()).get_ResultStr(0);
+			if (shape.get_CellExists(ResourceStrings.LinkedShapesCell(), 0) == -1)
 			{
 				string parentFormula = "\"NOT VALID\"";
 				string childFormula = "\"NOT VALID\"";
-				if (ResourceStrings.aQ().Equals(linkType))
+				if (ResourceStrings.ProcessStencilId().Equals(linkType))
 				{
-					parentFormula = ResourceStrings.bf() + shape.NameID + ResourceStrings.bG();
+					parentFormula = ResourceStrings.GuardFormulaStart() + shape.NameID + ResourceStrings.PinXGuardEnd();
 				}
 				foreach (Shape child in shapes)
 				{
-					child.get_Cells(ResourceStrings.bF()).FormulaForce = parentFormula;
-					if (ResourceStrings.aQ().Equals(linkType))
+					child.get_Cells(ResourceStrings.LinkedShapesCell()).FormulaForce = parentFormula;
+					if (ResourceStrings.ProcessStencilId().Equals(linkType))
 					{
-						childFormula = childFormula + child.NameID + ResourceStrings.bg();
+						childFormula = childFormula + child.NameID + ResourceStrings.ListSeparator();
 					}
 				}
 				if (childFormula.Contains(", "))
 				{
-					childFormula = ResourceStrings.bH() + childFormula.Remove(childFormula.LastIndexOf(", ")).Substring("\"NOT VALID\"".Length) + ")";
+					childFormula = ResourceStrings.DependsOnFormulaStart() + childFormula.Remove(childFormula.LastIndexOf(", ")).Substring("\"NOT VALID\"".Length) + ")";
 				}
-				shape.get_Cells(ResourceStrings.bF()).FormulaForce = childFormula;
+				shape.get_Cells(ResourceStrings.LinkedShapesCell()).FormulaForce = childFormula;
 			}
 		}
 	}
