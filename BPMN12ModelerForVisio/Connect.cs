@@ -17,17 +17,17 @@ namespace BPMN12ModelerForVisio
     public partial class Connect : IDTExtensibility2
     {
         // The add-in's command bar.
-        private Microsoft.Office.Core.CommandBar buildMenu;
+        private Microsoft.Office.Core.CommandBar commandBar;
 
         // Late-bound add-on window used on newer Visio versions.
-        private object buildWindow;
+        private object ribbon;
 
         // Major version of the running Visio.
         private double visioVersion = 0;
 
-        bool trace = true;
+        bool firstOpen = true;
 
-        private WebServiceClient host;
+        private WebServiceClient client;
         private Microsoft.Office.Interop.Visio.Application app;
 
         private object documentEvents;
@@ -38,12 +38,12 @@ namespace BPMN12ModelerForVisio
         {
         }
 
-        private void AbortDrawingEvent(Microsoft.Office.Interop.Visio.Window Window)
+        private void WindowChangedEvent(Microsoft.Office.Interop.Visio.Window Window)
         {
             refreshUI();
         }
 
-        private void DocumentCreatedEvent(Microsoft.Office.Interop.Visio.Page Page)
+        private void PageChangedEvent(Microsoft.Office.Interop.Visio.Page Page)
         {
             if (Page.BackPage == null)
             {
@@ -73,27 +73,27 @@ namespace BPMN12ModelerForVisio
             if (VisioShapeHelper.IsValidDocument(doc))
             {
 
-                WindowActivator installer = new WindowActivator(app);
-                installer.ActivateWindow();
+                WindowActivator activator = new WindowActivator(app);
+                activator.ActivateWindow();
 
                 // hide collapsed pool shapes
                 VisioShapeHelper.HideHelperWindows();
             }
 
             // do start-up opening when started from command line
-            if (trace)
+            if (firstOpen)
             {
-                trace = false;
+                firstOpen = false;
                 // an open file is on the command-line
-                bool appStartEvent = app.CommandLine.Contains(ResourceStrings.VendorName());
-                if (appStartEvent && host.Endpoints.GetValue(ResourceStrings.AutoOpenDialogKey()).Equals(ResourceStrings.TrueValue()))
+                bool isTestRun = app.CommandLine.Contains(ResourceStrings.VendorName());
+                if (isTestRun && client.Settings.GetValue(ResourceStrings.AutoOpenDialogKey()).Equals(ResourceStrings.TrueValue()))
                 {
-                    new DialogLauncher(host.Endpoints).Show();
+                    new DialogLauncher(client.Settings).Show();
                 }
             }
         }
 
-        private void ContextChangedEvent(Microsoft.Office.Interop.Visio.Application app, int SequenceNum, String ContextString)
+        private void MarkerEvent(Microsoft.Office.Interop.Visio.Application app, int SequenceNum, String ContextString)
         {
             if (ResourceStrings.ActivateShapeDataMarker().Equals(ContextString))
             {
@@ -101,51 +101,51 @@ namespace BPMN12ModelerForVisio
             }
             if (ContextString.StartsWith(ResourceStrings.ApplyDefaultFormulasMarker()))
             {
-                int selID = VisioShapeHelper.ParseTrailingId(ContextString);
-                Shape selShape = app.ActivePage.Shapes.get_ItemFromID(selID);
+                int shapeId = VisioShapeHelper.ParseTrailingId(ContextString);
+                Shape shape = app.ActivePage.Shapes.get_ItemFromID(shapeId);
 
-                VisioShapeHelper.ApplyDefaultFormulas(selShape);
+                VisioShapeHelper.ApplyDefaultFormulas(shape);
             }
             if (ContextString.StartsWith(ResourceStrings.SyncConnectorFormulasMarker()))
             {
-                int selID = VisioShapeHelper.ParseTrailingId(ContextString);
-                Shape selShape = app.ActivePage.Shapes.get_ItemFromID(selID);
+                int shapeId = VisioShapeHelper.ParseTrailingId(ContextString);
+                Shape shape = app.ActivePage.Shapes.get_ItemFromID(shapeId);
 
-                VisioShapeHelper.SyncConnectorFormulas(selShape);
+                VisioShapeHelper.SyncConnectorFormulas(shape);
             }
             if (ContextString.StartsWith(ResourceStrings.SetSourceFormulaMarker()))
             {
-                int selID = VisioShapeHelper.ParseTrailingId(ContextString);
-                String pName = VisioShapeHelper.ExtractBetweenDelimiters(ContextString);
-                Shape selShape = app.ActiveDocument.Pages[pName].Shapes.get_ItemFromID(selID);
+                int shapeId = VisioShapeHelper.ParseTrailingId(ContextString);
+                String pageName = VisioShapeHelper.ExtractBetweenDelimiters(ContextString);
+                Shape shape = app.ActiveDocument.Pages[pageName].Shapes.get_ItemFromID(shapeId);
 
-                VisioShapeHelper.SetSourceFormula(selShape);
+                VisioShapeHelper.SetSourceFormula(shape);
             }
             if (ContextString.StartsWith(ResourceStrings.PickShapeColorMarker()))
             {
-                int pId = VisioShapeHelper.ParseTrailingId(ContextString);
-                Shape pShape = app.ActivePage.Shapes.get_ItemFromID(pId);
+                int shapeId = VisioShapeHelper.ParseTrailingId(ContextString);
+                Shape shape = app.ActivePage.Shapes.get_ItemFromID(shapeId);
 
-                VisioShapeHelper.PickShapeColor(pShape);
+                VisioShapeHelper.PickShapeColor(shape);
             }
             if (ContextString.StartsWith(ResourceStrings.OpenLinkedPageMarker()))
             {
-                int pId = VisioShapeHelper.ParseTrailingId(ContextString);
-                Shape pShape = app.ActivePage.Shapes.get_ItemFromID(pId);
-                string pText = pShape.Text;
-                if (pShape.Parent is Shape)
+                int shapeId = VisioShapeHelper.ParseTrailingId(ContextString);
+                Shape shape = app.ActivePage.Shapes.get_ItemFromID(shapeId);
+                string proposedTitle = shape.Text;
+                if (shape.Parent is Shape)
                 {
-                    pText = ((Shape)pShape.Parent).Text;
+                    proposedTitle = ((Shape)shape.Parent).Text;
                 }
 
-                VisioShapeHelper.OpenLinkedPage(pShape, pText);
+                VisioShapeHelper.OpenLinkedPage(shape, proposedTitle);
             }
             if (ContextString.StartsWith(ResourceStrings.LinkGroupedShapesMarker()))
             {
-                int eId = VisioShapeHelper.ParseTrailingId(ContextString);
-                Shape eShape = app.ActivePage.Shapes.get_ItemFromID(eId);
+                int shapeId = VisioShapeHelper.ParseTrailingId(ContextString);
+                Shape shape = app.ActivePage.Shapes.get_ItemFromID(shapeId);
 
-                VisioShapeHelper.LinkGroupedShapes(eShape);
+                VisioShapeHelper.LinkGroupedShapes(shape);
             }
             if (ContextString.StartsWith(ResourceStrings.RefreshUiMarker()))
             {
@@ -153,24 +153,24 @@ namespace BPMN12ModelerForVisio
             }
         }
 
-        private void ActivateHostHandler()
+        private void AppDeactivatedHandler()
         {
-            host.Reload();
+            client.Reload();
         }
 
-        private void OpenBpmnModelerWindowHandler()
+        private void RunUpdateCheck()
         {
-            UpdateChecker bMportal = new UpdateChecker();
-            bMportal.CurrentVersion = host.Endpoints.ProductVersion;
-            bMportal.ProductId = host.Endpoints.GetValue(ResourceStrings.UpdateProductIdKey());
-            bMportal.FeedUrl = host.Endpoints.GetValue(ResourceStrings.UpdateFeedUrlKey());
-            bMportal.CheckForUpdates();
+            UpdateChecker updateChecker = new UpdateChecker();
+            updateChecker.CurrentVersion = client.Settings.ProductVersion;
+            updateChecker.ProductId = client.Settings.GetValue(ResourceStrings.UpdateProductIdKey());
+            updateChecker.FeedUrl = client.Settings.GetValue(ResourceStrings.UpdateFeedUrlKey());
+            updateChecker.CheckForUpdates();
 
-            if (bMportal.DownloadUrl != null) //only become active if a valid file exists
+            if (updateChecker.DownloadUrl != null) //only become active if a valid file exists
             {
-                ConfigurationDialog uiMgr = new ConfigurationDialog(bMportal.NotesUrl, false);
-                uiMgr.ShowDialog();
-                uiMgr.Dispose();
+                WebPageDialog notesDialog = new WebPageDialog(updateChecker.NotesUrl, false);
+                notesDialog.ShowDialog();
+                notesDialog.Dispose();
             }
         }
 
@@ -225,22 +225,22 @@ namespace BPMN12ModelerForVisio
         {
         }
 
-        private List<object> events = new List<object>();
+        private List<object> contextMenuButtons = new List<object>();
 
         private void refreshUI()
         {
             if (visioVersion < 14)
             {
-                ToolbarBuilder.Refresh(buildMenu, app);
-                VisioShapeHelper.RegisterUiListeners(app, events);
+                ToolbarBuilder.Refresh(commandBar, app);
+                VisioShapeHelper.RegisterUiListeners(app, contextMenuButtons);
             }
             else
             {
-                Type type = buildWindow.GetType();
+                Type type = ribbon.GetType();
                 type.InvokeMember(ResourceStrings.InvalidateMethodName(),
                     BindingFlags.InvokeMethod,
                     null,
-                    buildWindow,
+                    ribbon,
                     null);
             }
         }

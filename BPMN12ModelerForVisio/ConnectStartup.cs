@@ -24,37 +24,37 @@ namespace BPMN12ModelerForVisio
             RegistrySettings settings = new RegistrySettings();
             settings.vendorName = ResourceStrings.VendorName();
             settings.applicationName = ResourceStrings.ApplicationName();
-            VisioShapeHelper.Resources = settings;
+            VisioShapeHelper.Settings = settings;
             VisioShapeHelper.VisioApp = app;
-            host = new WebServiceClient(settings.GetValue(ResourceStrings.EndpointAddressKey()), app, settings);
+            client = new WebServiceClient(settings.GetValue(ResourceStrings.EndpointAddressKey()), app, settings);
 
-            app.MarkerEvent += ContextChangedEvent;
+            app.MarkerEvent += MarkerEvent;
             documentEvents = new DocumentEventHandler(DocumentOpenedEvent);
             app.DocumentOpened += (DocumentEventHandler)documentEvents;
             app.DocumentCreated += (DocumentEventHandler)documentEvents;
             app.BeforeDocumentClose += DocumentBeforeCloseEventHandler;
-            app.PageChanged += DocumentCreatedEvent;
+            app.PageChanged += PageChangedEvent;
             app.PageAdded += PageAddedEvent;
-            windowEvents = new WindowEventHandler(AbortDrawingEvent);
+            windowEvents = new WindowEventHandler(WindowChangedEvent);
             app.WindowActivated += (WindowEventHandler)windowEvents;
             app.WindowChanged += (WindowEventHandler)windowEvents;
             app.BeforeWindowClosed += WindowBeforeCloseEventHandler;
-            app.AppDeactivated += ActivateHostHandler;
+            app.AppDeactivated += AppDeactivatedHandler;
 
             if (visioVersion >= 14)
             {
-                buildWindow = new BPMN20ModelerForVisio.BPIRibbon();
-                buildWindow.GetType().InvokeMember(ResourceStrings.RibbonClientProperty(), BindingFlags.SetProperty, null, buildWindow, new object[] { host });
-                buildWindow.GetType().InvokeMember(ResourceStrings.RibbonApplicationProperty(), BindingFlags.SetProperty, null, buildWindow, new object[] { app });
-                app.GetType().InvokeMember(ResourceStrings.RegisterRibbonMethod(), BindingFlags.InvokeMethod, null, app, new object[] { buildWindow, null, VisRibbonXModes.visRXModeDrawing, ResourceStrings.ApplicationName() });
+                ribbon = new BPMN20ModelerForVisio.BPIRibbon();
+                ribbon.GetType().InvokeMember(ResourceStrings.RibbonClientProperty(), BindingFlags.SetProperty, null, ribbon, new object[] { client });
+                ribbon.GetType().InvokeMember(ResourceStrings.RibbonApplicationProperty(), BindingFlags.SetProperty, null, ribbon, new object[] { app });
+                app.GetType().InvokeMember(ResourceStrings.RegisterRibbonMethod(), BindingFlags.InvokeMethod, null, app, new object[] { ribbon, null, VisRibbonXModes.visRXModeDrawing, ResourceStrings.ApplicationName() });
             }
             else
             {
-                buildMenu = ToolbarBuilder.Build(app, host);
+                commandBar = ToolbarBuilder.Build(app, client);
                 refreshUI();
             }
             initialized = true;
-            OpenBpmnModelerWindowHandler();
+            RunUpdateCheck();
         }
     }
 }

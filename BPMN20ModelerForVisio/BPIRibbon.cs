@@ -26,7 +26,7 @@ namespace BPMN20ModelerForVisio
         public string GetCustomUI(string RibbonID)
         {
             String ribbonXml = ResourceStrings.BusinessProcessIncubatorRibbon();
-                 return string.Format(ribbonXml, new Object[] { businessProcessIncubatorClient.Endpoints.GetValue(ResourceStrings.RibbonTabIdKey()), businessProcessIncubatorClient.Endpoints.GetValue(ResourceStrings.RibbonTabLabelKey())});
+                 return string.Format(ribbonXml, new Object[] { businessProcessIncubatorClient.Settings.GetValue(ResourceStrings.RibbonTabIdKey()), businessProcessIncubatorClient.Settings.GetValue(ResourceStrings.RibbonTabLabelKey())});
         }
 
         public void ShowAboutDialog(IRibbonControl control)
@@ -36,19 +36,19 @@ namespace BPMN20ModelerForVisio
 
         public void ShowSettingDialog(IRibbonControl control)
         {
-            new AboutCommand().ShowAbout();
+            new RegistrationCommand().ShowRegistration();
         }
 
         public void OpenServiceSelector(IRibbonControl control)
         {
-            new ServiceSelectorDialog(visioApplication, businessProcessIncubatorClient, false).Init();
+            new ServiceSelectorDialog(visioApplication, businessProcessIncubatorClient, false).Show();
         }
 
         public void ShowDocumentation(IRibbonControl control)
         {
             try
             {
-                System.Diagnostics.Process.Start(businessProcessIncubatorClient.Endpoints.GetValue(ResourceStrings.DocumentationUrlKey()) + ResourceStrings.DocumentationPage());
+                System.Diagnostics.Process.Start(businessProcessIncubatorClient.Settings.GetValue(ResourceStrings.DocumentationUrlKey()) + ResourceStrings.DocumentationPage());
             }
             catch (System.Exception)
             {
@@ -60,7 +60,7 @@ namespace BPMN20ModelerForVisio
         {
             try
             {
-                new MyAccountLauncher(businessProcessIncubatorClient).Init();
+                new MyAccountLauncher(businessProcessIncubatorClient).Show();
             }
             catch (System.Exception)
             {
@@ -69,14 +69,14 @@ namespace BPMN20ModelerForVisio
         }
         public void CreateNewSubProcess(Microsoft.Office.Core.IRibbonControl control)
         {
-            if (VisioShapeHelper.HasLinkMaster(visioApplication.ActiveWindow.Selection[1]))
+            if (VisioShapeHelper.HasBackgroundMaster(visioApplication.ActiveWindow.Selection[1]))
             {
                 List<Shape> shapesInPool = null;
-                Shape sh = visioApplication.ActiveWindow.Selection[1];
-                shapesInPool = VisioShapeHelper.FindOverlappingShapes(sh);
-                shapesInPool.Add(sh);
-                VisioShapeHelper.MoveSelectionToNewPage(visioApplication, sh, shapesInPool);
-                sh.Delete();
+                Shape selectedShape = visioApplication.ActiveWindow.Selection[1];
+                shapesInPool = VisioShapeHelper.FindOverlappingShapes(selectedShape);
+                shapesInPool.Add(selectedShape);
+                VisioShapeHelper.MoveSelectionToNewPage(visioApplication, selectedShape, shapesInPool);
+                selectedShape.Delete();
             }
             else
             {
@@ -107,7 +107,7 @@ namespace BPMN20ModelerForVisio
             // This is used for the clean system deployment verification tests
             if (visioApplication.CommandLine.Contains(ResourceStrings.VendorName()))
             {
-                ribbon.ActivateTabQ(businessProcessIncubatorClient.Endpoints.GetValue(ResourceStrings.RibbonTabIdKey()), ResourceStrings.RibbonNamespace());
+                ribbon.ActivateTabQ(businessProcessIncubatorClient.Settings.GetValue(ResourceStrings.RibbonTabIdKey()), ResourceStrings.RibbonNamespace());
             }
         }
 
@@ -117,9 +117,9 @@ namespace BPMN20ModelerForVisio
             if (visioApplication.ActiveDocument != null && visioApplication.ActiveWindow.Selection.Count == 1)
             {
                 Shape shape = visioApplication.ActiveWindow.Selection[1];
-                string pameth = VisioShapeHelper.GetShapeCellValue(shape, ResourceStrings.ActivityKindAttributeKey());
+                string activityKind = VisioShapeHelper.GetShapeCellValue(shape, ResourceStrings.ActivityKindAttributeKey());
                 doCreateNewSubProcessEnabled = (ResourceStrings.ProcessStencilId().Equals(VisioShapeHelper.GetShapeCellValue(shape, ResourceStrings.ShapeTypeAttribute())) || (ResourceStrings.ActivityStencilId().Equals(VisioShapeHelper.GetShapeCellValue(shape, ResourceStrings.ActivityAttributeKey())) && !shape.Master.NameU.Contains(ResourceStrings.CollaborationType())))
-                            && (ResourceStrings.SubProcessStencilId().Equals(pameth));
+                            && (ResourceStrings.SubProcessStencilId().Equals(activityKind));
             }
 
             bool doCreateSubProcessFromSelectionEnabled = visioApplication.ActiveDocument != null && VisioShapeHelper.IsValidDocument(visioApplication.ActiveDocument) && visioApplication.ActiveWindow.Selection.Count > 1;

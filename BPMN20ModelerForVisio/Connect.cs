@@ -26,7 +26,7 @@ namespace BPMN20ModelerForVisio
         WebServiceClient businessProcessIncubatorClient;
         private bool firstOpen = true;
         private Microsoft.Office.Interop.Visio.Application visioApplication;
-        private List<Object> visioFakeUiEventListener = new List<Object>();
+        private List<Object> contextMenuButtons = new List<Object>();
         private Object onDeactivateProxy;
         private Object onDocOpenedProxy;
 
@@ -40,7 +40,7 @@ namespace BPMN20ModelerForVisio
             RefreshRibbonState();
         }
 
-        void appEventEntryPoint(Microsoft.Office.Interop.Visio.Application app, int SequenceNum, string ContextString)
+        void OnMarkerEventHandler(Microsoft.Office.Interop.Visio.Application app, int SequenceNum, string ContextString)
         {
             if (ResourceStrings.ActivateShapeDataMarker().Equals(ContextString))
             {
@@ -101,11 +101,11 @@ namespace BPMN20ModelerForVisio
             {
                 new WindowActivator(visioApplication).ActivateWindow();
                 VisioShapeHelper.HideHelperWindows();
-                VisioShapeHelper.OpenRequiredWindows(visioApplication, businessProcessIncubatorClient.Endpoints);
-                string fileVersion = VisioShapeHelper.ExtractDocumentTag(doc);
-                string libVersion = VisioShapeHelper.GetLocalizedTitle();
+                VisioShapeHelper.OpenRequiredWindows(visioApplication, businessProcessIncubatorClient.Settings);
+                string fileVersion = VisioShapeHelper.ExtractDocumentVersion(doc);
+                string libVersion = VisioShapeHelper.GetLibraryVersion();
                 if ((libVersion.CompareTo(fileVersion) == 1) && (!doc.MacrosEnabled))
-                    if (MessageBox.Show(ResourceStrings.UpgradeQuestionStart() + fileVersion + ResourceStrings.UpgradeQuestionMiddle() + libVersion + ResourceStrings.UpgradeQuestionEnd(), VisioShapeHelper.Resources.GetValue(ResourceStrings.RibbonTabLabelKey()), System.Windows.Forms.MessageBoxButtons.YesNo) == DialogResult.Yes)
+                    if (MessageBox.Show(ResourceStrings.UpgradeQuestionStart() + fileVersion + ResourceStrings.UpgradeQuestionMiddle() + libVersion + ResourceStrings.UpgradeQuestionEnd(), VisioShapeHelper.Settings.GetValue(ResourceStrings.RibbonTabLabelKey()), System.Windows.Forms.MessageBoxButtons.YesNo) == DialogResult.Yes)
                     {
                         VisioShapeHelper.ExportDocumentWithTool(doc);
                     }
@@ -123,9 +123,9 @@ namespace BPMN20ModelerForVisio
             {
                 firstOpen = false;
                 bool isTestRun = visioApplication.CommandLine.Contains(ResourceStrings.VendorName());
-                if (isTestRun && businessProcessIncubatorClient.Endpoints.GetValue(ResourceStrings.AutoOpenDialogKey()).Equals(ResourceStrings.TrueValue()))
+                if (isTestRun && businessProcessIncubatorClient.Settings.GetValue(ResourceStrings.AutoOpenDialogKey()).Equals(ResourceStrings.TrueValue()))
                 {
-                    new DialogLauncher(businessProcessIncubatorClient.Endpoints).Show();
+                    new DialogLauncher(businessProcessIncubatorClient.Settings).Show();
                 }
             }
         }
@@ -144,7 +144,7 @@ namespace BPMN20ModelerForVisio
             VisioShapeHelper.FixLegacyFormula(visioApplication);
         }
 
-        void OnPageChangedHandler1(Microsoft.Office.Interop.Visio.Page Page)
+        void OnPageAddedHandler(Microsoft.Office.Interop.Visio.Page Page)
         {
             Page.BackPage = ResourceStrings.BackgroundPageName();
             VisioShapeHelper.InitializePageShapes(visioApplication);
@@ -183,17 +183,17 @@ namespace BPMN20ModelerForVisio
             RegistrySettings settings = new RegistrySettings();
             settings.vendorName = ResourceStrings.VendorName();
             settings.applicationName = ResourceStrings.ApplicationName();
-            VisioShapeHelper.Resources = settings;
+            VisioShapeHelper.Settings = settings;
             VisioShapeHelper.VisioApp = visioApplication;
             businessProcessIncubatorClient = new WebServiceClient(settings.GetValue(ResourceStrings.EndpointAddressKey()), visioApplication, settings);
 
-            visioApplication.MarkerEvent += appEventEntryPoint;
+            visioApplication.MarkerEvent += OnMarkerEventHandler;
             visioApplication.DocumentOpened += docOpenedEventEntryPoint;
             visioApplication.DocumentCreated += docOpenedEventEntryPoint;
             onDocOpenedProxy = new DocumentEventHandler(onDocOpenedEventEntryPoint);
             visioApplication.DocumentOpened += (DocumentEventHandler)onDocOpenedProxy;
             visioApplication.PageChanged += OnPageChangedHandler;
-            visioApplication.PageAdded += OnPageChangedHandler1;
+            visioApplication.PageAdded += OnPageAddedHandler;
             visioApplication.DocumentSaved += OnDocumentSaveHandler;
             visioApplication.WindowChanged += OnWindowChangedHandler;
             visioApplication.WindowActivated += OnWindowActivatedHandler;
@@ -264,15 +264,15 @@ namespace BPMN20ModelerForVisio
         private void RunUpdateCheck()
         {
             UpdateChecker updateChecker = new UpdateChecker();
-            updateChecker.CurrentVersion = businessProcessIncubatorClient.Endpoints.ProductVersion;
-            updateChecker.ProductId = businessProcessIncubatorClient.Endpoints.GetValue(ResourceStrings.UpdateProductIdKey());
-            updateChecker.FeedUrl = businessProcessIncubatorClient.Endpoints.GetValue(ResourceStrings.UpdateFeedUrlKey());
+            updateChecker.CurrentVersion = businessProcessIncubatorClient.Settings.ProductVersion;
+            updateChecker.ProductId = businessProcessIncubatorClient.Settings.GetValue(ResourceStrings.UpdateProductIdKey());
+            updateChecker.FeedUrl = businessProcessIncubatorClient.Settings.GetValue(ResourceStrings.UpdateFeedUrlKey());
             updateChecker.CheckForUpdates();
             if (updateChecker.DownloadUrl != null)
             {
-                ConfigurationDialog configurationDialog = new ConfigurationDialog(updateChecker.NotesUrl, false);
-                configurationDialog.ShowDialog();
-                configurationDialog.Dispose();
+                WebPageDialog notesDialog = new WebPageDialog(updateChecker.NotesUrl, false);
+                notesDialog.ShowDialog();
+                notesDialog.Dispose();
             }
         }
 
@@ -281,7 +281,7 @@ namespace BPMN20ModelerForVisio
             if (visioVersionAsNumber < 14)
             {
                 ToolbarBuilder.Refresh(myDrawingCommandBar, visioApplication);
-                VisioShapeHelper.RegisterUiListeners(visioApplication, visioFakeUiEventListener);
+                VisioShapeHelper.RegisterUiListeners(visioApplication, contextMenuButtons);
             }
             else
             {

@@ -16,31 +16,31 @@ namespace Converter
         /// <returns></returns>
         public static Stream DownloadToCache(string path, string uri)
         {
-            WebClient myWebClient = new WebClient();
+            WebClient webClient = new WebClient();
 
-            string targetDir = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + Texts.CacheFolder;
-            Directory.CreateDirectory(targetDir);
-            targetDir += path;
+            string target = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + Texts.CacheFolder;
+            Directory.CreateDirectory(target);
+            target += path;
 
             try
             {
-                myWebClient.DownloadFile(uri, targetDir + Texts.DownloadSuffix);
+                webClient.DownloadFile(uri, target + Texts.DownloadSuffix);
 
-                FileInfo cachedFile = new FileInfo(targetDir + Texts.DownloadSuffix);
-                FileInfo originalFile = new FileInfo(targetDir);
+                FileInfo cachedFile = new FileInfo(target + Texts.DownloadSuffix);
+                FileInfo originalFile = new FileInfo(target);
 
                 if (originalFile.Exists)
                 {
                     originalFile.Delete();
                 }
-                cachedFile.MoveTo(targetDir);
+                cachedFile.MoveTo(target);
             }
 
             catch (WebException)
             {
                 // Do not throw exception, because cached file may already exist
             }
-            myWebClient.Dispose();
+            webClient.Dispose();
 
             return OpenFromCommonCache(path);
         }
@@ -121,12 +121,12 @@ namespace Converter
             // if no cached file has been found, try to find file in folder of executable
             if (fileStream == null)
             {
-                string tempFile = Path.GetDirectoryName(Assembly.GetExecutingAssembly().CodeBase);
-                tempFile = tempFile.Replace(Texts.FileUriPrefix, string.Empty);
+                string addinFolder = Path.GetDirectoryName(Assembly.GetExecutingAssembly().CodeBase);
+                addinFolder = addinFolder.Replace(Texts.FileUriPrefix, string.Empty);
 
                 try
                 {
-                    fileStream = new FileStream(tempFile + Texts.DirectorySeparator + path, FileMode.Open, FileAccess.Read);
+                    fileStream = new FileStream(addinFolder + Texts.DirectorySeparator + path, FileMode.Open, FileAccess.Read);
                 }
                 catch (Exception)
                 {
@@ -161,12 +161,12 @@ namespace Converter
             // if no cached file has been found, try to find file in folder of executable
             if (fileStream == null)
             {
-                string file = Path.GetDirectoryName(Assembly.GetExecutingAssembly().CodeBase);
-                file = file.Replace(Texts.FileUriPrefix, string.Empty);
+                string addinFolder = Path.GetDirectoryName(Assembly.GetExecutingAssembly().CodeBase);
+                addinFolder = addinFolder.Replace(Texts.FileUriPrefix, string.Empty);
 
                 try
                 {
-                    fileStream = new FileStream(file + Texts.DirectorySeparator + path, FileMode.Open, FileAccess.Read);
+                    fileStream = new FileStream(addinFolder + Texts.DirectorySeparator + path, FileMode.Open, FileAccess.Read);
                 }
                 catch (Exception)
                 {

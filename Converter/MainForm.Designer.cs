@@ -36,15 +36,15 @@ namespace Converter
             this.categoriesHeaderLabel = new global::System.Windows.Forms.Label();
             this.commandsPanel = new global::System.Windows.Forms.FlowLayoutPanel();
             this.logoPictureBox = new global::System.Windows.Forms.PictureBox();
-            this.closeLabel = new global::System.Windows.Forms.Label();
+            this.userNameLabel = new global::System.Windows.Forms.Label();
             this.captionLabel = new global::System.Windows.Forms.Label();
-            this.titleLabel = new global::System.Windows.Forms.Label();
+            this.userIdLabel = new global::System.Windows.Forms.Label();
             this.messagePanel = new global::System.Windows.Forms.Panel();
             this.MessageLabel = new global::System.Windows.Forms.Label();
             this.messageTitleLabel = new global::System.Windows.Forms.Label();
             this.helpLink = new System.Windows.Forms.LinkLabel();
             this.infoLink = new System.Windows.Forms.LinkLabel();
-            this.resultPanel = new ResultPanel();
+            this.signInPanel = new SignInPanel();
             ((global::System.ComponentModel.ISupportInitialize)(this.logoPictureBox)).BeginInit();
             this.messagePanel.SuspendLayout();
             this.SuspendLayout();
@@ -110,12 +110,12 @@ namespace Converter
             //
             // close
             //
-            this.closeLabel.Image = global::Converter.ImageResources.HelpImage();
-            this.closeLabel.Location = new global::System.Drawing.Point(755, 1);
-            this.closeLabel.Name = Texts.CloseName();
-            this.closeLabel.Size = new global::System.Drawing.Size(44, 44);
-            this.closeLabel.TabIndex = 11;
-            this.closeLabel.TextAlign = global::System.Drawing.ContentAlignment.MiddleCenter;
+            this.userNameLabel.Image = global::Converter.ImageResources.HelpImage();
+            this.userNameLabel.Location = new global::System.Drawing.Point(755, 1);
+            this.userNameLabel.Name = Texts.CloseName();
+            this.userNameLabel.Size = new global::System.Drawing.Size(44, 44);
+            this.userNameLabel.TabIndex = 11;
+            this.userNameLabel.TextAlign = global::System.Drawing.ContentAlignment.MiddleCenter;
             //
             // label4
             //
@@ -130,12 +130,12 @@ namespace Converter
             //
             // title
             //
-            this.titleLabel.Font = new global::System.Drawing.Font(Texts.ArialFontName(), 15.75F, global::System.Drawing.FontStyle.Regular, global::System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.titleLabel.ForeColor = global::System.Drawing.Color.Gray;
-            this.titleLabel.Location = new global::System.Drawing.Point(422, 11);
-            this.titleLabel.Name = Texts.TitleName();
-            this.titleLabel.Size = new global::System.Drawing.Size(317, 25);
-            this.titleLabel.TabIndex = 13;
+            this.userIdLabel.Font = new global::System.Drawing.Font(Texts.ArialFontName(), 15.75F, global::System.Drawing.FontStyle.Regular, global::System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.userIdLabel.ForeColor = global::System.Drawing.Color.Gray;
+            this.userIdLabel.Location = new global::System.Drawing.Point(422, 11);
+            this.userIdLabel.Name = Texts.TitleName();
+            this.userIdLabel.Size = new global::System.Drawing.Size(317, 25);
+            this.userIdLabel.TabIndex = 13;
             //
             // emptyMessage
             //
@@ -193,12 +193,12 @@ namespace Converter
             //
             // explanation
             //
-            this.resultPanel.BackColor = global::System.Drawing.Color.White;
-            this.resultPanel.Font = new global::System.Drawing.Font(Texts.TahomaFontName(), 8.25F, global::System.Drawing.FontStyle.Regular, global::System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.resultPanel.Location = new global::System.Drawing.Point(316, 1);
-            this.resultPanel.Name = Texts.ExplanationName();
-            this.resultPanel.Size = new global::System.Drawing.Size(483, 116);
-            this.resultPanel.TabIndex = 18;
+            this.signInPanel.BackColor = global::System.Drawing.Color.White;
+            this.signInPanel.Font = new global::System.Drawing.Font(Texts.TahomaFontName(), 8.25F, global::System.Drawing.FontStyle.Regular, global::System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.signInPanel.Location = new global::System.Drawing.Point(316, 1);
+            this.signInPanel.Name = Texts.ExplanationName();
+            this.signInPanel.Size = new global::System.Drawing.Size(483, 116);
+            this.signInPanel.TabIndex = 18;
             //
             // dialog1
             //
@@ -208,11 +208,11 @@ namespace Converter
             this.BackColor = global::System.Drawing.Color.White;
             this.ClientSize = new global::System.Drawing.Size(805, 505);
             this.Controls.Add(this.infoLink);
-            this.Controls.Add(this.resultPanel);
+            this.Controls.Add(this.signInPanel);
             this.Controls.Add(this.messagePanel);
-            this.Controls.Add(this.titleLabel);
+            this.Controls.Add(this.userIdLabel);
             this.Controls.Add(this.captionLabel);
-            this.Controls.Add(this.closeLabel);
+            this.Controls.Add(this.userNameLabel);
             this.Controls.Add(this.logoPictureBox);
             this.Controls.Add(this.categoriesPanel);
             this.Controls.Add(this.categoriesHeaderLabel);
@@ -243,14 +243,14 @@ namespace Converter
         private global::System.Windows.Forms.Label categoriesHeaderLabel;
         private global::System.Windows.Forms.FlowLayoutPanel commandsPanel;
         private global::System.Windows.Forms.PictureBox logoPictureBox;
-        private global::System.Windows.Forms.Label closeLabel;
+        private global::System.Windows.Forms.Label userNameLabel;
         private global::System.Windows.Forms.Label captionLabel;
-        private global::System.Windows.Forms.Label titleLabel;
+        private global::System.Windows.Forms.Label userIdLabel;
         private global::System.Windows.Forms.Label messageTitleLabel;
         public global::System.Windows.Forms.Panel messagePanel;
         public global::System.Windows.Forms.Label MessageLabel;
         private global::System.Windows.Forms.LinkLabel helpLink;
-        public ResultPanel resultPanel;
+        public SignInPanel signInPanel;
         private global::System.Windows.Forms.LinkLabel infoLink;
     }
 }

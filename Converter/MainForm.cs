@@ -19,7 +19,7 @@ namespace Converter
 
         private RegistrySettings settings;
 
-        private List<WorkflowTile> formats = new List<WorkflowTile>();
+        private List<WorkflowTile> workflows = new List<WorkflowTile>();
 
         private List<FormatItem> items = new List<FormatItem>();
 
@@ -44,19 +44,19 @@ namespace Converter
         /// A <see cref="T:System.Collections.Generic.ICollection`1"/> that contains
         /// all <see cref="WorkflowTile"/> registered with this <see cref="T:Form"/>
         /// </value>
-        public List<WorkflowTile> Formats()
+        public List<WorkflowTile> Workflows()
         {
-            return this.formats;
+            return this.workflows;
         }
 
         /// <summary>
         /// Adds the specified <see cref="WorkflowTile"/> to this <see cref="T:Form"/>.
         /// </summary>
-        /// <param name="format"></param>
-        public void AddFormat(WorkflowTile format)
+        /// <param name="workflow"></param>
+        public void AddWorkflow(WorkflowTile workflow)
         {
-            this.formats.Add(format);
-            this.categoriesPanel.Controls.Add(format);
+            this.workflows.Add(workflow);
+            this.categoriesPanel.Controls.Add(workflow);
         }
 
         /// <summary>
@@ -71,21 +71,21 @@ namespace Converter
         #endregion
 
         /// <summary>
-        /// Sets the text of the status label unless it equals the reserved value.
+        /// Shows the name of the signed-in user unless it is the anonymous one.
         /// </summary>
-        public void SetStatus(string text)
+        public void SetUserName(string text)
         {
             if (Texts.AnonymousUserName().Equals(text) == false)
             {
-                this.closeLabel.Text = text;
+                this.userNameLabel.Text = text;
             }
         }
 
-        public void SetError(string text)
+        public void SetUserId(string text)
         {
-            this.titleLabel.Visible = (text != null);
-            this.resultPanel.Visible = !this.titleLabel.Visible;
-            this.titleLabel.Text = text;
+            this.userIdLabel.Visible = (text != null);
+            this.signInPanel.Visible = !this.userIdLabel.Visible;
+            this.userIdLabel.Text = text;
         }
 
         #region Category / Command utility methods
@@ -93,13 +93,13 @@ namespace Converter
         /// <summary>
         /// Selects the specified <see cref="WorkflowTile"/>.
         /// </summary>
-        /// <param name="format"></param>
-        public void SelectFormat(WorkflowTile format)
+        /// <param name="workflow"></param>
+        public void SelectWorkflow(WorkflowTile workflow)
         {
             // reset the appearance of all categories.
-            foreach (WorkflowTile tile in this.formats)
+            foreach (WorkflowTile tile in this.workflows)
             {
-                tile.IsSelected = (tile == format);
+                tile.IsSelected = (tile == workflow);
             }
 
             this.categoriesHeaderLabel.Image = ImageResources.SelectedImage();
@@ -150,26 +150,26 @@ namespace Converter
         #region IDialog
 
         /// <summary>
-        /// Backing field for the <see cref="M:Options"/> accessors.
+        /// Backing field for the <see cref="M:Client"/> accessors.
         /// </summary>
-        private WebServiceClient options;
+        private WebServiceClient client;
 
         /// <summary>
         /// Gets the <see cref="WebServiceClient"/> used by this <see cref="T:Form"/>.
         /// </summary>
         /// <value>The client used by this form</value>
-        public WebServiceClient Options()
+        public WebServiceClient Client()
         {
-            return this.options;
+            return this.client;
         }
 
         /// <summary>
         /// Sets the <see cref="WebServiceClient"/> used by this <see cref="T:Form"/>.
         /// </summary>
         /// <param name="value">Target client</param>
-        public void Options(WebServiceClient value)
+        public void Client(WebServiceClient value)
         {
-            this.options = value;
+            this.client = value;
         }
 
         /// <summary>

@@ -105,30 +105,30 @@ namespace Converter {
         }
 
         internal static void ShowMessage(string message, string detailsText, IWin32Window owner, bool useSmallFont) {
-            string q = detailsText;
+            string details = detailsText;
             if (Texts.EmptyText().Equals(detailsText)) {
-                q = null;
+                details = null;
             }
-            MessageDialog r = new MessageDialog(message, q);
+            MessageDialog dialog = new MessageDialog(message, details);
             if (useSmallFont) {
-                r.messageLabel.Font = smallFont;
+                dialog.messageLabel.Font = smallFont;
             }
             else {
-                r.messageLabel.Font = largeFont;
+                dialog.messageLabel.Font = largeFont;
             }
             if (owner != null) {
-                r.ShowDialog(owner);
+                dialog.ShowDialog(owner);
             }
             else {
-                r.ShowDialog();
+                dialog.ShowDialog();
             }
-            r.Dispose();
+            dialog.Dispose();
         }
 
         private void OnDetailsLinkClicked(object sender, System.Windows.Forms.LinkLabelLinkClickedEventArgs e) {
-            ConfigurationDialog q = new ConfigurationDialog(details, false);
-            q.ShowDialog();
-            q.Dispose();
+            WebPageDialog dialog = new WebPageDialog(details, false);
+            dialog.ShowDialog();
+            dialog.Dispose();
         }
     }
 }

@@ -10,10 +10,10 @@ namespace Converter {
             client = serviceClient;
         }
 
-        public void Init() {
+        public void Show() {
             Cursor.Current = Cursors.WaitCursor;
             string myAccountUrl = client.LoadConfig().SelectSingleNode(Texts.BpmnMyAccountUrlXptr).Value;
-            ConfigurationDialog dialog = new ConfigurationDialog(myAccountUrl, false);
+            WebPageDialog dialog = new WebPageDialog(myAccountUrl, false);
             dialog.Width = 750;
             dialog.ShowDialog();
             dialog.Dispose();

@@ -10,16 +10,16 @@ namespace Converter {
         }
 
         public void SetValue(string name, string value) {
-            Microsoft.Win32.RegistryKey q = Microsoft.Win32.Registry.CurrentUser;
-            using (Microsoft.Win32.RegistryKey r = q.CreateSubKey(this.GetKeyPath())) {
-                r.SetValue(name, value, Microsoft.Win32.RegistryValueKind.String);
+            Microsoft.Win32.RegistryKey currentUser = Microsoft.Win32.Registry.CurrentUser;
+            using (Microsoft.Win32.RegistryKey key = currentUser.CreateSubKey(this.GetKeyPath())) {
+                key.SetValue(name, value, Microsoft.Win32.RegistryValueKind.String);
             }
         }
 
         public string GetValue(string name) {
-            Microsoft.Win32.RegistryKey q = Microsoft.Win32.Registry.CurrentUser;
-            using (Microsoft.Win32.RegistryKey r = q.CreateSubKey(this.GetKeyPath())) {
-                return System.Convert.ToString(r.GetValue(name, 0, Microsoft.Win32.RegistryValueOptions.None));
+            Microsoft.Win32.RegistryKey currentUser = Microsoft.Win32.Registry.CurrentUser;
+            using (Microsoft.Win32.RegistryKey key = currentUser.CreateSubKey(this.GetKeyPath())) {
+                return System.Convert.ToString(key.GetValue(name, 0, Microsoft.Win32.RegistryValueOptions.None));
             }
         }
 
@@ -30,9 +30,9 @@ namespace Converter {
         }
 
         public string GetValueFromPath(string name, string keyPath) {
-            Microsoft.Win32.RegistryKey q = Microsoft.Win32.Registry.CurrentUser;
-            using (Microsoft.Win32.RegistryKey r = q.CreateSubKey(keyPath)) {
-                return System.Convert.ToString(r.GetValue(name, 0, Microsoft.Win32.RegistryValueOptions.None));
+            Microsoft.Win32.RegistryKey currentUser = Microsoft.Win32.Registry.CurrentUser;
+            using (Microsoft.Win32.RegistryKey key = currentUser.CreateSubKey(keyPath)) {
+                return System.Convert.ToString(key.GetValue(name, 0, Microsoft.Win32.RegistryValueOptions.None));
             }
         }
 

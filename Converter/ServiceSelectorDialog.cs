@@ -7,14 +7,14 @@ namespace Converter {
         private MainForm form;
 
         public ServiceSelectorDialog(Microsoft.Office.Interop.Visio.Application application, WebServiceClient client, bool hideLists) {
-            form = new MainForm(client.Endpoints);
+            form = new MainForm(client.Settings);
             new WorkflowPanelBuilder(application, client, client.LoadCatalog(), form).BuildWorkflowTiles();
             if (hideLists) {
                 form.HideLists();
             }
         }
 
-        public void Init() {
+        public void Show() {
             form.ShowDialog();
         }
 

@@ -15,13 +15,13 @@ namespace Converter {
             button.Click += new VisioWindowOwner(application, client).OnCommandClicked;
             buttons.Add(button);
             button = AddButton(commandBar, ResourceStrings.CommandRegister(), null);
-            button.Click += new AboutCommand().OnCommandClicked;
+            button.Click += new RegistrationCommand().OnCommandClicked;
             buttons.Add(button);
             button = AddButton(commandBar, ResourceStrings.CommandShapeData(), null);
             button.Click += new WindowActivator(application).OnCommandClicked;
             buttons.Add(button);
             button = AddButton(commandBar, ResourceStrings.CommandAssetFolder(), null);
-            button.Click += new DialogLauncher2(client).OnButtonClick;
+            button.Click += new AssetFolderLauncher(client).OnButtonClick;
             buttons.Add(button);
             return commandBar;
         }

@@ -19,23 +19,23 @@ namespace Converter {
 
         public void CheckForUpdates() {
             try {
-                System.Xml.XmlDocument q = new System.Xml.XmlDocument();
+                System.Xml.XmlDocument feed = new System.Xml.XmlDocument();
                 System.Xml.XmlReaderSettings readerSettings = new System.Xml.XmlReaderSettings();
                 readerSettings.DtdProcessing = System.Xml.DtdProcessing.Ignore;
                 using (System.Xml.XmlReader reader = System.Xml.XmlReader.Create(string.Format(feedUrl + Texts.ProductQuery(), productId), readerSettings)) {
-                    q.Load(reader);
+                    feed.Load(reader);
                 }
-                System.Xml.XmlNode r = q.SelectSingleNode(Texts.UpdateProductXpath() + productId + Texts.UpdateVersionXpath());
-                if ((r != null)) {
-                    string s = r.InnerText;
-                    if ((new Version(s).CompareTo(new Version(currentVersion)) == 1)) {
-                        System.Xml.XmlNode t = q.SelectSingleNode(Texts.UpdateProductXpath() + productId + Texts.UpdateDownloadUrlXpath());
-                        if ((t != null)) {
-                            downloadUrl = t.InnerText;
+                System.Xml.XmlNode versionNode = feed.SelectSingleNode(Texts.UpdateProductXpath() + productId + Texts.UpdateVersionXpath());
+                if ((versionNode != null)) {
+                    string version = versionNode.InnerText;
+                    if ((new Version(version).CompareTo(new Version(currentVersion)) == 1)) {
+                        System.Xml.XmlNode urlNode = feed.SelectSingleNode(Texts.UpdateProductXpath() + productId + Texts.UpdateDownloadUrlXpath());
+                        if ((urlNode != null)) {
+                            downloadUrl = urlNode.InnerText;
                         }
-                        t = q.SelectSingleNode(Texts.UpdateProductXpath() + productId + Texts.UpdateNotesUrlXpath());
-                        if ((t != null)) {
-                            notesUrl = t.InnerText;
+                        urlNode = feed.SelectSingleNode(Texts.UpdateProductXpath() + productId + Texts.UpdateNotesUrlXpath());
+                        if ((urlNode != null)) {
+                            notesUrl = urlNode.InnerText;
                         }
                     }
                 }

@@ -11,7 +11,7 @@ namespace Converter
     {
         public HttpWebRequest Request;
         public FileStream UploadFile;
-        public FormatItem Progress;
+        public FormatItem Item;
         public byte[] TrailerBytes;
     }
 }

@@ -21,7 +21,7 @@ namespace Converter
 		public const string ShapeDataSetsName = "Shape Data Sets";
 
 		public static Application VisioApp;
-		public static RegistrySettings Resources;
+		public static RegistrySettings Settings;
 
 		/// <summary>
 		/// check whether the document has a background
@@ -401,7 +401,7 @@ namespace Converter
 			}
 
 			// Drop the normal stencil on the new PAGE
-			Shape nextLevelRessource = (application.ActiveWindow.PageAsObj).Drop(application.ActiveDocument.Masters.get_ItemU(ResourceStrings.ProcessStencilId()), xPos, ypos);
+			Shape processShape = (application.ActiveWindow.PageAsObj).Drop(application.ActiveDocument.Masters.get_ItemU(ResourceStrings.ProcessStencilId()), xPos, ypos);
 
 			//Change the destination of the link
 			foreach (Shape shape in selectedShapes)
@@ -410,7 +410,7 @@ namespace Converter
 				{
 					if (connect.ToSheet == shape && !selectedShapes.Contains((Shape)connect.FromSheet))
 					{
-						connect.FromSheet.get_Cells(connect.FromCell.Name).GlueTo(nextLevelRessource.get_CellsSRC(1, 1, 0));
+						connect.FromSheet.get_Cells(connect.FromCell.Name).GlueTo(processShape.get_CellsSRC(1, 1, 0));
 					}
 				}
 			}
@@ -423,7 +423,7 @@ namespace Converter
 				label = selectedShape.Text;
 			}
 
-			Page destinationPage = GetOrCreatePage(nextLevelRessource, label, true);
+			Page destinationPage = GetOrCreatePage(processShape, label, true);
 
 			if (newShape != null)
 			{
@@ -433,13 +433,13 @@ namespace Converter
 				destinationPage.Paste((short)VisCutCopyPasteCodes.visCopyPasteNoTranslate);
 				destinationPage.Shapes.ItemU[destinationPage.Shapes[2].NameID].Ungroup();
 			}
-			nextLevelRessource.Text = destinationPage.Name;
+			processShape.Text = destinationPage.Name;
 
 			//Return the original page
 			application.ActiveWindow.Page = pageSource;
 
 			// Set the selection to the normal shape
-			application.ActiveWindow.Select(nextLevelRessource, (short)VisSelectArgs.visSelect);
+			application.ActiveWindow.Select(processShape, (short)VisSelectArgs.visSelect);
 
 			application.EndUndoScope(idUndoScope, true);
 		}
@@ -447,8 +447,8 @@ namespace Converter
 		/// Event called from the context menu
 		/// </summary>
 		/// <param name="ctrl"></param>
-		/// <param name="enabled"></param>
-		private static void menuRefreshPage(Microsoft.Office.Core.CommandBarButton ctrl, ref bool enabled)
+		/// <param name="cancelDefault"></param>
+		private static void menuLinkToPage(Microsoft.Office.Core.CommandBarButton ctrl, ref bool cancelDefault)
 		{
 			LinkShapeToPage(VisioShapeHelper.VisioApp.ActiveWindow.Selection[1], ctrl.Tag);
 		}
@@ -468,8 +468,8 @@ namespace Converter
 		/// Event called from the context menu
 		/// </summary>
 		/// <param name="ctrl"></param>
-		/// <param name="enabled"></param>
-		private static void menuRefreshLinkedPageForAll(Microsoft.Office.Core.CommandBarButton ctrl, ref bool enabled)
+		/// <param name="cancelDefault"></param>
+		private static void menuUnlinkSubProcess(Microsoft.Office.Core.CommandBarButton ctrl, ref bool cancelDefault)
 		{
 			ClearPageLink(VisioShapeHelper.VisioApp.ActiveWindow.Selection[1]);
 		}
@@ -478,8 +478,8 @@ namespace Converter
 		/// Event called from the context menu
 		/// </summary>
 		/// <param name="ctrl"></param>
-		/// <param name="enabled"></param>
-		private static void menuAdd(Microsoft.Office.Core.CommandBarButton ctrl, ref bool enabled)
+		/// <param name="cancelDefault"></param>
+		private static void menuCreateSubProcess(Microsoft.Office.Core.CommandBarButton ctrl, ref bool cancelDefault)
 		{
 			MoveSelectionToNewPage(VisioApp, null, ToShapeList(VisioShapeHelper.VisioApp.ActiveWindow.Selection));
 		}
@@ -488,10 +488,10 @@ namespace Converter
 		/// Event called from the context menu
 		/// </summary>
 		/// <param name="ctrl"></param>
-		/// <param name="enabled"></param>
-		private static void menuModify(Microsoft.Office.Core.CommandBarButton ctrl, ref bool enabled)
+		/// <param name="cancelDefault"></param>
+		private static void menuOpenSubProcess(Microsoft.Office.Core.CommandBarButton ctrl, ref bool cancelDefault)
 		{
-			if (HasLinkMaster(VisioShapeHelper.VisioApp.ActiveWindow.Selection[1]))
+			if (HasBackgroundMaster(VisioShapeHelper.VisioApp.ActiveWindow.Selection[1]))
 			{
 				List<Shape> shapes = null;
 
@@ -530,20 +530,20 @@ namespace Converter
 			}
 			Microsoft.Office.Core.CommandBar menu = application.CommandBars[ResourceStrings.ContextMenuName()];
 			Microsoft.Office.Core.CommandBarButton button = ToolbarBuilder.AddButton(menu, ResourceStrings.MenuOpenSubProcess(), null);
-			button.Click += menuModify;
+			button.Click += menuOpenSubProcess;
 			listeners.Add(button);
 			button = ToolbarBuilder.AddButton(menu, ResourceStrings.MenuCreateSubProcess(), null);
-			button.Click += menuAdd;
+			button.Click += menuCreateSubProcess;
 			listeners.Add(button);
 			button = ToolbarBuilder.AddButton(menu, ResourceStrings.MenuUnlinkSubProcess(), null);
-			button.Click += menuRefreshLinkedPageForAll;
+			button.Click += menuUnlinkSubProcess;
 			listeners.Add(button);
 			foreach (Page page in application.ActiveDocument.Pages)
 			{
 				if (page.Background == 0)
 				{
 					button = ToolbarBuilder.AddButton(menu, ResourceStrings.MenuLinkToPage() + page.Name, page.Name);
-					button.Click += menuRefreshPage;
+					button.Click += menuLinkToPage;
 					listeners.Add(button);
 				}
 			}
@@ -552,12 +552,12 @@ namespace Converter
 		/// <summary>
 		/// initialize the Ressources of the Plugin
 		/// </summary>
-		public static void OpenRequiredWindows(Application vSIO, RegistrySettings resourceManagerParam)
+		public static void OpenRequiredWindows(Application application, RegistrySettings settings)
 		{
-			Window visioContainer = null;
+			Window stencilWindow = null;
 			try
 			{
-				visioContainer = vSIO.ActiveWindow.Windows.get_ItemEx("BPMN_Modeler");
+				stencilWindow = application.ActiveWindow.Windows.get_ItemEx("BPMN_Modeler");
 			}
 			catch (System.Exception)
 			{
@@ -565,19 +565,19 @@ namespace Converter
 			}
 
 			//Retrieve addon folder
-			String ressouceFolderPath = resourceManagerParam.GetValue("RESOURCE_FOLDER_PATH");
+			String resourceFolderPath = settings.GetValue("RESOURCE_FOLDER_PATH");
 
 			//Add BPMN20Stencil
-			if (visioContainer == null)
+			if (stencilWindow == null)
 			{
-				vSIO.Documents.OpenEx(ressouceFolderPath + "BPMN20Stencil_2015.vssx", (short)VisOpenSaveArgs.visOpenDocked);
+				application.Documents.OpenEx(resourceFolderPath + "BPMN20Stencil_2015.vssx", (short)VisOpenSaveArgs.visOpenDocked);
 			}
 
-			Window peldabexStencil = null;
+			Window backgroundStencilWindow = null;
 
 			try
 			{
-				peldabexStencil = vSIO.ActiveWindow.Windows.get_ItemEx("BPMN_Modeler_Background");
+				backgroundStencilWindow = application.ActiveWindow.Windows.get_ItemEx("BPMN_Modeler_Background");
 			}
 			catch (System.Exception)
 			{
@@ -585,36 +585,36 @@ namespace Converter
 			}
 
 			//Add the background stencil
-			if (peldabexStencil == null)
+			if (backgroundStencilWindow == null)
 			{
-				vSIO.Documents.OpenEx(ressouceFolderPath + "peldabex_shapes.vssx", (short)VisOpenSaveArgs.visOpenDocked);
+				application.Documents.OpenEx(resourceFolderPath + "peldabex_shapes.vssx", (short)VisOpenSaveArgs.visOpenDocked);
 			}
 		}
 
-		public static void OpenSupportWindows(Application vSIO, RegistrySettings resourceManagerParam)
+		public static void OpenSupportWindows(Application application, RegistrySettings settings)
 		{
-			Window visioContainer = null;
-			String ressouceFolderPath = resourceManagerParam.GetValue("RESOURCE_FOLDER_PATH");
+			Window backgroundStencilWindow = null;
+			String resourceFolderPath = settings.GetValue("RESOURCE_FOLDER_PATH");
 
 			try
 			{
-				visioContainer = vSIO.ActiveWindow.Windows.get_ItemEx("BPMN_Modeler_Background");
+				backgroundStencilWindow = application.ActiveWindow.Windows.get_ItemEx("BPMN_Modeler_Background");
 			}
 			catch (System.Exception)
 			{
 				//Nothing need be do here, we just want to automatically open BPMN20Stencil (Add bellow)
 			}
 
-			if (visioContainer == null)
+			if (backgroundStencilWindow == null)
 			{
-				vSIO.Documents.OpenEx(ressouceFolderPath + "peldabex_shapes.vssx", (short)VisOpenSaveArgs.visOpenDocked);
+				application.Documents.OpenEx(resourceFolderPath + "peldabex_shapes.vssx", (short)VisOpenSaveArgs.visOpenDocked);
 			}
 
-			Window peldabexStencil = null;
+			Window stencilWindow = null;
 
 			try
 			{
-				peldabexStencil = vSIO.ActiveWindow.Windows.get_ItemEx("BPMN_Modeler");
+				stencilWindow = application.ActiveWindow.Windows.get_ItemEx("BPMN_Modeler");
 			}
 			catch (System.Exception)
 			{
@@ -622,18 +622,18 @@ namespace Converter
 			}
 
 			//Add BPMN20Stencil
-			if (peldabexStencil == null)
+			if (stencilWindow == null)
 			{
-				vSIO.Documents.OpenEx(ressouceFolderPath + "BPMN20Stencil_2015.vssx", (short)VisOpenSaveArgs.visOpenDocked);
+				application.Documents.OpenEx(resourceFolderPath + "BPMN20Stencil_2015.vssx", (short)VisOpenSaveArgs.visOpenDocked);
 			}
 		}
 
 		//will update the unrefreshed ref shapes
-		public static void FixLegacyFormula(Application vSIO)
+		public static void FixLegacyFormula(Application application)
 		{
-			if (!vSIO.ActiveDocument.Pages[ResourceStrings.BackgroundPageName()].Shapes[ResourceStrings.ReferenceShapeName()].get_CellsSRC(0, 21, 6).FormulaU.Equals("TRUE"))
+			if (!application.ActiveDocument.Pages[ResourceStrings.BackgroundPageName()].Shapes[ResourceStrings.ReferenceShapeName()].get_CellsSRC(0, 21, 6).FormulaU.Equals("TRUE"))
 			{
-				vSIO.ActiveDocument.Pages[ResourceStrings.BackgroundPageName()].Shapes[ResourceStrings.ReferenceShapeName()].get_CellsSRC(0, 21, 6).FormulaU = "TRUE";
+				application.ActiveDocument.Pages[ResourceStrings.BackgroundPageName()].Shapes[ResourceStrings.ReferenceShapeName()].get_CellsSRC(0, 21, 6).FormulaU = "TRUE";
 			}
 		}
 
@@ -710,7 +710,7 @@ namespace Converter
 				}
 				catch (System.Exception)
 				{
-					System.Windows.Forms.MessageBox.Show(ResourceStrings.LinkedPageMissingMessage(), Resources.GetValue(ResourceStrings.ProductNameKey()));
+					System.Windows.Forms.MessageBox.Show(ResourceStrings.LinkedPageMissingMessage(), Settings.GetValue(ResourceStrings.ProductNameKey()));
 				}
 				return;
 			}
@@ -723,9 +723,9 @@ namespace Converter
 			GetOrCreatePage(shape, pageName, false);
 		}
 
-		public static String GetLocalizedTitle()
+		public static String GetLibraryVersion()
 		{
-			return Resources.GetValue(ResourceStrings.LibraryVersionKey());
+			return Settings.GetValue(ResourceStrings.LibraryVersionKey());
 		}
 
 		/// <summary>
@@ -733,7 +733,7 @@ namespace Converter
 		/// </summary>
 		/// <param name="document"></param>
 		/// <returns></returns>
-		public static string ExtractDocumentTag(Document document)
+		public static string ExtractDocumentVersion(Document document)
 		{
 			String result = document.DocumentSheet.get_Cells("User.ProcID").FormulaU;
 			if (result.IndexOf('"') == result.LastIndexOf('"'))
@@ -754,13 +754,13 @@ namespace Converter
 		/// <param name="document"></param> 
 		public static void ExportDocumentWithTool(Document document)
 		{
-			ProgressForm ldf = new ProgressForm();
-			ldf.Show();
+			ProgressForm progressForm = new ProgressForm();
+			progressForm.Show();
 			FileInfo fileInfo = new FileInfo(document.FullName);
 			fileInfo.IsReadOnly = false;
 			String directoryPath = document.FullName.Substring(0, document.FullName.LastIndexOf('\\'));
-			String result = document.FullName.Substring(document.FullName.LastIndexOf('\\') + 1);
-			String bkpName = document.FullName;
+			String fileName = document.FullName.Substring(document.FullName.LastIndexOf('\\') + 1);
+			String originalName = document.FullName;
 
 			//save as
 			document.SaveAsEx(directoryPath + "\\Rename.vsd", (short)VisOpenSaveArgs.visSaveAsWS);
@@ -768,7 +768,7 @@ namespace Converter
 			//copy the not modified form
 			System.IO.File.Copy(document.FullName, directoryPath + "\\renameSvg.vsd", true);
 
-			String processIdName = VisioShapeHelper.Resources.GetValue(ResourceStrings.ProcessIdNameKey());
+			String processIdName = VisioShapeHelper.Settings.GetValue(ResourceStrings.ProcessIdNameKey());
 
 			//message on the process
 			ProcessStartInfo info = new ProcessStartInfo();
@@ -781,18 +781,18 @@ namespace Converter
 			process.WaitForExit();
 
 			//Convert at the second step 
-			if (result.EndsWith(".vsdx", System.StringComparison.OrdinalIgnoreCase))
+			if (fileName.EndsWith(".vsdx", System.StringComparison.OrdinalIgnoreCase))
 			{
 				Document renameDocument = VisioShapeHelper.VisioApp.Documents.OpenEx(directoryPath + "\\renameSvg.vsd", (short)(VisOpenSaveArgs.visOpenHidden | VisOpenSaveArgs.visOpenMacrosDisabled));
 				renameDocument.SaveAs(directoryPath + "\\Rename.vsdx");
 				renameDocument.Close();
 				System.IO.File.Delete(directoryPath + "\\renameSvg.vsd");
 			}
-			ldf.Close();
+			progressForm.Close();
 			//Close this VSDX
 			document.Close();
 			//Reopen the current document
-			VisioShapeHelper.VisioApp.Documents.Open(bkpName);
+			VisioShapeHelper.VisioApp.Documents.Open(originalName);
 		}
 
 		private static string QuoteArgument(string value)
@@ -847,24 +847,24 @@ namespace Converter
 		/// <summary>
 		/// remove the last digit of string containing ids of page to retrieve the id of the page
 		/// </summary>
-		/// <param name="cells"></param>
+		/// <param name="marker"></param>
 		/// <returns></returns>
-		public static int ParseTrailingId(String cells)
+		public static int ParseTrailingId(String marker)
 		{
-			return short.Parse(cells.Substring(cells.LastIndexOf(" ") + 1));
+			return short.Parse(marker.Substring(marker.LastIndexOf(" ") + 1));
 		}
 
 		/// <summary>
 		/// remove the first and last digit of string containing
 		/// </summary>
-		/// <param name="cell"></param>
+		/// <param name="marker"></param>
 		/// <returns></returns>
-		public static string ExtractBetweenDelimiters(String cell)
+		public static string ExtractBetweenDelimiters(String marker)
 		{
-			return cell.Substring(cell.IndexOf(" ") + 1, cell.LastIndexOf(" ") - cell.IndexOf(" ") - 1);
+			return marker.Substring(marker.IndexOf(" ") + 1, marker.LastIndexOf(" ") - marker.IndexOf(" ") - 1);
 		}
 
-		public static bool HasLinkMaster(Shape shape)
+		public static bool HasBackgroundMaster(Shape shape)
 		{
 			return shape.Master != null && shape.Master.Name != null && shape.Master.Name.Contains("Background");
 		}
@@ -872,16 +872,16 @@ namespace Converter
 		public static List<Shape> FindOverlappingShapes(Shape shape)
 		{
 			Page currentPage = (Page)shape.Parent;
-			PageMargins detector = GetShapeBounds(shape, currentPage);
+			ShapeBounds bounds = GetShapeBounds(shape, currentPage);
 			List<Shape> linkedShapes = new List<Shape>();
 			// Find all Linked Shape /!\
 			foreach (Shape currentShape in currentPage.Shapes)
 			{
-				double width = currentShape.get_Cells("PinX").get_Result(0) - currentShape.get_Cells("LocPinX").get_Result(0);
+				double x = currentShape.get_Cells("PinX").get_Result(0) - currentShape.get_Cells("LocPinX").get_Result(0);
 
 				double bkHeight = currentPage.PageSheet.get_Cells("PageHeight").get_Result(0) - (currentPage.PageSheet.get_Cells("PageHeight").get_Result(0) + currentPage.PageSheet.get_Cells("TopMargin").get_Result(0));
-				double higth = bkHeight + currentShape.get_Cells("PinY").get_Result(0);
-				if (!shape.Equals(currentShape) && width > detector.Left && width < detector.Left + detector.Right && higth < detector.Top + detector.Bottom / 2 && higth > detector.Top - detector.Bottom / 2)
+				double y = bkHeight + currentShape.get_Cells("PinY").get_Result(0);
+				if (!shape.Equals(currentShape) && x > bounds.Left && x < bounds.Left + bounds.Width && y < bounds.Top + bounds.Height / 2 && y > bounds.Top - bounds.Height / 2)
 				{
 					linkedShapes.Add(currentShape);
 				}
@@ -907,14 +907,14 @@ namespace Converter
 			return linkedShapes;
 		}
 
-		public static PageMargins GetShapeBounds(Shape shape, Page page)
+		public static ShapeBounds GetShapeBounds(Shape shape, Page page)
 		{
 			double x = shape.get_Cells("PinX").get_Result(0) - shape.get_Cells("LocPinX").get_Result(0);
 			double bkHeight = page.PageSheet.get_Cells("PageHeight").get_Result(0) - (page.PageSheet.get_Cells("PageHeight").get_Result(0) + page.PageSheet.get_Cells("TopMargin").get_Result(0));
 			double y = bkHeight + shape.get_Cells("PinY").get_Result(0);
 			double width = shape.get_Cells("BeginX").get_Result(0);
 			double height = shape.get_Cells("BeginY").get_Result(0);
-			return new PageMargins(x, y, width, height);
+			return new ShapeBounds(x, y, width, height);
 		}
 
 		/// <summary>

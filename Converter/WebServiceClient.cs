@@ -111,9 +111,9 @@ namespace Converter
 
 
         /// <summary>
-        /// Returns the configured endpoints
+        /// Returns the settings, the service endpoints among them
         /// </summary>
-        public RegistrySettings Endpoints
+        public RegistrySettings Settings
         {
             get
             {
@@ -346,14 +346,14 @@ namespace Converter
         }
 
         /// <summary>
-        /// Return the value that the server returns for the given uri
+        /// Return the address that the normalize service gives for the given uri
         /// </summary>
-        /// <param name="uriBpmn20"></param>
+        /// <param name="uri"></param>
         /// <returns></returns>
-        public string GetServerValue(string uriBpmn20)
+        public string NormalizeUri(string uri)
         {
             Dictionary<string, string> urlParams = new Dictionary<string, string>();
-            urlParams.Add("uri", uriBpmn20);
+            urlParams.Add("uri", uri);
             XmlDocument data = new XmlDocument();
             HttpWebRequest request = (HttpWebRequest)WebRequest.Create(this.BuildSignedUrl(m_configData.GetValue(Texts.Bpmn20NormalizeServiceUrlKey), urlParams, false));
             request.CookieContainer = this.GetUriCookieContainer(new Uri(m_endpointAddress));
@@ -475,7 +475,7 @@ namespace Converter
         {
             HttpWebRequest request = (HttpWebRequest)WebRequest.Create(this.BuildSignedUrl(m_configData.GetValue(Texts.LoginActionUrlKey), null, false));
             request.CookieContainer = this.GetUriCookieContainer(new Uri(m_endpointAddress));
-            string name = null;
+            string userId = null;
             try
             {
                 HttpWebResponse res = (HttpWebResponse)request.GetResponse();
@@ -486,11 +486,11 @@ namespace Converter
                 XmlNodeList elemList = xmldoc.GetElementsByTagName(Texts.UserIdElement);
                 if (elemList.Count > 0)
                 {
-                    name = elemList.Item(0).InnerText;
+                    userId = elemList.Item(0).InnerText;
                 }
                 else
                 {
-                    name = null;
+                    userId = null;
                 }
             }
             catch (WebException)
@@ -498,7 +498,7 @@ namespace Converter
                 return null;
             }
 
-            return name;
+            return userId;
         }
 
         /// <summary>
@@ -536,10 +536,10 @@ namespace Converter
         }
 
         /// <summary>
-        /// Return the product name from the configuration
+        /// Return the product page address from the configuration
         /// </summary>
         /// <returns></returns>
-        public string ReadProductName()
+        public string ReadProductUrl()
         {
             XmlNode path = this.LoadConfig().SelectSingleNode(Texts.ProductUrlXpath);
             if (path != null)
@@ -551,10 +551,10 @@ namespace Converter
         }
 
         /// <summary>
-        /// Return the product version from the configuration
+        /// Return the help page address from the configuration
         /// </summary>
         /// <returns></returns>
-        public string ReadProductVersion()
+        public string ReadHelpUrl()
         {
             XmlNode path = this.LoadConfig().SelectSingleNode(Texts.HelpUrlXpath);
             if (path != null)
@@ -565,7 +565,7 @@ namespace Converter
             return null;
         }
 
-        public string ReadCompanyName()
+        public string ReadCompanyUrl()
         {
             XmlNode path = this.LoadConfig().SelectSingleNode(Texts.CompanyUrlXpath);
             if (path != null)
@@ -625,22 +625,22 @@ namespace Converter
         /// <summary>
         /// Uploads the document to the given endpoint path and returns the message of the server
         /// </summary>
-        /// <param name="state"></param>
-        /// <param name="path"></param>
-        /// <param name="visioApp"></param>
+        /// <param name="item"></param>
+        /// <param name="address"></param>
+        /// <param name="document"></param>
         /// <returns></returns>
-        public string UploadDocument(FormatItem state, String path, Microsoft.Office.Interop.Visio.Document visioApp)
+        public string UploadDocument(FormatItem item, String address, Microsoft.Office.Interop.Visio.Document document)
         {
             string tempFileToUpload = System.IO.Path.GetTempFileName();
-            System.IO.File.Copy(visioApp.FullName, tempFileToUpload, true);
-            FileInfo visiofile = new FileInfo(tempFileToUpload);
-            if (visiofile.IsReadOnly == true)
+            System.IO.File.Copy(document.FullName, tempFileToUpload, true);
+            FileInfo uploadFileInfo = new FileInfo(tempFileToUpload);
+            if (uploadFileInfo.IsReadOnly == true)
             {
-                visiofile.IsReadOnly = false;
+                uploadFileInfo.IsReadOnly = false;
             }
 
-            string projectName = visioApp.FullName.Substring(0, visioApp.FullName.LastIndexOf(Texts.BpmnDot));
-            if (!(visioApp.FullName.EndsWith(Texts.BpmnDotXml, StringComparison.OrdinalIgnoreCase)))
+            string projectName = document.FullName.Substring(0, document.FullName.LastIndexOf(Texts.BpmnDot));
+            if (!(document.FullName.EndsWith(Texts.BpmnDotXml, StringComparison.OrdinalIgnoreCase)))
             {
                 Microsoft.Office.Interop.Visio.Document doc = m_visioapp.Documents.OpenEx(tempFileToUpload, (short)(VisOpenSaveArgs.visOpenMinimized | VisOpenSaveArgs.visOpenHidden | VisOpenSaveArgs.visOpenMacrosDisabled));
                 tempFileToUpload = tempFileToUpload.Substring(0, tempFileToUpload.LastIndexOf(Texts.BpmnDot)) + Texts.BpmnDotXml;
@@ -649,7 +649,7 @@ namespace Converter
             }
 
             projectName = projectName + Texts.BpmnDotXml;
-            HttpWebRequest request = (HttpWebRequest)WebRequest.Create(this.BuildSignedUrl(path, null, true));
+            HttpWebRequest request = (HttpWebRequest)WebRequest.Create(this.BuildSignedUrl(address, null, true));
             bool useNewWorkerXslt = m_configData.GetValue(Texts.BpmnConfigUseNewWorkerKey).Equals(Texts.Bpmn20ConfigTrue);
             if (useNewWorkerXslt)
             {
@@ -678,49 +678,49 @@ namespace Converter
             requestStream.Write(postByte, 0, postByte.Length);
 
             FileStream inStream = fsFileToUpload.Open(FileMode.OpenOrCreate);
-            UploadState statusClass = new UploadState();
-            statusClass.Request = request;
-            statusClass.UploadFile = inStream;
-            statusClass.TrailerBytes = System.Text.Encoding.ASCII.GetBytes(Texts.BpmnDoubleDash + boundary + Texts.BpmnBoundaryEnd);
-            statusClass.Progress = state;
+            UploadState uploadState = new UploadState();
+            uploadState.Request = request;
+            uploadState.UploadFile = inStream;
+            uploadState.TrailerBytes = System.Text.Encoding.ASCII.GetBytes(Texts.BpmnDoubleDash + boundary + Texts.BpmnBoundaryEnd);
+            uploadState.Item = item;
             string message = null;
             try
             {
-                request.BeginGetRequestStream(new AsyncCallback(this.ReadCallback), statusClass);
-                state.SetProgress(115);
+                request.BeginGetRequestStream(new AsyncCallback(this.ReadCallback), uploadState);
+                item.SetProgress(115);
 
-                XmlDocument xmldoc2 = new XmlDocument();
-                HttpWebResponse res = (HttpWebResponse)request.GetResponse();
-                xmldoc2.Load(res.GetResponseStream());
-                res.Close();
-                XmlNode temp = xmldoc2.SelectSingleNode(Texts.ProcessWebPathXpath);
-                if (temp != null)
+                XmlDocument responseXml = new XmlDocument();
+                HttpWebResponse response = (HttpWebResponse)request.GetResponse();
+                responseXml.Load(response.GetResponseStream());
+                response.Close();
+                XmlNode node = responseXml.SelectSingleNode(Texts.ProcessWebPathXpath);
+                if (node != null)
                 {
                     message = Texts.BpmnEmptyString;
                 }
                 else
                 {
-                    temp = xmldoc2.SelectSingleNode(Texts.AfterSaveRedirect);
-                    if (temp != null)
+                    node = responseXml.SelectSingleNode(Texts.AfterSaveRedirect);
+                    if (node != null)
                     {
-                        message = temp.Value;
+                        message = node.Value;
                     }
                 }
 
-                state.SetProgress(120);
+                item.SetProgress(120);
             }
             catch (WebException webException)
             {
-                XmlDocument xmldoc2 = new XmlDocument();
-                HttpWebResponse res = (HttpWebResponse)webException.Response;
-                if (res != null)
+                XmlDocument responseXml = new XmlDocument();
+                HttpWebResponse response = (HttpWebResponse)webException.Response;
+                if (response != null)
                 {
-                    xmldoc2.Load(res.GetResponseStream());
-                    res.Close();
-                    XmlNode temp = xmldoc2.SelectSingleNode(Texts.ErrorMessageXpath);
-                    if (temp != null)
+                    responseXml.Load(response.GetResponseStream());
+                    response.Close();
+                    XmlNode node = responseXml.SelectSingleNode(Texts.ErrorMessageXpath);
+                    if (node != null)
                     {
-                        MessageDialog.ShowMessage(Texts.UploadFailedMessage + temp.Value, null, state.Parent, false);
+                        MessageDialog.ShowMessage(Texts.UploadFailedMessage + node.Value, null, item.Parent, false);
                     }
                 }
             }
@@ -782,32 +782,32 @@ namespace Converter
         /// <param name="ar"></param>
         private void ReadCallback(IAsyncResult ar)
         {
-            UploadState memberState = (UploadState)ar.AsyncState;
+            UploadState state = (UploadState)ar.AsyncState;
 
-            HttpWebRequest request = memberState.Request;
-            Stream responseStream = request.EndGetRequestStream(ar);
+            HttpWebRequest request = state.Request;
+            Stream requestStream = request.EndGetRequestStream(ar);
 
-            Stream readStream = memberState.UploadFile;
+            Stream readStream = state.UploadFile;
             long bytesToRead = readStream.Length;
             
             byte[] uploadData = new byte[4096];
             int currentlyRead = 0;
             int read = 0;
-            int oldStatus = memberState.Progress.Progress();
+            int oldStatus = state.Item.Progress();
 
             while ((read = readStream.Read(uploadData, 0, uploadData.Length)) != 0)
             {
                 currentlyRead += read;
-                responseStream.Write(uploadData, 0, read);
+                requestStream.Write(uploadData, 0, read);
 
                 // Update the upload progress
                 int status = Convert.ToInt32(((double)currentlyRead / (double)bytesToRead) * 100.0);
-                memberState.Progress.SetProgress(oldStatus + status);
+                state.Item.SetProgress(oldStatus + status);
             }
             readStream.Close();
 
-            responseStream.Write(memberState.TrailerBytes, 0, memberState.TrailerBytes.Length);
-            responseStream.Close();
+            requestStream.Write(state.TrailerBytes, 0, state.TrailerBytes.Length);
+            requestStream.Close();
         }
 
         /// <summary>

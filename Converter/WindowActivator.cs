@@ -24,13 +24,13 @@ namespace Converter {
                 return;
             }
             Cursor.Current = Cursors.WaitCursor;
-            Window q = visioApplication.ActiveWindow.Windows.get_ItemFromID(1658);
-            if (!q.Visible) {
-                q.Visible = true;
-                q.WindowState = 268435753;
+            Window shapeDataWindow = visioApplication.ActiveWindow.Windows.get_ItemFromID(1658);
+            if (!shapeDataWindow.Visible) {
+                shapeDataWindow.Visible = true;
+                shapeDataWindow.WindowState = 268435753;
             }
-            q.Activate();
-            SetFocus(new IntPtr(q.WindowHandle32));
+            shapeDataWindow.Activate();
+            SetFocus(new IntPtr(shapeDataWindow.WindowHandle32));
             Cursor.Current = Cursors.Default;
         }
     }

@@ -22,19 +22,19 @@ namespace Converter {
         }
 
         public void BuildWorkflowTiles() {
-            XmlNodeList q = catalog.SelectNodes(Texts.WorkflowsXpath());
+            XmlNodeList workflows = catalog.SelectNodes(Texts.WorkflowsXpath());
             form.Load += new EventHandler(OnFormLoad);
-            WorkflowTile s;
-            foreach (XmlNode r in q) {
-                s = new WorkflowTile(r);
-                s.Clicked += new EventHandler(OnWorkflowSelected);
-                s.MouseEntered += new EventHandler(OnTileMouseEntered);
-                s.MouseLeft += new EventHandler(OnTileMouseLeft);
-                form.AddFormat(s);
+            WorkflowTile tile;
+            foreach (XmlNode workflow in workflows) {
+                tile = new WorkflowTile(workflow);
+                tile.Clicked += new EventHandler(OnWorkflowSelected);
+                tile.MouseEntered += new EventHandler(OnTileMouseEntered);
+                tile.MouseLeft += new EventHandler(OnTileMouseLeft);
+                form.AddWorkflow(tile);
             }
-            form.resultPanel.eh(new EventHandler(OnSignInRequested));
-            form.resultPanel.B(new EventHandler(OnProductNameRequested));
-            form.resultPanel.C(new EventHandler(OnCompanyNameRequested));
+            form.signInPanel.AddSignInClicked(new EventHandler(OnSignInRequested));
+            form.signInPanel.AddProductLinkClicked(new EventHandler(OnProductPageRequested));
+            form.signInPanel.AddCompanyLinkClicked(new EventHandler(OnCompanyPageRequested));
             form.HelpRequested += new EventHandler(OnHelpRequested);
             form.Focus();
         }
@@ -43,18 +43,18 @@ namespace Converter {
             this.RefreshView();
         }
 
-        private void OnCompanyNameRequested(object sender, System.EventArgs e) {
-            string q = client.ReadCompanyName();
-            ConfigurationDialog r = new ConfigurationDialog(q, true);
-            r.Width = 1100;
-            r.ShowDialog(form);
+        private void OnCompanyPageRequested(object sender, System.EventArgs e) {
+            string address = client.ReadCompanyUrl();
+            WebPageDialog dialog = new WebPageDialog(address, true);
+            dialog.Width = 1100;
+            dialog.ShowDialog(form);
         }
 
         private void OnHelpRequested(object sender, System.EventArgs e) {
-            string q = client.ReadProductVersion();
-            ConfigurationDialog r = new ConfigurationDialog(q, true);
-            r.Width = 1100;
-            r.ShowDialog(form);
+            string address = client.ReadHelpUrl();
+            WebPageDialog dialog = new WebPageDialog(address, true);
+            dialog.Width = 1100;
+            dialog.ShowDialog(form);
         }
 
         private void OnTileMouseLeft(object sender, System.EventArgs e) {
@@ -62,44 +62,44 @@ namespace Converter {
         }
 
         private void OnTileMouseEntered(object sender, System.EventArgs e) {
-            XmlNode q = ((WorkflowTile)(sender)).Node.SelectSingleNode(Texts.CategoryElement());
-            if ((q != null)) {
-                string r = q.InnerText;
-                if (Texts.ConvertCategory().Equals(r)) {
+            XmlNode categoryNode = ((WorkflowTile)(sender)).Node.SelectSingleNode(Texts.CategoryElement());
+            if ((categoryNode != null)) {
+                string category = categoryNode.InnerText;
+                if (Texts.ConvertCategory().Equals(category)) {
                     form.MessageLabel.Text = Texts.ConvertDescription();
                 }
-                if (Texts.TransformCategory().Equals(r)) {
+                if (Texts.TransformCategory().Equals(category)) {
                     form.MessageLabel.Text = Texts.TransformDescription();
                 }
-                if (Texts.VerifyCategory().Equals(r)) {
+                if (Texts.VerifyCategory().Equals(category)) {
                     form.MessageLabel.Text = Texts.VerifyDescription();
                 }
-                if (Texts.ValidateCategory().Equals(r)) {
+                if (Texts.ValidateCategory().Equals(category)) {
                     form.MessageLabel.Text = Texts.ValidateDescription();
                 }
-                if (Texts.SimulateCategory().Equals(r)) {
+                if (Texts.SimulateCategory().Equals(category)) {
                     form.MessageLabel.Text = Texts.SimulateDescription();
                 }
-                if (Texts.VisualizeCategory().Equals(r)) {
+                if (Texts.VisualizeCategory().Equals(category)) {
                     form.MessageLabel.Text = Texts.VisualizeDescription();
                 }
-                if (Texts.PublishCategory().Equals(r)) {
+                if (Texts.PublishCategory().Equals(category)) {
                     form.MessageLabel.Text = Texts.PublishDescription();
                 }
             }
         }
 
-        private void OnProductNameRequested(object sender, System.EventArgs e) {
-            string q = client.ReadProductName();
-            ConfigurationDialog r = new ConfigurationDialog(q, true);
-            r.Width = 1100;
-            r.ShowDialog(form);
+        private void OnProductPageRequested(object sender, System.EventArgs e) {
+            string address = client.ReadProductUrl();
+            WebPageDialog dialog = new WebPageDialog(address, true);
+            dialog.Width = 1100;
+            dialog.ShowDialog(form);
         }
 
         private void OnSignInRequested(object sender, System.EventArgs e) {
             Cursor.Current = Cursors.WaitCursor;
             try {
-                client.SignIn(form.resultPanel.a(), form.resultPanel.B(), form.resultPanel.b());
+                client.SignIn(form.signInPanel.UserName(), form.signInPanel.Password(), form.signInPanel.RememberMe());
                 this.RefreshView();
             }
             catch (Exception exc) {
@@ -109,45 +109,45 @@ namespace Converter {
         }
 
         public void RefreshView() {
-            string q = client.FetchUserName();
-            if ((q != null)) {
-                form.SetStatus(q);
+            string userName = client.FetchUserName();
+            if ((userName != null)) {
+                form.SetUserName(userName);
             }
-            form.Options(client);
-            form.SetError(client.FetchUserId());
+            form.Client(client);
+            form.SetUserId(client.FetchUserId());
             form.Refresh();
         }
 
         public void OnWorkflowSelected(object sender, System.EventArgs e) {
             Cursor.Current = Cursors.WaitCursor;
-            XmlNode q = ((WorkflowTile)(sender)).Node;
-            form.SelectFormat(((WorkflowTile)(sender)));
+            XmlNode workflow = ((WorkflowTile)(sender)).Node;
+            form.SelectWorkflow(((WorkflowTile)(sender)));
             form.ClearItems();
             form.messagePanel.Visible = false;
             client.LoadLayout();
-            XmlNodeList r = q.SelectNodes(Texts.WorkflowFormatsXpath() + q.Attributes.GetNamedItem(Texts.IdAttribute()).Value + Texts.XpathPredicateEnd());
-            FormatItem t;
-            foreach (XmlNode s in r) {
-                t = new FormatItem(s, client.LoadLayout());
-                t.Clicked += new EventHandler(OnSaveAndClose);
-                t.ActionRequested += new EventHandler(OnFormatInfoRequested);
-                form.AddItem(t);
+            XmlNodeList formats = workflow.SelectNodes(Texts.WorkflowFormatsXpath() + workflow.Attributes.GetNamedItem(Texts.IdAttribute()).Value + Texts.XpathPredicateEnd());
+            FormatItem item;
+            foreach (XmlNode format in formats) {
+                item = new FormatItem(format, client.LoadLayout());
+                item.Clicked += new EventHandler(OnSaveAndClose);
+                item.ActionRequested += new EventHandler(OnFormatInfoRequested);
+                form.AddItem(item);
             }
             Cursor.Current = Cursors.Default;
         }
 
         private void OnFormatInfoRequested(object sender, System.EventArgs e) {
-            FormatItem q = ((FormatItem)(sender));
-            string r = q.FormatNode().Attributes.GetNamedItem(Texts.InfoAttribute()).Value;
-            ConfigurationDialog s = new ConfigurationDialog(r, true);
-            s.Width = 750;
-            s.ShowDialog(form);
+            FormatItem item = ((FormatItem)(sender));
+            string address = item.FormatNode().Attributes.GetNamedItem(Texts.InfoAttribute()).Value;
+            WebPageDialog dialog = new WebPageDialog(address, true);
+            dialog.Width = 750;
+            dialog.ShowDialog(form);
         }
 
         public void OnSaveAndClose(object sender, System.EventArgs e) {
             Cursor.Current = Cursors.WaitCursor;
-            FormatItem q = ((FormatItem)(sender));
-            form.SelectItem(q);
+            FormatItem item = ((FormatItem)(sender));
+            form.SelectItem(item);
             form.Refresh();
             try {
                 if ((visioApplication.ActiveDocument == null)) {
@@ -161,36 +161,36 @@ namespace Converter {
                 return;
             }
             if ((client.FetchUserId() != null)) {
-                SaveFileDialog r;
+                SaveFileDialog saveDialog;
                 try {
                     if ((visioApplication.ActiveDocument.ReadOnly != -1)) {
                         visioApplication.ActiveDocument.Save();
                     }
                 }
                 catch (Exception) {
-                    if ((MessageBox.Show(Texts.SaveBeforeUploadMessage(), client.Endpoints.GetValue(Texts.ProductNameKey()), MessageBoxButtons.YesNo) == DialogResult.Yes)) {
-                        r = new SaveFileDialog();
-                        r.Filter = Texts.DrawingFileFilter();
-                        if (r.ShowDialog() == DialogResult.OK && r.FileName.Length > 0) {
-                            visioApplication.ActiveDocument.SaveAs(r.FileName);
+                    if ((MessageBox.Show(Texts.SaveBeforeUploadMessage(), client.Settings.GetValue(Texts.ProductNameKey()), MessageBoxButtons.YesNo) == DialogResult.Yes)) {
+                        saveDialog = new SaveFileDialog();
+                        saveDialog.Filter = Texts.DrawingFileFilter();
+                        if (saveDialog.ShowDialog() == DialogResult.OK && saveDialog.FileName.Length > 0) {
+                            visioApplication.ActiveDocument.SaveAs(saveDialog.FileName);
                         }
                         else {
-                            r.Dispose();
+                            saveDialog.Dispose();
                             return;
                         }
-                        r.Dispose();
+                        saveDialog.Dispose();
                     }
                     else {
                         return;
                     }
                 }
-                q.SetProgress(5);
-                string s = q.FormatNode().Attributes.GetNamedItem(Texts.UriAttribute()).Value;
-                q.SetProgress(10);
-                string t = client.GetServerValue(s);
-                string u = client.UploadDocument(q, t, visioApplication.ActiveDocument);
-                if ((u != null)) {
-                    MessageDialog.ShowMessage(Texts.UploadedMessage(), u, form, false);
+                item.SetProgress(5);
+                string uri = item.FormatNode().Attributes.GetNamedItem(Texts.UriAttribute()).Value;
+                item.SetProgress(10);
+                string address = client.NormalizeUri(uri);
+                string details = client.UploadDocument(item, address, visioApplication.ActiveDocument);
+                if ((details != null)) {
+                    MessageDialog.ShowMessage(Texts.UploadedMessage(), details, form, false);
                 }
                 form.Close();
             }

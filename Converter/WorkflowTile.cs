@@ -25,23 +25,23 @@ namespace Converter {
         public WorkflowTile(XmlNode workflowNode) {
             this.InitializeComponent();
             tileLabel.Text = workflowNode.Attributes.GetNamedItem("name").Value;
-            string q = tileLabel.Text.ToLower();
-            if ((q == "convert")) {
+            string name = tileLabel.Text.ToLower();
+            if ((name == "convert")) {
                 tileLabel.Image = ImageResources.ThumbnailImage();
             }
-            if ((q == "transform")) {
+            if ((name == "transform")) {
                 tileLabel.Image = ImageResources.TransformImage();
             }
-            if ((q == "verify")) {
+            if ((name == "verify")) {
                 tileLabel.Image = ImageResources.VerifyImage();
             }
-            if ((q == "validate")) {
+            if ((name == "validate")) {
                 tileLabel.Image = ImageResources.ValidateImage();
             }
-            if ((q == "simulate")) {
+            if ((name == "simulate")) {
                 tileLabel.Image = ImageResources.SimulateImage();
             }
-            if ((q == "visualize")) {
+            if ((name == "visualize")) {
                 tileLabel.Image = ImageResources.VisualizeImage();
             }
             node = workflowNode;

@@ -19,8 +19,8 @@ public class ConverterTests
             List<string> titles = Dialogs.Answer(() => host.App.Ribbon.Click("ButtonAbout"), f =>
             {
                 MainForm form = (MainForm)f;
-                workflows = form.Formats().Select(t => t.Node.Attributes["name"].Value).ToList();
-                Dialogs.Click(form.Formats()[0].Controls[0]);
+                workflows = form.Workflows().Select(t => t.Node.Attributes["name"].Value).ToList();
+                Dialogs.Click(form.Workflows()[0].Controls[0]);
                 formats = form.Items().Select(i => i.FormatNode().Attributes["name"].Value).ToList();
                 form.Close();
             });
@@ -43,14 +43,14 @@ public class ConverterTests
                 SignIn(f, "wrong");
                 SignIn(f, "wonderland");
                 user = Dialogs.Find<Label>(f, "title").Text;
-                panelShown = ((MainForm)f).resultPanel.Visible;
+                panelShown = ((MainForm)f).signInPanel.Visible;
                 f.Close();
             }, f => { reason = Dialogs.Text(f); f.Close(); });
             Assert.Equal("The user name or password is incorrect.", reason);
             Assert.Equal("u1", user);
             Assert.False(panelShown);
             // a client started later for the same service is signed in by the stored session cookie
-            Assert.Equal("u1", new WebServiceClient(Host.Setting("EndpointAddress"), host.App, VisioShapeHelper.Resources).FetchUserId());
+            Assert.Equal("u1", new WebServiceClient(Host.Setting("EndpointAddress"), host.App, VisioShapeHelper.Settings).FetchUserId());
         }
     }
 
@@ -106,7 +106,7 @@ public class ConverterTests
                 Dialogs.Click(Dialogs.Find<LinkLabel>(form, "productLink"));
                 Dialogs.Click(Dialogs.Find<LinkLabel>(form, "companyLink"));
                 Dialogs.Click(Dialogs.Find<LinkLabel>(form, "linkLabel1"));
-                Dialogs.Click(form.Formats()[0].Controls[0]);
+                Dialogs.Click(form.Workflows()[0].Controls[0]);
                 Dialogs.Click(form.Items()[0].Controls.OfType<LinkLabel>().Single());
                 form.Close();
             }, f => f.Close(), f => f.Close(), f => f.Close(), f => f.Close());
@@ -129,7 +129,7 @@ public class ConverterTests
             host.Service.Stop();
             host.Open();
             int workflows = 0;
-            Dialogs.Answer(() => host.App.Ribbon.Click("ButtonConvert"), f => { workflows = ((MainForm)f).Formats().Count; f.Close(); });
+            Dialogs.Answer(() => host.App.Ribbon.Click("ButtonConvert"), f => { workflows = ((MainForm)f).Workflows().Count; f.Close(); });
             Assert.Equal(6, workflows);
         }
     }
@@ -198,7 +198,7 @@ public class ConverterTests
 
     static void ChooseFirstFormat(MainForm form)
     {
-        Dialogs.Click(form.Formats()[0].Controls[0]);
+        Dialogs.Click(form.Workflows()[0].Controls[0]);
         Dialogs.Click(form.Items()[0].Controls.OfType<Label>().First(l => !(l is LinkLabel)));
     }
 }

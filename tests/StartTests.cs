@@ -17,7 +17,7 @@ public class StartTests
             Assert.NotNull(host.App.Ribbon);
             BPMN20ModelerForVisio.BPIRibbon ribbon = new BPMN20ModelerForVisio.BPIRibbon();
             ribbon.VisioApplication = host.App;
-            ribbon.BusinessProcessIncubatorClient = new Converter.WebServiceClient(Host.Setting("EndpointAddress"), host.App, Converter.VisioShapeHelper.Resources);
+            ribbon.BusinessProcessIncubatorClient = new Converter.WebServiceClient(Host.Setting("EndpointAddress"), host.App, Converter.VisioShapeHelper.Settings);
             HashSet<string> named = new HashSet<string>();
             string pageContent = ribbon.GetPageContent(null);
             foreach (string part in new[] { ribbon.GetCustomUI("Microsoft.Visio.Drawing"), ribbon.GetContent(null), pageContent })

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 
 namespace Converter {
 
-    public class ResultPanel : UserControl {
+    public class SignInPanel : UserControl {
 
         private IContainer components;
 
@@ -24,31 +24,31 @@ namespace Converter {
 
         private LinkLabel companyLink;
 
-        public ResultPanel() {
+        public SignInPanel() {
             this.InitializeComponent();
         }
 
-        public string a() {
+        public string UserName() {
             return userNameTextBox.Text;
         }
 
-        public string B() {
+        public string Password() {
             return passwordTextBox.Text;
         }
 
-        public bool b() {
+        public bool RememberMe() {
             return rememberMeCheckBox.Checked;
         }
 
-        public void eh(EventHandler handler) {
+        public void AddSignInClicked(EventHandler handler) {
             signInButton.Click += handler;
         }
 
-        public void B(EventHandler handler) {
+        public void AddProductLinkClicked(EventHandler handler) {
             productLink.LinkClicked += delegate(object sender, LinkLabelLinkClickedEventArgs e) { handler(this, e); };
         }
 
-        public void C(EventHandler handler) {
+        public void AddCompanyLinkClicked(EventHandler handler) {
             companyLink.LinkClicked += delegate(object sender, LinkLabelLinkClickedEventArgs e) { handler(this, e); };
         }
 
@@ -123,7 +123,7 @@ namespace Converter {
             Controls.Add(passwordLabel);
             Controls.Add(userNameTextBox);
             Controls.Add(userNameLabel);
-            Name = "ResultPanel";
+            Name = "SignInPanel";
             Size = new System.Drawing.Size(483, 116);
             ResumeLayout(false);
             PerformLayout();

@@ -1,20 +1,20 @@
 namespace Converter {
 
-    public class PageMargins {
+    public class ShapeBounds {
 
         private double left;
 
         private double top;
 
-        private double right;
+        private double width;
 
-        private double bottom;
+        private double height;
 
-        public PageMargins(double leftMargin, double topMargin, double rightMargin, double bottomMargin) {
-            left = leftMargin;
-            top = topMargin;
-            right = rightMargin;
-            bottom = bottomMargin;
+        public ShapeBounds(double leftEdge, double topEdge, double shapeWidth, double shapeHeight) {
+            left = leftEdge;
+            top = topEdge;
+            width = shapeWidth;
+            height = shapeHeight;
         }
 
         public double Left {
@@ -35,21 +35,21 @@ namespace Converter {
             }
         }
 
-        public double Right {
+        public double Width {
             get {
-                return right;
+                return width;
             }
             set {
-                right = value;
+                width = value;
             }
         }
 
-        public double Bottom {
+        public double Height {
             get {
-                return bottom;
+                return height;
             }
             set {
-                bottom = value;
+                height = value;
             }
         }
     }

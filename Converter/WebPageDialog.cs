@@ -3,13 +3,13 @@ using System.Windows.Forms;
 
 namespace Converter {
 
-    public class ConfigurationDialog : Form {
+    public class WebPageDialog : Form {
 
         private IContainer components;
 
         private WebBrowser browser;
 
-        public ConfigurationDialog(string address, bool scrollBars) {
+        public WebPageDialog(string address, bool scrollBars) {
             this.InitializeComponent();
             Text = address;
             browser.ScrollBarsEnabled = scrollBars;
@@ -35,7 +35,7 @@ namespace Converter {
             ClientSize = new System.Drawing.Size(900, 600);
             Controls.Add(browser);
             MinimizeBox = false;
-            Name = "ConfigurationDialog";
+            Name = "WebPageDialog";
             ShowIcon = false;
             ShowInTaskbar = false;
             StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;

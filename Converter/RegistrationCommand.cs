@@ -1,15 +1,15 @@
 namespace Converter {
 
-    public class AboutCommand {
+    public class RegistrationCommand {
 
-        public AboutCommand() {
+        public RegistrationCommand() {
         }
 
         public void OnCommandClicked(Microsoft.Office.Core.CommandBarButton button, ref bool cancelDefault) {
-            this.ShowAbout();
+            this.ShowRegistration();
         }
 
-        public void ShowAbout() {
+        public void ShowRegistration() {
             new RegistrationForm().ShowDialog();
         }
     }
