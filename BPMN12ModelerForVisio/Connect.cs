@@ -73,8 +73,7 @@ namespace BPMN12ModelerForVisio
             if (VisioShapeHelper.IsValidDocument(doc))
             {
 
-                WindowActivator activator = new WindowActivator(app);
-                activator.ActivateWindow();
+                new WindowActivator(app).ActivateWindow();
 
                 // hide collapsed pool shapes
                 VisioShapeHelper.HideHelperWindows();

@@ -128,14 +128,12 @@ namespace BPMN20ModelerForVisio
             if (visioApplication.ActiveDocument != null && visioApplication.ActiveWindow.Selection.Count == 1)
             {
                 Shape shape = visioApplication.ActiveWindow.Selection[1];
-                String value = VisioShapeHelper.GetShapeCellValue(shape, ResourceStrings.ActivityKindAttributeKey());
                 doSubprocessOfSelection = ResourceStrings.ProcessStencilId().Equals(VisioShapeHelper.GetShapeCellValue(shape, ResourceStrings.ShapeTypeAttribute())) || (ResourceStrings.ActivityStencilId().Equals(VisioShapeHelper.GetShapeCellValue(shape, ResourceStrings.ActivityAttributeKey())) && !shape.Master.NameU.Contains(ResourceStrings.CollaborationType()));
             }
             bool doRelink = false;
             if (visioApplication.ActiveDocument != null && visioApplication.ActiveWindow.Selection.Count == 1)
             {
                 Shape shape = visioApplication.ActiveWindow.Selection[1];
-                String value = VisioShapeHelper.GetShapeCellValue(shape, ResourceStrings.ActivityKindAttributeKey());
                 doRelink = ResourceStrings.ProcessStencilId().Equals(VisioShapeHelper.GetShapeCellValue(shape, ResourceStrings.ShapeTypeAttribute())) || (ResourceStrings.ActivityStencilId().Equals(VisioShapeHelper.GetShapeCellValue(shape, ResourceStrings.ActivityAttributeKey())) && !shape.Master.NameU.Contains(ResourceStrings.CollaborationType()));
             }
 

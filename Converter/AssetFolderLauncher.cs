@@ -33,7 +33,7 @@ namespace Converter
         public void ShowAssetFolder()
         {
             Cursor.Current = Cursors.WaitCursor;
-            string bpmnAssetFolderUrl = this.client.LoadConfig().SelectSingleNode(Texts.BpmnAssetFolderUrlXptr).Value;
+            string bpmnAssetFolderUrl = this.client.LoadConfig().SelectSingleNode(Texts.AssetFolderUrlXpath).Value;
 
             WebPageDialog dialog = new WebPageDialog(bpmnAssetFolderUrl, false);
             dialog.Width = 750;

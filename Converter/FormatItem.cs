@@ -169,7 +169,7 @@ namespace Converter
         {
             // hide the progress bar once it reaches its maximum,
             // otherwise we should show it
-            this.downloadProgress.Visible = !(percent == 120);
+            this.downloadProgress.Visible = !(percent == this.downloadProgress.Maximum);
 
             // toggle download link visible based on download status
             this.downloadLink.Visible = !this.downloadProgress.Visible;

@@ -69,7 +69,7 @@ namespace Converter {
             AutoScaleDimensions = new System.Drawing.SizeF(6.0f, 13.0f);
             AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             BackColor = System.Drawing.Color.White;
-            BackgroundImage = ((System.Drawing.Image)(ImageResources.MessageBackgroundImage()));
+            BackgroundImage = ImageResources.MessageBackgroundImage();
             ClientSize = new System.Drawing.Size(480, 190);
             Controls.Add(detailsLink);
             Controls.Add(closeButton);

@@ -12,7 +12,7 @@ namespace Converter {
 
         public void Show() {
             Cursor.Current = Cursors.WaitCursor;
-            string myAccountUrl = client.LoadConfig().SelectSingleNode(Texts.BpmnMyAccountUrlXptr).Value;
+            string myAccountUrl = client.LoadConfig().SelectSingleNode(Texts.MyAccountUrlXpath).Value;
             WebPageDialog dialog = new WebPageDialog(myAccountUrl, false);
             dialog.Width = 750;
             dialog.ShowDialog();

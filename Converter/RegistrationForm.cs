@@ -1,5 +1,4 @@
 using System.ComponentModel;
-using System.Drawing;
 using System.Windows.Forms;
 
 namespace Converter {
@@ -26,12 +25,7 @@ namespace Converter {
         }
 
         private void OnFormLoad(object sender, System.EventArgs e) {
-            Rectangle bounds = Screen.PrimaryScreen.Bounds;
-            int screenWidth = bounds.Width;
-            int screenHeight = Screen.PrimaryScreen.Bounds.Height;
-            int horizontalSpace = screenWidth - Width;
-            int verticalSpace = screenHeight - Height;
-            Location = new System.Drawing.Point(horizontalSpace / 2, verticalSpace / 2);
+            Location = new System.Drawing.Point((Screen.PrimaryScreen.Bounds.Width - Width) / 2, (Screen.PrimaryScreen.Bounds.Height - Height) / 2);
         }
 
         private void OnCancelClicked(object sender, System.EventArgs e) {

@@ -10,15 +10,13 @@ namespace Converter {
         }
 
         public void SetValue(string name, string value) {
-            Microsoft.Win32.RegistryKey currentUser = Microsoft.Win32.Registry.CurrentUser;
-            using (Microsoft.Win32.RegistryKey key = currentUser.CreateSubKey(this.GetKeyPath())) {
+            using (Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(this.GetKeyPath())) {
                 key.SetValue(name, value, Microsoft.Win32.RegistryValueKind.String);
             }
         }
 
         public string GetValue(string name) {
-            Microsoft.Win32.RegistryKey currentUser = Microsoft.Win32.Registry.CurrentUser;
-            using (Microsoft.Win32.RegistryKey key = currentUser.CreateSubKey(this.GetKeyPath())) {
+            using (Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(this.GetKeyPath())) {
                 return System.Convert.ToString(key.GetValue(name, 0, Microsoft.Win32.RegistryValueOptions.None));
             }
         }
@@ -30,8 +28,7 @@ namespace Converter {
         }
 
         public string GetValueFromPath(string name, string keyPath) {
-            Microsoft.Win32.RegistryKey currentUser = Microsoft.Win32.Registry.CurrentUser;
-            using (Microsoft.Win32.RegistryKey key = currentUser.CreateSubKey(keyPath)) {
+            using (Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(keyPath)) {
                 return System.Convert.ToString(key.GetValue(name, 0, Microsoft.Win32.RegistryValueOptions.None));
             }
         }

@@ -30,8 +30,8 @@ namespace Converter
         public const string ProductUrlXpath = "/Configuration/ProductUrl";
         public const string HelpUrlXpath = "/Configuration/HelpUrl";
         public const string CompanyUrlXpath = "/Configuration/CompanyUrl";
-        public const string BpmnAssetFolderUrlXptr = "/Configuration/AssetFolderUrl/text()";
-        public const string BpmnMyAccountUrlXptr = "/Configuration/MyAccountUrl/text()";
+        public const string AssetFolderUrlXpath = "/Configuration/AssetFolderUrl/text()";
+        public const string MyAccountUrlXpath = "/Configuration/MyAccountUrl/text()";
         public const string Bpmn20ConfigurationFileName = "configuration.xml";
         public const string Bpmn20LayoutFileName = "layout.xml";
         public const string Bpmn20CatalogFileName = "catalog.xml";

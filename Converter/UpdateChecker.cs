@@ -26,15 +26,15 @@ namespace Converter {
                     feed.Load(reader);
                 }
                 System.Xml.XmlNode versionNode = feed.SelectSingleNode(Texts.UpdateProductXpath() + productId + Texts.UpdateVersionXpath());
-                if ((versionNode != null)) {
+                if (versionNode != null) {
                     string version = versionNode.InnerText;
-                    if ((new Version(version).CompareTo(new Version(currentVersion)) == 1)) {
+                    if (new Version(version).CompareTo(new Version(currentVersion)) == 1) {
                         System.Xml.XmlNode urlNode = feed.SelectSingleNode(Texts.UpdateProductXpath() + productId + Texts.UpdateDownloadUrlXpath());
-                        if ((urlNode != null)) {
+                        if (urlNode != null) {
                             downloadUrl = urlNode.InnerText;
                         }
                         urlNode = feed.SelectSingleNode(Texts.UpdateProductXpath() + productId + Texts.UpdateNotesUrlXpath());
-                        if ((urlNode != null)) {
+                        if (urlNode != null) {
                             notesUrl = urlNode.InnerText;
                         }
                     }

@@ -262,9 +262,9 @@ namespace Converter
                 MemoryStream inOut = new MemoryStream();
                 data.Save(inOut);
                 inOut.Position = 0;
-                FileCache.SaveToCommonCache(Texts.Bpmn20ConfigurationFileName, (Stream)inOut);
+                FileCache.SaveToCommonCache(Texts.Bpmn20ConfigurationFileName, inOut);
                 inOut.Position = 0;
-                FileCache.SaveToTempCache(Texts.Bpmn20ConfigurationFileName + m_requestCacheTimestamp, (Stream)inOut);
+                FileCache.SaveToTempCache(Texts.Bpmn20ConfigurationFileName + m_requestCacheTimestamp, inOut);
             }
             catch (Exception)
             {
@@ -323,9 +323,9 @@ namespace Converter
                 MemoryStream inOut = new MemoryStream();
                 data.Save(inOut);
                 inOut.Position = 0;
-                FileCache.SaveToCommonCache(Texts.Bpmn20LayoutFileName, (Stream)inOut);
+                FileCache.SaveToCommonCache(Texts.Bpmn20LayoutFileName, inOut);
                 inOut.Position = 0;
-                FileCache.SaveToTempCache(Texts.Bpmn20LayoutFileName + m_requestCacheTimestamp, (Stream)inOut);
+                FileCache.SaveToTempCache(Texts.Bpmn20LayoutFileName + m_requestCacheTimestamp, inOut);
             }
             catch (Exception)
             {
@@ -414,9 +414,9 @@ namespace Converter
                 MemoryStream inOut = new MemoryStream();
                 data.Save(inOut);
                 inOut.Position = 0;
-                FileCache.SaveToCommonCache(Texts.Bpmn20CatalogFileName, (Stream)inOut);
+                FileCache.SaveToCommonCache(Texts.Bpmn20CatalogFileName, inOut);
                 inOut.Position = 0;
-                FileCache.SaveToTempCache(Texts.Bpmn20CatalogFileName + m_requestCacheTimestamp, (Stream)inOut);
+                FileCache.SaveToTempCache(Texts.Bpmn20CatalogFileName + m_requestCacheTimestamp, inOut);
             }
             catch (Exception)
             {
@@ -801,7 +801,7 @@ namespace Converter
                 requestStream.Write(uploadData, 0, read);
 
                 // Update the upload progress
-                int status = Convert.ToInt32(((double)currentlyRead / (double)bytesToRead) * 100.0);
+                int status = Convert.ToInt32(((double)currentlyRead / bytesToRead) * 100.0);
                 state.Item.SetProgress(oldStatus + status);
             }
             readStream.Close();

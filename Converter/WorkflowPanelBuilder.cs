@@ -62,8 +62,8 @@ namespace Converter {
         }
 
         private void OnTileMouseEntered(object sender, System.EventArgs e) {
-            XmlNode categoryNode = ((WorkflowTile)(sender)).Node.SelectSingleNode(Texts.CategoryElement());
-            if ((categoryNode != null)) {
+            XmlNode categoryNode = ((WorkflowTile)sender).Node.SelectSingleNode(Texts.CategoryElement());
+            if (categoryNode != null) {
                 string category = categoryNode.InnerText;
                 if (Texts.ConvertCategory().Equals(category)) {
                     form.MessageLabel.Text = Texts.ConvertDescription();
@@ -110,7 +110,7 @@ namespace Converter {
 
         public void RefreshView() {
             string userName = client.FetchUserName();
-            if ((userName != null)) {
+            if (userName != null) {
                 form.SetUserName(userName);
             }
             form.Client(client);
@@ -120,8 +120,8 @@ namespace Converter {
 
         public void OnWorkflowSelected(object sender, System.EventArgs e) {
             Cursor.Current = Cursors.WaitCursor;
-            XmlNode workflow = ((WorkflowTile)(sender)).Node;
-            form.SelectWorkflow(((WorkflowTile)(sender)));
+            XmlNode workflow = ((WorkflowTile)sender).Node;
+            form.SelectWorkflow((WorkflowTile)sender);
             form.ClearItems();
             form.messagePanel.Visible = false;
             client.LoadLayout();
@@ -137,7 +137,7 @@ namespace Converter {
         }
 
         private void OnFormatInfoRequested(object sender, System.EventArgs e) {
-            FormatItem item = ((FormatItem)(sender));
+            FormatItem item = (FormatItem)sender;
             string address = item.FormatNode().Attributes.GetNamedItem(Texts.InfoAttribute()).Value;
             WebPageDialog dialog = new WebPageDialog(address, true);
             dialog.Width = 750;
@@ -146,29 +146,29 @@ namespace Converter {
 
         public void OnSaveAndClose(object sender, System.EventArgs e) {
             Cursor.Current = Cursors.WaitCursor;
-            FormatItem item = ((FormatItem)(sender));
+            FormatItem item = (FormatItem)sender;
             form.SelectItem(item);
             form.Refresh();
             try {
-                if ((visioApplication.ActiveDocument == null)) {
+                if (visioApplication.ActiveDocument == null) {
                     return;
                 }
             }
             catch (Exception) {
             }
-            if ((client.FetchUserId() == null)) {
+            if (client.FetchUserId() == null) {
                 MessageDialog.ShowMessage(Texts.SignInFirstMessage(), null, form, false);
                 return;
             }
-            if ((client.FetchUserId() != null)) {
+            if (client.FetchUserId() != null) {
                 SaveFileDialog saveDialog;
                 try {
-                    if ((visioApplication.ActiveDocument.ReadOnly != -1)) {
+                    if (visioApplication.ActiveDocument.ReadOnly != -1) {
                         visioApplication.ActiveDocument.Save();
                     }
                 }
                 catch (Exception) {
-                    if ((MessageBox.Show(Texts.SaveBeforeUploadMessage(), client.Settings.GetValue(Texts.ProductNameKey()), MessageBoxButtons.YesNo) == DialogResult.Yes)) {
+                    if (MessageBox.Show(Texts.SaveBeforeUploadMessage(), client.Settings.GetValue(Texts.ProductNameKey()), MessageBoxButtons.YesNo) == DialogResult.Yes) {
                         saveDialog = new SaveFileDialog();
                         saveDialog.Filter = Texts.DrawingFileFilter();
                         if (saveDialog.ShowDialog() == DialogResult.OK && saveDialog.FileName.Length > 0) {
@@ -189,7 +189,7 @@ namespace Converter {
                 item.SetProgress(10);
                 string address = client.NormalizeUri(uri);
                 string details = client.UploadDocument(item, address, visioApplication.ActiveDocument);
-                if ((details != null)) {
+                if (details != null) {
                     MessageDialog.ShowMessage(Texts.UploadedMessage(), details, form, false);
                 }
                 form.Close();

@@ -26,22 +26,22 @@ namespace Converter {
             this.InitializeComponent();
             tileLabel.Text = workflowNode.Attributes.GetNamedItem("name").Value;
             string name = tileLabel.Text.ToLower();
-            if ((name == "convert")) {
+            if (name == "convert") {
                 tileLabel.Image = ImageResources.ThumbnailImage();
             }
-            if ((name == "transform")) {
+            if (name == "transform") {
                 tileLabel.Image = ImageResources.TransformImage();
             }
-            if ((name == "verify")) {
+            if (name == "verify") {
                 tileLabel.Image = ImageResources.VerifyImage();
             }
-            if ((name == "validate")) {
+            if (name == "validate") {
                 tileLabel.Image = ImageResources.ValidateImage();
             }
-            if ((name == "simulate")) {
+            if (name == "simulate") {
                 tileLabel.Image = ImageResources.SimulateImage();
             }
-            if ((name == "visualize")) {
+            if (name == "visualize") {
                 tileLabel.Image = ImageResources.VisualizeImage();
             }
             node = workflowNode;
